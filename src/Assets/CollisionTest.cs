@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class CollisionTest : MonoBehaviour {
+
+	public void OnCollisionEnter(Collision collision) {
+	}
+}

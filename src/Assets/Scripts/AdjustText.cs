@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class AdjustText {
+	private const int TEXT_SIZE = 51;
+	
+	public static int AdjustFontSize(string text) {
+		if(text.Length < TEXT_SIZE)
+			return 17;
+		return 15;
+	}
+}

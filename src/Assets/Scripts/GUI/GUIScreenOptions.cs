@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class GUIScreenOptions : GUIScreen
+{ 
+	public override void OnCompleteShow()
+	{
+		Language.instance.changeColor();
+		Sound.instance.changeColor();
+		Quality.instance.changeColor();
+		Avatar.instance.changeColor();
+	}
+	
+}

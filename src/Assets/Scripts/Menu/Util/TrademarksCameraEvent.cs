@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TrademarksCameraEvent : MonoBehaviour {
+
+
+	void CanGoToGarage()
+	{
+		LoadingStatus.instance.ChangeScene();
+	}
+}
