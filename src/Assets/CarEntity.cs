@@ -610,7 +610,7 @@ public class CarEntity : MonoBehaviour
                     {
                         MissionManager.EliminateEnemyWithHeadOn();
                     }
-                    if (car.lastSlamType == SlamType.TBoneR)
+                    if (car.lastSlamType == SlamType.TBone)
                     {
                         MissionManager.EliminateEnemyWithTBone();
                     }

@@ -257,7 +257,7 @@ public class PlayersManager : MonoBehaviour{
 			
 
 			ScreenManager.instance.ShowScreen("Get Ready Screen",false);
-			GetPlayer().GetCarEntity().ActivateCinematicCameras(speedToActivate01: 1.5f, speedToActivate02: 0.2f);			
+			GetPlayer().GetCarEntity().ActivateCinematicCameras(singleCameraDuration: 1.5f, transitionTime: 0.2f);			
 			
 			yield return new WaitForSeconds(3f);
 			

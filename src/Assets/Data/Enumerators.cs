@@ -28,7 +28,8 @@ public enum MaterialType
 	Glass,
 	Iron,
 	Wood,
-	Feather
+	Feather,
+	Unassigned
 }
 public enum AlignmentVertical{
 	Top,
@@ -54,7 +55,8 @@ public enum EquipmentType{
 	Tires,
 	Nitro,
 	Paintjob,
-	Car
+	Car,
+	Horns
 }
 [Serializable]
 public enum CarPartType{
@@ -164,7 +166,8 @@ public enum ObjectType
 	Fences,
 	Cavalete,
 	GasBomb,
-	Park
+	Park,
+	Unassigned
 }
 [Serializable]
 public enum SlamType

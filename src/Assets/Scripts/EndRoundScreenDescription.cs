@@ -870,7 +870,7 @@ public class EndRoundScreenDescription : MonoBehaviour {
 					item = iconDouble;	
 					print ("Double");
 				}
-				if(itensFound[i].itemType == ItemType.Nitro){
+				if(itensFound[i].itemType == ItemType.InfiniteNitro){
 					item = iconNitro;
 					print ("Nitro");
 				}

@@ -25,7 +25,7 @@ public class GUISlamControler : MonoBehaviour {
 	}
 
 	public void ActiveSlam (SlamTypeForce slamTypeForce, SlamType slamType, float cash) {
-		if((!showing) && (slamTypeForce != SlamTypeForce.Default) && (slamType != SlamType.None))
+		if((!showing) && (slamTypeForce != SlamTypeForce.None) && (slamType != SlamType.None))
         {
 			showing = true;
 			StartCoroutine(slamShow.Show(slamTypeForce, slamType, cash));

@@ -8,6 +8,7 @@ public class TournamentManager : MonoBehaviour {
 	public Round[] GetTournamentRounds() {
 		return rounds;
 	}
+	public int tournamentRoundLength { get { return rounds.Length; } }
 
 	bool roundStarted;
 	float roundTime;

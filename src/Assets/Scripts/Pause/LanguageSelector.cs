@@ -3,7 +3,7 @@ using UnityEngine;
 public class LanguageSelector: MonoBehaviour {
 
 	public GUITexture[] flags = null;
-	string[] flagsArray = new string[] {"English", "Spanish", "French", "PortugueseBR", "German", "Sweden", "Italian", "Indonesian", "Polish", "Russian", "Dutch", "Turkish", "EnglishUK","SpanishARG","SpanishMEX"};
+	string[] flagsArray = new string[] {"English", "Spanish", "French", "PortugueseBR", "German", "Sweden", "Italian", "Indonesian", "Poland", "Russian", "Dutch", "Turkish", "EnglishUK","SpanishARG","SpanishMEX"};
 	int flagSizeH = 73;
 	int flagSizeW = 94;
 	int FlagX = -350;
@@ -118,7 +118,7 @@ public class LanguageSelector: MonoBehaviour {
 				currentLanguage = Languages.Indonesian;
 				break;
 				
-			case "Polish":
+			case "Poland":
 				
 				itemSelected = 8;
 				runArrayFlagsForAlphaAndSize();
@@ -247,7 +247,7 @@ public class LanguageSelector: MonoBehaviour {
 			currentLanguage = Languages.Indonesian;
 			break;
 			
-		case "Polish":
+		case "Poland":
 			
 			itemSelected = 8;
 				runArrayFlagsForAlphaAndSize2();
@@ -480,7 +480,7 @@ public class LanguageSelector: MonoBehaviour {
 		}
 		else if (Input.GetMouseButtonDown (0) && flags[8].HitTest (Input.mousePosition) && flags[8] != flags[itemSelected]) {
 			currentLanguage = Languages.Poland;
-			setSelection("Polish");
+			setSelection("Poland");
 		}
 		else if (Input.GetMouseButtonDown (0) && flags[9].HitTest (Input.mousePosition) && flags[9] != flags[itemSelected]) {
 			currentLanguage = Languages.Russian;

@@ -55,7 +55,7 @@ public class UpgradeManager : MonoBehaviour {
 
 		if (type == EquipmentType.Car) {
 			if ((int)PlayersManager.instance.GetPlayer().GetCarType() != stage) {
-				ChangeCarManager.instance.ChangeCar((CarType)stage, changeSaveCarOnFinish: false);
+				ChangeCarManager.instance.ChangeCar((CarType)stage, useFade: false);
 			}
 			return;
 		}
