@@ -59,8 +59,8 @@ public static partial class Scenes
 
 		MissionManager missions = managers.AddComponent<MissionManager>();
 		MissionManager.Icons icons = missions.icons;
-		icons.blueBg = icons.lightGreenBg = icons.darkGreenBg = icons.orangeBg = icons.redBg = icons.violetBg = icons.yellowBg = Blank(64, 64);
-		icons.symbolCash = icons.symbolDestroy = icons.symbolDestroyBurg = icons.symbolDestroyGas = icons.symbolHotDog = icons.symbolDestroyTable = icons.symbolEliminate = icons.symbolPerform = icons.symbolWinRound = Blank(64, 64);
+		icons.blueBg = icons.lightGreenBg = icons.darkGreenBg = icons.orangeBg = icons.redBg = icons.violetBg = icons.yellowBg = Blank(64, 64, "Mission Background");
+		icons.symbolCash = icons.symbolDestroy = icons.symbolDestroyBurg = icons.symbolDestroyGas = icons.symbolHotDog = icons.symbolDestroyTable = icons.symbolEliminate = icons.symbolPerform = icons.symbolWinRound = Blank(64, 64, "Mission Symbol");
 
 		managers.AddComponent<ReputationManager>();
 		managers.AddComponent<ItemManager>();
@@ -149,14 +149,14 @@ public static partial class Scenes
 			ExplosionTrigger trigger = place.AddComponent<ExplosionTrigger>();
 			trigger.explosionName = places[i];
 			trigger.explosionRadius = 20;
-			ExplosionQueue(place, "Small Explosions", false);
-			ExplosionQueue(place, "Main Explosion", true);
+			ExplosionQueueOf(place, "Small Explosions", false);
+			ExplosionQueueOf(place, "Main Explosion", true);
 		}
 
 		// chairs and tables (missions Destroy 3), poles (Destroy 4)
-		ComplexDestructible("Chair", arena, ObjectType.Chair, MaterialType.Wood, new Vector3(40, 0, 10));
-		ComplexDestructible("Table", arena, ObjectType.Table, MaterialType.Wood, new Vector3(42, 0, 14));
-		ComplexDestructible("Pole", arena, ObjectType.Pole, MaterialType.Iron, new Vector3(-40, 0, 10));
+		Breakable("Chair", arena, ObjectType.Chair, MaterialType.Wood, new Vector3(40, 0, 10));
+		Breakable("Table", arena, ObjectType.Table, MaterialType.Wood, new Vector3(42, 0, 14));
+		Breakable("Pole", arena, ObjectType.Pole, MaterialType.Iron, new Vector3(-40, 0, 10));
 		GameObject trash = Obj("Trash Can", arena);
 		trash.transform.position = new Vector3(-42, 0.6f, -12);
 		trash.AddComponent<BoxCollider>();
@@ -168,7 +168,7 @@ public static partial class Scenes
 		glass.AddComponent<DestructibleGlass>();
 	}
 
-	static void ExplosionQueue(GameObject place, string name, bool main)
+	static void ExplosionQueueOf(GameObject place, string name, bool main)
 	{
 		GameObject queue = Obj(name, place);
 		queue.AddComponent<ExplosionQueue>().isMainExplosion = main;
@@ -182,7 +182,7 @@ public static partial class Scenes
 	}
 
 	// ComplexDestructible gives a rigidbody to each child with a renderer
-	static void ComplexDestructible(string name, GameObject parent, ObjectType type, MaterialType material, Vector3 position)
+	static void Breakable(string name, GameObject parent, ObjectType type, MaterialType material, Vector3 position)
 	{
 		GameObject thing = Obj(name, parent);
 		thing.transform.position = position;
@@ -190,7 +190,7 @@ public static partial class Scenes
 		{
 			GameObject piece = Obj(name + " Piece " + (i + 1), thing);
 			piece.transform.localPosition = new Vector3(0, 0.3f + i * 0.6f, 0);
-			Renderer(piece, new Vector3(1, 0.5f, 1));
+			BoxRenderer(piece, new Vector3(1, 0.5f, 1));
 			piece.AddComponent<BoxCollider>().size = new Vector3(1, 0.5f, 1);
 		}
 		ComplexDestructible destructible = thing.AddComponent<ComplexDestructible>();
@@ -204,17 +204,17 @@ public static partial class Scenes
 		GameObject items = Obj("Items");
 		ItemType[] types = { ItemType.InfiniteNitro, ItemType.Shield, ItemType.DoubleDamage, ItemType.EMP, ItemType.Cash, ItemType.Cash };
 		for (int i = 0; i < types.Length; i++)
-			Item<Item>(types[i] + " " + (i + 1), items, types[i], Quaternion.Euler(0, 30 + i * 60, 0) * new Vector3(0, 1.5f, 15));
+			PlaceItem<Item>(types[i] + " " + (i + 1), items, types[i], Quaternion.Euler(0, 30 + i * 60, 0) * new Vector3(0, 1.5f, 15));
 		string[] places = { "Lanchonete", "Posto", "Construção" };
 		for (int i = 0; i < places.Length; i++)
 		{
-			ExplosionTriggerItem trigger = Item<ExplosionTriggerItem>("Trigger " + places[i], items, ItemType.ExplosiveTrigger, Quaternion.Euler(0, 60 + i * 120, 0) * new Vector3(0, 1.5f, 45));
+			ExplosionTriggerItem trigger = PlaceItem<ExplosionTriggerItem>("Trigger " + places[i], items, ItemType.ExplosiveTrigger, Quaternion.Euler(0, 60 + i * 120, 0) * new Vector3(0, 1.5f, 45));
 			trigger.explosionPlace = places[i];
 			trigger.triggerOrder = i;
 		}
 	}
 
-	static T Item<T>(string name, GameObject parent, ItemType type, Vector3 position) where T : Item
+	static T PlaceItem<T>(string name, GameObject parent, ItemType type, Vector3 position) where T : Item
 	{
 		GameObject go = Obj(name, parent);
 		go.transform.position = position;
@@ -261,7 +261,7 @@ public static partial class Scenes
 		missionPause.missionCompletedTwoTexture = completed[1];
 		missionPause.missionCompletedThreeTexture = completed[2];
 		missionPause.completedTexture = Blank(48, 48);
-		SimpleButton resume = Button<SimpleButton>("Resume", missions, 0, -150);
+		SimpleButton resume = GameButton<SimpleButton>("Resume", missions, 0, -150);
 		resume.type = SimpleButton.Action.Resume;
 		missionsLanguage.resumeButton = Label("Resume Text", resume.gameObject, 0, -130);
 		missionsLanguage.resumeButtonShadow = Label("Resume Text Shadow", resume.gameObject, 2, -132);
@@ -282,31 +282,32 @@ public static partial class Scenes
 		PauseLanguage pauseLanguage = pause.AddComponent<PauseLanguage>();
 		pauseLanguage.pause = Label("Pause Title", pause, 0, 200);
 		pauseLanguage.pauseShadow = Label("Pause Title Shadow", pause, 2, 198);
-		SimpleButtonPause pauseResume = Button<SimpleButtonPause>("Pause Resume", pause, 0, 100);
+		SimpleButtonPause pauseResume = GameButton<SimpleButtonPause>("Pause Resume", pause, 0, 100);
 		pauseResume.type = SimpleButtonPause.Action.Resume;
 		pauseLanguage.resume = Label("Pause Resume Text", pauseResume.gameObject, 0, 120);
 		pauseLanguage.resumeShadow = Label("Pause Resume Text Shadow", pauseResume.gameObject, 2, 118);
-		SimpleButton pauseRestart = Button<SimpleButton>("Pause Restart", pause, 0, 30);
+		SimpleButton pauseRestart = GameButton<SimpleButton>("Pause Restart", pause, 0, 30);
 		pauseRestart.type = SimpleButton.Action.Restart;
 		pauseLanguage.restart = Label("Pause Restart Text", pauseRestart.gameObject, 0, 50, "Restart");
 		pauseLanguage.restartShadow = Label("Pause Restart Text Shadow", pauseRestart.gameObject, 2, 48, "Restart");
 		pauseRestart.gameObject.AddComponent<GenericLanguage>();
-		SimpleButton pauseGarage = Button<SimpleButton>("Pause Garage", pause, 0, -40);
+		SimpleButton pauseGarage = GameButton<SimpleButton>("Pause Garage", pause, 0, -40);
 		pauseGarage.type = SimpleButton.Action.Garage;
 		pauseLanguage.garage = Label("Pause Garage Text", pauseGarage.gameObject, 0, -20, "Garage");
 		pauseLanguage.garageShadow = Label("Pause Garage Text Shadow", pauseGarage.gameObject, 2, -22, "Garage");
 		pauseGarage.gameObject.AddComponent<GenericLanguage>();
-		SimpleButton pauseOptions = Button<SimpleButton>("Pause Options", pause, 0, -110);
+		SimpleButton pauseOptions = GameButton<SimpleButton>("Pause Options", pause, 0, -110);
 		pauseOptions.type = SimpleButton.Action.Options;
 		Label("Pause Options Text", pauseOptions.gameObject, 0, -90, "Options");
 		pauseOptions.gameObject.AddComponent<GenericLanguage>();
-		SimpleButton pauseQuit = Button<SimpleButton>("Pause Quit", pause, 0, -180);
+		SimpleButton pauseQuit = GameButton<SimpleButton>("Pause Quit", pause, 0, -180);
 		pauseQuit.type = SimpleButton.Action.Quit;
 		pauseLanguage.quit = Label("Pause Quit Text", pauseQuit.gameObject, 0, -160);
 		pauseLanguage.quitShadow = Label("Pause Quit Text Shadow", pauseQuit.gameObject, 2, -162);
 
 		GameObject confirmGarage = Confirmation("Confirmation_Garage", screens, out pauseLanguage.warningTittleGarageText, out pauseLanguage.warningTittleGarageTextShadow, out pauseLanguage.confirmationGarageText, out pauseLanguage.warningGarageText);
-		SimpleButton toGarage = Button<SimpleButton>("Garage Continue", confirmGarage, 0, -120);
+		FadeOut(confirmGarage);
+		SimpleButton toGarage = GameButton<SimpleButton>("Garage Continue", confirmGarage, 0, -120);
 		toGarage.type = SimpleButton.Action.ChangeScene;
 		toGarage.sceneName = "Garage";
 		pauseLanguage.continueGarage = Label("Garage Continue Text", toGarage.gameObject, 0, -100);
@@ -322,11 +323,11 @@ public static partial class Scenes
 		ConfirmationQuitLanguage quitLanguage = confirmQuit.AddComponent<ConfirmationQuitLanguage>();
 		quitLanguage.question = Label("Quit Question", confirmQuit, 0, 60);
 		quitLanguage.questionShadow = Label("Quit Question Shadow", confirmQuit, 2, 58);
-		SimpleButtonPause quitYes = Button<SimpleButtonPause>("Quit Yes", confirmQuit, -120, -120);
+		SimpleButtonPause quitYes = GameButton<SimpleButtonPause>("Quit Yes", confirmQuit, -120, -120);
 		quitYes.type = SimpleButtonPause.Action.ConfirmationQuit;
 		quitLanguage.yes = Label("Quit Yes Text", quitYes.gameObject, -120, -100);
 		quitLanguage.yesShadow = Label("Quit Yes Text Shadow", quitYes.gameObject, -118, -102);
-		SimpleButtonPause quitNo = Button<SimpleButtonPause>("Quit No", confirmQuit, 120, -120);
+		SimpleButtonPause quitNo = GameButton<SimpleButtonPause>("Quit No", confirmQuit, 120, -120);
 		quitNo.type = SimpleButtonPause.Action.Quit;
 		quitLanguage.no = Label("Quit No Text", quitNo.gameObject, 120, -100);
 		quitLanguage.noShadow = Label("Quit No Text Shadow", quitNo.gameObject, 122, -102);
@@ -340,7 +341,7 @@ public static partial class Scenes
 		options.AddComponent<GUIScreen>();
 		Label("Options Title", options, 0, 200, "Options");
 		options.AddComponent<GenericLanguage>();
-		SimpleButton backToPause = Button<SimpleButton>("Options Back", options, 0, -180);
+		SimpleButton backToPause = GameButton<SimpleButton>("Options Back", options, 0, -180);
 		backToPause.type = SimpleButton.Action.Pause;
 		Label("Options Back Text", backToPause.gameObject, 0, -160, "Back");
 
@@ -366,18 +367,101 @@ public static partial class Scenes
 		unlockedScreen.objectParentTransform = unlockedParent.transform;
 
 		// the end of the round: ReputationManager shows it once the stars are counted
-		GameObject endRound = Obj("EndRound", screens);
-		endRound.AddComponent<GUIScreen>();
-		Label("End Round Title", endRound, 0, 200, "Total");
-		endRound.AddComponent<GenericLanguage>();
-		SimpleButton endToGarage = Button<SimpleButton>("EndRound Continue", endRound, 0, -200);
-		endToGarage.type = SimpleButton.Action.ChangeScene;
-		endToGarage.sceneName = "Garage";
-		Label("EndRound Continue Text", endToGarage.gameObject, 0, -180, "Continue");
+		EndRoundScreen(screens);
 
 		GameObject loading = Obj("LoadingSceneScreen", screens);
 		loading.AddComponent<GUIScreen>();
 		loading.AddComponent<LoadingLanguage>().loadingLanguage = Label("Loading Text", loading, 0, 0);
+	}
+
+	// the end of the round: the rank (EndRoundScreen), the round's cash by kind (EndRoundScreenDescription) and their titles;
+	// rank and cash fill themselves in their Awake, so they wait inactive until the screen first shows
+	static void EndRoundScreen(GameObject screens)
+	{
+		GameObject endRound = Obj("EndRound", screens);
+		endRound.AddComponent<GUIScreen>();
+		EndRoundScreenLanguage language = endRound.AddComponent<EndRoundScreenLanguage>();
+		language.tournament = Label("Tournament", endRound, -300, 300);
+		language.tournamentShadow = Label("Tournament Shadow", endRound, -298, 298);
+		language.round = Label("Round", endRound, -100, 300);
+		language.roundShadow = Label("Round Shadow", endRound, -98, 298);
+		language.roundWinner = Label("Round Winner", endRound, -300, 250);
+		language.roundWinnerShadow = Label("Round Winner Shadow", endRound, -298, 248);
+		language.lastScore = Label("Last Score", endRound, 100, 250);
+		language.newHighScore = Label("New High Score", endRound, 100, 220);
+		FadeOut(endRound);
+
+		GameObject rank = Obj("Rank", endRound);
+		EndRoundScreen ranking = rank.AddComponent<EndRoundScreen>();
+		ranking.endRoundPlayerWinner = RankLine("Winner Line", 2);
+		ranking.endRoundPlayer = RankLine("Player Line", 4);
+		ranking.hit_type = Label("New Record", rank, 100, 180).transform;
+		ranking.arrayPlayers = new Transform[11];
+		ranking.playerName = Label("Winner Name", rank, -300, 200);
+		ranking.playerName2 = Label("Last Player Name", rank, -300, -200);
+		ranking.totalScore = Label("Total Score", rank, 100, 200);
+		ranking.redFont = ranking.fontRedMaterialRe = ranking.fontRedMaterialBd = Blank("Red Font");
+		rank.active = false;
+
+		// the labels of the cash lines: GenericLanguage keys
+		GameObject captions = Obj("Cash Captions", endRound);
+		Label("Wrecked Cars Caption", captions, 150, -80, "Wrecked cars");
+		Label("Objects Crushed Caption", captions, 150, -105, "Objects crushed");
+		Label("Explosion Bonus Caption", captions, 150, -140, "Explosion bonus");
+		Label("Cash Found Caption", captions, 150, -172, "Cash found");
+		Label("Total Caption", captions, 150, 200, "Total");
+		captions.AddComponent<GenericLanguage>();
+
+		GameObject cash = Obj("Cash Lines", endRound);
+		EndRoundScreenDescription description = cash.AddComponent<EndRoundScreenDescription>();
+		description.wreckedCarsText = Label("Wrecked Cars", cash, 300, -80);
+		description.objectsCrushedText = Label("Objects Crushed", cash, 300, -105);
+		description.explosionBonusText = Label("Explosion Bonus", cash, 300, -140);
+		description.cashFoundText = Label("Cash Found", cash, 300, -172);
+		description.roundNumberText = Label("Round Number", cash, 0, 300);
+		description.roundNumberShadowText = Label("Round Number Shadow", cash, 2, 298);
+		Transform puff = Engine.MakePrefab(Centered(Picture("Puff", null, 18, 18)).gameObject).transform;
+		description.objectsDestroyed = description.enemysDestroyed = description.itensFound = description.explosionFound = description.itensCashFound = puff;
+		description.arrayObjectsDestroyed = new Transform[200];
+		description.arrayenemysDestroyed = new Transform[20];
+		description.arrayItensFound = new Transform[100];
+		description.arraycashFound = new Transform[100];
+		description.arrayexplosionFound = new Transform[100];
+		Texture2D icon = Blank(30, 28, "Icon");
+		description.chairsDestroyedTexture = description.tablesDestroyedTexture = description.polesDestroyedTexture = description.trashesDestroyedTexture = description.toiletDestroyedTexture = description.contructionHouseDestroyedTexture = icon;
+		description.pipesDestroyedTexture = description.fencesDestroyedTexture = description.cavaleteDestroyedTexture = description.gasBombDestroyedTexture = description.parkDestroyedTexture = description.constructionDestroyedTexture = icon;
+		description.coneDestroyedTexture = description.shoppingKartTexture = icon;
+		description.iconTorino = description.iconTruck = description.iconVan = description.iconHotRod = description.iconJeep = icon;
+		description.iconDouble = description.iconShield = description.iconNitro = description.iconEmp = description.iconTrigger = description.iconCash = icon;
+		description.iconGas = description.iconBurger = description.iconContruction = description.item = description.explosion = description.cash = icon;
+		cash.active = false;
+
+		SimpleButton endToGarage = GameButton<SimpleButton>("EndRound Continue", endRound, 0, -300);
+		endToGarage.type = SimpleButton.Action.ChangeScene;
+		endToGarage.sceneName = "Garage";
+		Label("EndRound Continue Text", endToGarage.gameObject, 0, -280, "Continue");
+		endToGarage.gameObject.AddComponent<GenericLanguage>();
+	}
+
+	// a line of the rank: the avatar, then its texts (name, place, place shadow, cash)
+	static Transform RankLine(string name, int texts)
+	{
+		GUITexture line = Centered(Picture(name, null, 36, 36));
+		string[] names = { "Name", "Place", "Place Shadow", "Cash" };
+		for (int i = 0; i < texts; i++)
+			Label(names[i], line.gameObject, 0, 0);
+		return Engine.MakePrefab(line.gameObject).transform;
+	}
+
+	// the hide tween of a screen whose button loads a scene: the button's coroutine (GameManager.LoadScene) waits 0.5 s
+	// after showing "LoadingSceneScreen", which hides this screen; the screen stays on while it fades
+	static void FadeOut(GameObject screen)
+	{
+		TweenGUI tween = Obj("Fade Out", screen).AddComponent<TweenGUI>();
+		tween.action = TweenGUI.TweenAction.Hide;
+		tween.type = iTweenEvent.TweenType.FadeTo;
+		tween.values["alpha"] = 0f;
+		tween.values["time"] = 0.6f;
 	}
 
 	// a tutorial step screen with its two texts
@@ -413,7 +497,7 @@ public static partial class Scenes
 		titleShadow = Label(name + " Title Shadow", screen, 2, 198);
 		question = Label(name + " Question", screen, 0, 100);
 		warning = Label(name + " Warning", screen, 0, 20);
-		BackButtonPause back = Button<BackButtonPause>(name + " Back", screen, 0, -200);
+		BackButtonPause back = GameButton<BackButtonPause>(name + " Back", screen, 0, -200);
 		back.type = BackButtonPause.Action.BackToPause;
 		return screen;
 	}
@@ -422,9 +506,9 @@ public static partial class Scenes
 	static void Hud(GameObject hud)
 	{
 		MinimapRadar radar = Obj("MinimapRadar", hud).AddComponent<MinimapRadar>();
-		radar.radarBG = Blank(200, 200);
-		radar.radarBG2 = Blank(200, 200);
-		radar.blip = Blank(16, 16);
+		radar.radarBG = Blank(200, 200, "Radar");
+		radar.radarBG2 = Blank(200, 200, "Radar Frame");
+		radar.blip = Blank(16, 16, "Blip");
 		radar.mapScale = 1;
 		radar.mapSizePercent = 20;
 		radar.radarLocation = MinimapRadar.radarLocationValues.bottomLeft;
@@ -441,8 +525,8 @@ public static partial class Scenes
 		healthNitroPaused.AddComponent<HealthNitroPaused>().nitroMaxParticle = Obj("Nitro Max", healthNitroPaused).AddComponent<ParticleSystem>();
 
 		MoneyCounterGUI money = Obj("MoneyCounterGUI", hud).AddComponent<MoneyCounterGUI>();
-		money.textureBG = Blank(128, 64);
-		money.textureBGBonus = Blank(128, 64);
+		money.textureBG = Blank(128, 64, "Cash");
+		money.textureBGBonus = Blank(128, 64, "Cash Bonus");
 		money.textStyle = new GUIStyle();
 		money.textStyleBonus = new GUIStyle();
 		money.horizontalAlignment = AlignmentHorziontal.Right;
@@ -460,21 +544,21 @@ public static partial class Scenes
 		AdvancedSlamGUI slam = Obj("AdvancedSlamGUI", hud).AddComponent<AdvancedSlamGUI>();
 		slam.textStyle = new GUIStyle();
 		slam.textStyleB = new GUIStyle();
-		slam.slamBackGround = Blank(256, 128);
-		slam.slamLight = Blank(128, 64);
-		slam.slamHeavy = Blank(128, 64);
-		slam.slamVicious = Blank(128, 64);
+		slam.slamBackGround = Blank(256, 128, "Slam");
+		slam.slamLight = Blank(128, 64, "Light Slam");
+		slam.slamHeavy = Blank(128, 64, "Heavy Slam");
+		slam.slamVicious = Blank(128, 64, "Vicious Slam");
 		slam.verticalAlignment = AlignmentVertical.Top;
 		slam.pixelOffSet = new Vector2(0, 150);
 		GUISlamControler slams = Obj("GUISlamControler", hud).AddComponent<GUISlamControler>();
 		slams.slamShow = slam;
 
 		CompletedMissionScreenManager completedMissions = Obj("CompletedMissionScreenManager", hud).AddComponent<CompletedMissionScreenManager>();
-		completedMissions.backGround = Blank(512, 128);
-		completedMissions.backGround2 = Blank(400, 96);
+		completedMissions.backGround = Blank(512, 128, "Mission Completed");
+		completedMissions.backGround2 = Blank(400, 96, "Mission Completed Name");
 		completedMissions.textStyle = new GUIStyle();
-		completedMissions.backStar = Blank(64, 64);
-		completedMissions.star = Blank(64, 64);
+		completedMissions.backStar = Blank(64, 64, "Star Back");
+		completedMissions.star = Blank(64, 64, "Star");
 
 		GameObject respawn = Obj("RespawnMessage", hud);
 		respawn.transform.position = new Vector3(0.5f, 0.3f, 0);
@@ -494,7 +578,7 @@ public static partial class Scenes
 		thisIsYourEnemy.thisIsYourEnemy.enabled = thisIsYourEnemy.thisIsYourEnemyShadow.enabled = false;
 
 		// the tutorial's skip button, there only when the round to come is the tutorial
-		SimpleButtonPause skip = Button<SimpleButtonPause>("SkipTutorial", hud, 350, -330);
+		SimpleButtonPause skip = GameButton<SimpleButtonPause>("SkipTutorial", hud, 350, -330);
 		skip.type = SimpleButtonPause.Action.SkipTutorial;
 		SkipTutorialLanguage skipLanguage = skip.gameObject.AddComponent<SkipTutorialLanguage>();
 		skipLanguage.skip = Label("Skip Text", skip.gameObject, 400, -310);
@@ -507,8 +591,8 @@ public static partial class Scenes
 		// the stars of the missions done, at the end of the round (ReputationManager.EndRoundReputation)
 		ReputationScreenManager reputation = Obj("ReputationScreenManager", hud).AddComponent<ReputationScreenManager>();
 		reputation.star = Centered(Picture("Reputation Star", reputation.gameObject, 64, 64));
-		reputation.backStar = reputation.frontStar = reputation.particleTexture = Blank(64, 64);
-		reputation.starsBackGround = reputation.missionBackGround = reputation.missionAreaBackGround = reputation.levelUpBackGround = Blank(256, 128);
+		reputation.backStar = reputation.frontStar = reputation.particleTexture = Blank(64, 64, "Star");
+		reputation.starsBackGround = reputation.missionBackGround = reputation.missionAreaBackGround = reputation.levelUpBackGround = Blank(256, 128, "Reputation");
 		reputation.mainFontStyle = new GUIStyle();
 		reputation.missionFontStyle = new GUIStyle();
 		reputation.starsFontStyle = new GUIStyle();
@@ -529,19 +613,19 @@ public static partial class Scenes
 
 		// the painted parts (Player.SetPaintJob: first material the paint, the others the glass) and the equipment stages
 		GameObject parts = Obj("Car Parts", car);
-		MeshFilter bodyMesh = CarPart("Body", parts, CarPartType.Body);
-		MeshFilter hood = CarPart("Hood", parts, CarPartType.Hood);
+		MeshFilter bodyMesh = PaintedPart("Body", parts, CarPartType.Body);
+		MeshFilter hood = PaintedPart("Hood", parts, CarPartType.Hood);
 		hood.transform.localPosition = new Vector3(0, 1, 1.6f);
 		hood.gameObject.AddComponent<Rigidbody>();
 		hood.gameObject.AddComponent<ConfigurableJoint>();
 		hood.gameObject.AddComponent<DestroyableCarPart>();
-		CarPart("TailGate", parts, CarPartType.TailGate).transform.localPosition = new Vector3(0, 1, -2f);
+		PaintedPart("TailGate", parts, CarPartType.TailGate).transform.localPosition = new Vector3(0, 1, -2f);
 		Stages("Engine", parts, 3);
 		Stages("ExoArmor", parts, 3);
 		Stages("Nitro", parts, 3);
 		Stages("Tires", parts, 4);
 		GameObject empParts = Obj("Car Parts EMP", car);
-		Renderer(Obj("EMP Body", empParts), Vector3.one);
+		BoxRenderer(Obj("EMP Body", empParts), Vector3.one);
 
 		CarEntity entity = car.AddComponent<CarEntity>();
 		entity.carPartsTransform = parts.transform;
@@ -569,7 +653,7 @@ public static partial class Scenes
 
 		GameObject healthBar = Obj("Health Bar", car);
 		healthBar.transform.localPosition = new Vector3(0, 2.5f, 0);
-		Renderer(healthBar, new Vector3(1, 0.1f, 0.01f));
+		BoxRenderer(healthBar, new Vector3(1, 0.1f, 0.01f));
 		healthBar.AddComponent<HealthBar>().lookAt = true;
 
 		foreach (bool rear in new bool[] { false, true })
@@ -595,11 +679,11 @@ public static partial class Scenes
 	}
 
 	// a painted part: a small mesh and its renderer (paint and glass)
-	static MeshFilter CarPart(string name, GameObject parent, CarPartType type)
+	static MeshFilter PaintedPart(string name, GameObject parent, CarPartType type)
 	{
 		GameObject go = Obj(name, parent);
 		go.AddComponent<CarPart>().carPart = type;
-		MeshRenderer renderer = Renderer(go, new Vector3(2, 1, 4));
+		MeshRenderer renderer = BoxRenderer(go, new Vector3(2, 1, 4));
 		renderer.materials = new Material[] { Blank(name + " Paint"), Blank(name + " Glass") };
 		return go.GetComponent<MeshFilter>();
 	}
@@ -611,13 +695,13 @@ public static partial class Scenes
 		for (int i = 0; i < count; i++)
 		{
 			GameObject stage = Obj(name + " " + i, group);
-			Renderer(stage, new Vector3(0.5f, 0.5f, 0.5f));
+			BoxRenderer(stage, new Vector3(0.5f, 0.5f, 0.5f));
 			stage.active = i == 0;
 		}
 	}
 
 	// a box mesh with a renderer and a blank material
-	static MeshRenderer Renderer(GameObject go, Vector3 size)
+	static MeshRenderer BoxRenderer(GameObject go, Vector3 size)
 	{
 		go.AddComponent<MeshFilter>().mesh = BoxMesh(size);
 		MeshRenderer renderer = go.AddComponent<MeshRenderer>();
@@ -657,9 +741,11 @@ public static partial class Scenes
 		return avatar;
 	}
 
-	static Texture2D Blank(int width, int height)
+	static Texture2D Blank(int width, int height, string name = "")
 	{
-		return new Texture2D(width, height);
+		Texture2D texture = new Texture2D(width, height);
+		texture.name = name;
+		return texture;
 	}
 
 	static Material Blank(string name)
@@ -687,7 +773,7 @@ public static partial class Scenes
 	}
 
 	// a 200x50 button centred at x, y from the middle of the screen
-	static T Button<T>(string name, GameObject parent, float x, float y) where T : MonoBehaviour
+	static T GameButton<T>(string name, GameObject parent, float x, float y) where T : MonoBehaviour
 	{
 		GUITexture picture = Centered(Picture(name, parent, 200, 50, x - 100, y - 25));
 		T button = picture.gameObject.AddComponent<T>();

@@ -48,17 +48,18 @@ public static partial class Scenes
 		GarageLift garageLift = liftHolder.AddComponent<GarageLift>();
 		garageLift.lift = lift;
 
-		// sections: where the camera goes and which screen shows (GarageGUISection.Enable)
+		// sections: where the camera goes and which screen shows (GarageGUISection.Enable); named as their screens, so that
+		// the car's own camera positions ("<section> Camera Position", CarEntity.GetCameraBySectionName) come first
 		GameObject sections = Obj("Sections");
-		GarageGUISection mainMenu = GarageSection("Main Menu Section", sections, SectionType.MainMenu, null, garageLift, new Vector3(0f, 3f, -8f), carSpot);
-		GarageGUISection career = GarageSection("Career Section", sections, SectionType.Career, mainMenu, garageLift, new Vector3(-6f, 3f, -2f), carSpot);
-		GarageGUISection garage = GarageSection("Garage Section", sections, SectionType.Garage, mainMenu, garageLift, new Vector3(3f, 2f, -5f), carSpot);
-		GarageGUISection shop = GarageSection("Shop Section", sections, SectionType.PaintJob, mainMenu, garageLift, new Vector3(2.5f, 1.5f, -4.5f), carSpot);
-		GarageGUISection howToPlay = GarageSection("How To Play Section", sections, SectionType.HowToPlay, mainMenu, garageLift, new Vector3(0f, 5f, 6f), carSpot);
-		GarageGUISection options = GarageSection("Options Section", sections, SectionType.Options, mainMenu, garageLift, new Vector3(6f, 3f, -2f), carSpot);
-		GarageGUISection missions = GarageSection("Missions Section", sections, SectionType.Missions, mainMenu, garageLift, new Vector3(-4f, 4f, 4f), carSpot);
-		GarageGUISection repair = GarageSection("Repair Section", sections, SectionType.RepairCar, mainMenu, garageLift, new Vector3(-2.5f, 1.5f, -4.5f), carSpot);
-		GarageGUISection quit = GarageSection("Quit Section", sections, SectionType.Confimation_Quit, mainMenu, garageLift, new Vector3(0f, 6f, -10f), carSpot);
+		GarageGUISection mainMenu = GarageSection("Main Menu", sections, SectionType.MainMenu, null, garageLift, new Vector3(0f, 3f, -8f), carSpot);
+		GarageGUISection career = GarageSection("Career", sections, SectionType.Career, mainMenu, garageLift, new Vector3(-6f, 3f, -2f), carSpot);
+		GarageGUISection garage = GarageSection("Garage", sections, SectionType.Garage, mainMenu, garageLift, new Vector3(3f, 2f, -5f), carSpot);
+		GarageGUISection shop = GarageSection("Paintjob", sections, SectionType.PaintJob, mainMenu, garageLift, new Vector3(2.5f, 1.5f, -4.5f), carSpot);
+		GarageGUISection howToPlay = GarageSection("How To Play", sections, SectionType.HowToPlay, mainMenu, garageLift, new Vector3(0f, 5f, 6f), carSpot);
+		GarageGUISection options = GarageSection("Options", sections, SectionType.Options, mainMenu, garageLift, new Vector3(6f, 3f, -2f), carSpot);
+		GarageGUISection missions = GarageSection("Missions", sections, SectionType.Missions, mainMenu, garageLift, new Vector3(-4f, 4f, 4f), carSpot);
+		GarageGUISection repair = GarageSection("Repair Car", sections, SectionType.RepairCar, mainMenu, garageLift, new Vector3(-2.5f, 1.5f, -4.5f), carSpot);
+		GarageGUISection quit = GarageSection("Quit", sections, SectionType.Confimation_Quit, mainMenu, garageLift, new Vector3(0f, 6f, -10f), carSpot);
 		garageLift.garageSection = garage;
 
 		// the 3D items of the main menu room, lit when the mouse is over them
@@ -477,6 +478,10 @@ public static partial class Scenes
 		language.avatarSelection_sloganAvatar10 = slogans[9];
 		language.avatarSelection = Caption("Avatar Title", screen, -60, 300);
 		language.avatarSelectionShadow = Caption("Avatar Title Shadow", screen, -59, 299);
+		// the title fades in and out with the screen: hidden, the screen stays on while it fades out, as the choose
+		// button and Return need (they show "Options", then MoveAvatarTextures2.Restart moves the cards' children)
+		ScreenFade(language.avatarSelection.gameObject, TweenGUI.TweenAction.Show, 1f);
+		ScreenFade(language.avatarSelection.gameObject, TweenGUI.TweenAction.Hide, 0f);
 
 		Arrow("Back Avatar Button", screen, -420, -20).gameObject.AddComponent<MoveUsingButtonsAvatar>().target = cards;
 		Arrow("Next Avatar Button", screen, 380, -20).gameObject.AddComponent<MoveUsingButtonsAvatar>().target = cards;
@@ -505,7 +510,9 @@ public static partial class Scenes
 		for (int i = 0; i < flagNames.Length; i++)
 			selector.flags[i] = Flag("Flag " + flagNames[i], screen, 94, 73);
 		selector.flags[15] = Flag("OK", screen, 200, 100);
-		Text("OK Text", selector.flags[15].gameObject, "OK");
+		// below the flags: flagsSetPosition puts its pixelInset at (-65, 0), which from the centre would cover flags 9 and 10
+		selector.flags[15].transform.position = new Vector3(0.5f, 0.15f, 0f);
+		Caption("OK Text", selector.flags[15].gameObject, 35, 50, "OK");
 		selector.flags[15].gameObject.AddComponent<GenericLanguage>();
 	}
 
@@ -656,6 +663,16 @@ public static partial class Scenes
 	static GUITexture Arrow(string name, GameObject parent, float x, float y)
 	{
 		return Pic(name, parent, x, y, 40, 60);
+	}
+
+	// a TweenGUI of a screen: fades its object to alpha when the screen shows or hides
+	static void ScreenFade(GameObject go, TweenGUI.TweenAction action, float alpha)
+	{
+		TweenGUI tween = go.AddComponent<TweenGUI>();
+		tween.action = action;
+		tween.type = iTweenEvent.TweenType.FadeTo;
+		tween.values["alpha"] = alpha;
+		tween.values["time"] = 0.3f;
 	}
 
 	// a card of the round, avatar and mission lists: those scripts keep their cards as TweenGUIs; they are not

@@ -35,9 +35,13 @@ public static partial class Scenes
 		selector.flags = new GUITexture[16];
 		for (int i = 0; i < flagNames.Length; i++)
 			selector.flags[i] = Flag("Flag " + flagNames[i], selectorScreen, 94, 73);
-		// the OK button: not 73 high, so that checkSize leaves it where flagsSetPosition puts it
+		// the OK button: not 73 high, so that checkSize leaves it where flagsSetPosition puts it (an inset from its own
+		// position, below the three rows of flags, so that HitTest finds no flag under it)
 		selector.flags[15] = Flag("OK", selectorScreen, 200, 100);
-		Text("OK Text", selector.flags[15].gameObject, "OK");
+		selector.flags[15].transform.position = new Vector3(0.5f, 0.15f, 0f);
+		GUIText okText = Text("OK Text", selector.flags[15].gameObject, "OK");
+		okText.transform.position = new Vector3(0.5f, 0.15f, 1f);
+		okText.pixelOffset = new Vector2(35, 50);
 		selector.flags[15].gameObject.AddComponent<GenericLanguage>();
 
 		GameObject loadingScreen = Screen("LoadingSceneScreen", screens);

@@ -227,7 +227,7 @@ public class CarControl : MonoBehaviour
 
 	public void OnCollisionEnter(Collision collision)
 	{
-		CarEntity other = collision.gameObject.GetComponent<CarEntity>();
+		CarEntity other = collision.transform.GetComponent<CarEntity>();
 		if (other == null || carEntity == null || other == carEntity)
 			return;
 		CarControl otherControl = other.GetCarControl();
@@ -256,7 +256,7 @@ public class CarControl : MonoBehaviour
 			bounce += away * closing * (1 + BOUNCE) * other.rigidbody.mass / (rigidbody.mass + other.rigidbody.mass);
 
 		if (carSounds != null)
-			carSounds.PlayCrashAudio(collision.gameObject, Mathf.Clamp01(strength / MAX_CRASH_STRENGTH));
+			carSounds.PlayCrashAudio(other.gameObject, Mathf.Clamp01(strength / MAX_CRASH_STRENGTH));
 	}
 
 	// a pancada que o carro "hitter" deu no carro "hit": pelo lugar da batida no hitter e o ângulo entre as frentes
@@ -293,8 +293,11 @@ public class CarControl : MonoBehaviour
 	// o jogador deu a pancada: missões, dinheiro da rodada (carros batidos) e o aviso na tela
 	private void PlayerSlam(CarEntity player, SlamType slamType, float strength)
 	{
-		if (slamType == SlamType.HeadOn) MissionManager.PerformHeadOn();
-		if (slamType == SlamType.TBone) MissionManager.PerformTBone();
+		if (MissionManager.instance != null)
+		{
+			if (slamType == SlamType.HeadOn) MissionManager.PerformHeadOn();
+			if (slamType == SlamType.TBone) MissionManager.PerformTBone();
+		}
 
 		SlamTypeForce force = ClassifyForce(strength);
 		int cash = force == SlamTypeForce.Vicious ? 200 : force == SlamTypeForce.Heavy ? 100 : 50;

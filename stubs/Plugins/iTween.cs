@@ -183,13 +183,13 @@ public class iTween : MonoBehaviour
 		if (!started)
 		{
 			delay -= step;
-			if (delay > 0f) return;
-			step = -delay;
+			if (delay > 0.0001f) return;
+			step = Math.Max(0f, -delay);
 			TweenBegin();
 		}
 
 		runtime += step;
-		if (runtime < time)
+		if (runtime < time - 0.0001f)	// a sum of float frame steps falls a hair short of the time
 		{
 			float percentage = runtime / time;
 			float f = Ease(easeType, reverse ? 1f - percentage : percentage);

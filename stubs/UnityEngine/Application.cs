@@ -7,8 +7,6 @@ using System.Text;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13 }
-
 	public enum SystemLanguage
 	{
 		Dutch = 9, English = 10, French = 14, German = 15, Indonesian = 20, Italian = 21, Polish = 27, Portuguese = 28,
@@ -19,17 +17,12 @@ namespace UnityEngine
 	{
 		public static string loadedLevelName { get; private set; }
 		public static int loadedLevel { get; private set; }
-		public static bool isLoadingLevel { get; internal set; }
-		public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
-		public static bool isEditor { get { return false; } }
 		public static SystemLanguage systemLanguage { get { return SystemLanguage.English; } }
-		public static int levelCount { get { return Engine.Levels.Length; } }
 
 		internal static void SetLevel(string name)
 		{
 			loadedLevelName = name;
 			loadedLevel = Array.IndexOf(Engine.Levels, name);
-			Time.s_LevelLoadTime = Time.s_Time;
 		}
 
 		// takes effect at the end of the frame
@@ -37,14 +30,10 @@ namespace UnityEngine
 		{
 			if (Array.IndexOf(Engine.Levels, name) < 0) { Debug.LogError("Level '" + name + "' couldn't be loaded because it has not been added to the build settings."); return; }
 			Engine.s_PendingLevel = name;
-			isLoadingLevel = true;
 		}
-		public static void LoadLevel(int index) { LoadLevel(Engine.Levels[index]); }
 
 		public static bool CanStreamedLevelBeLoaded(string levelName) { return true; }
-		public static bool CanStreamedLevelBeLoaded(int levelIndex) { return true; }
 		public static float GetStreamProgressForLevel(string levelName) { return 1f; }
-		public static float GetStreamProgressForLevel(int levelIndex) { return 1f; }
 
 		public static void Quit()
 		{
@@ -56,16 +45,14 @@ namespace UnityEngine
 
 	public static class Time
 	{
-		internal static double s_Time, s_FixedTime, s_Realtime, s_FrameDelta, s_LevelLoadTime;
+		internal static double s_Time, s_FixedTime, s_Realtime, s_FrameDelta;
 		static float s_TimeScale = 1f;
 
 		public static float time { get { return (float)s_Time; } }
 		public static float deltaTime { get; internal set; }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float fixedTime { get { return (float)s_FixedTime; } }
-		public static int frameCount { get; private set; }
+		internal static int frameCount { get; private set; }
 		public static float realtimeSinceStartup { get { return (float)s_Realtime; } }
-		public static float timeSinceLevelLoad { get { return (float)(s_Time - s_LevelLoadTime); } }
 		public static float timeScale
 		{
 			get { return s_TimeScale; }
@@ -83,7 +70,7 @@ namespace UnityEngine
 
 		internal static void Clear()
 		{
-			s_Time = s_FixedTime = s_Realtime = s_FrameDelta = s_LevelLoadTime = 0;
+			s_Time = s_FixedTime = s_Realtime = s_FrameDelta = 0;
 			s_TimeScale = 1f;
 			deltaTime = 0f;
 			fixedDeltaTime = 0.02f;
@@ -94,16 +81,8 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Console.WriteLine(message == null ? "Null" : message.ToString()); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Log(message); }
-		public static void LogWarning(object message, Object context) { Log(message); }
 		public static void LogError(object message) { Log(message); }
-		public static void LogError(object message, Object context) { Log(message); }
-		public static void LogException(Exception exception) { Runtime.LogException(exception); }
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
 	}
 
 	// kept in the file PlayerPrefs.FilePath: one "type<TAB>key<TAB>value" a line
@@ -171,8 +150,6 @@ namespace UnityEngine
 		public static string GetString(string key) { return GetString(key, ""); }
 		public static string GetString(string key, string defaultValue) { object v; return s_Values.TryGetValue(key, out v) && v is string ? (string)v : defaultValue; }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Values.Remove(key); }
-		public static void DeleteAll() { s_Values.Clear(); }
 	}
 
 	// assets from the files under the "Resources" folder next to the program
@@ -183,7 +160,7 @@ namespace UnityEngine
 		static string Root { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static Object Load(string path, Type systemTypeInstance)
+		static Object Load(string path, Type systemTypeInstance)
 		{
 			string full = Path.Combine(Root, path.Replace('/', Path.DirectorySeparatorChar));
 			string dir = Path.GetDirectoryName(full), name = Path.GetFileName(full);
@@ -197,7 +174,6 @@ namespace UnityEngine
 			return null;
 		}
 
-		public static Object[] LoadAll(string path) { return LoadAll(path, typeof(Object)); }
 		public static Object[] LoadAll(string path, Type systemTypeInstance)
 		{
 			List<Object> l = new List<Object>();
@@ -251,8 +227,6 @@ namespace UnityEngine
 			s_Cache[file] = o;
 			return o;
 		}
-
-		public static void UnloadUnusedAssets() { }
 	}
 
 	public static class Screen
@@ -264,9 +238,6 @@ namespace UnityEngine
 		{
 			get { Resolution r = new Resolution(); r.width = width; r.height = height; r.refreshRate = 60; return r; }
 		}
-		public static bool showCursor { get; set; } = true;
-		public static bool lockCursor { get; set; }
-		public static void SetResolution(int width, int height, bool fullscreen) { fullScreen = fullscreen; }
 	}
 
 	public static class QualitySettings
@@ -275,9 +246,6 @@ namespace UnityEngine
 		const int DefaultLevel = 3;
 		static int s_Level = DefaultLevel;
 
-		public static string[] names { get { return (string[])s_Names.Clone(); } }
-		public static int GetQualityLevel() { return s_Level; }
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { s_Level = Math.Max(0, Math.Min(s_Names.Length - 1, index)); }
 		internal static void Clear() { s_Level = DefaultLevel; }
 	}
@@ -287,10 +255,6 @@ namespace UnityEngine
 		// Unity's built-in layers and the project's named layer that the code looks up
 		static readonly Dictionary<string, int> s_Layers = new Dictionary<string, int> {
 			{ "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "GarageMenuButton", 8 } };
-
-		public int value;
-		public static implicit operator int(LayerMask mask) { return mask.value; }
-		public static implicit operator LayerMask(int intVal) { LayerMask m; m.value = intVal; return m; }
 
 		public static int NameToLayer(string layerName) { int l; return s_Layers.TryGetValue(layerName, out l) ? l : -1; }
 	}

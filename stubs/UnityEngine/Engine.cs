@@ -37,7 +37,6 @@ namespace UnityEngine
 				Time.deltaTime = Time.fixedDeltaTime;
 				Runtime.CallUpdate("FixedUpdate");
 				Physics.Step(Time.fixedDeltaTime);
-				Runtime.ResumeCoroutines(4);
 				steps++;
 			}
 			if (steps == 10) Time.s_FixedTime = Time.s_Time;
@@ -70,7 +69,6 @@ namespace UnityEngine
 				if (go.m_Transform.m_Parent == null && !go.m_DontDestroy && !go.m_Destroyed) Runtime.DestroyNow(go);
 			Application.SetLevel(name);
 			Runtime.Build(name);
-			Application.isLoadingLevel = false;
 			Runtime.SendToAllScene("OnLevelWasLoaded", Application.loadedLevel);
 		}
 
@@ -84,11 +82,10 @@ namespace UnityEngine
 			LastGUI = new List<string>();
 			Errors.Clear();
 			s_PendingLevel = null;
-			Application.isLoadingLevel = false;
 			QuitRequested = false;
 			QualitySettings.Clear();
+			Screen.fullScreen = false;
 			AudioListener.volume = 1f;
-			AudioListener.pause = false;
 			PlayerPrefs.Reload();
 		}
 

@@ -77,8 +77,6 @@ namespace UnityEngine
 
 		// ---- what the game reads ----
 		public static bool GetKeyDown(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKey(KeyCode key) { return s_Keys.Contains(key); }
-		public static bool GetKeyDown(string name) { return GetKey(name); }
 		public static bool GetKey(string name)
 		{
 			if (name.Length == 1 && s_String.Contains(name)) return true;
@@ -105,15 +103,10 @@ namespace UnityEngine
 
 		static float Axis(Dictionary<string, float> d, string name) { float v; return d.TryGetValue(name, out v) ? v : 0f; }
 		public static float GetAxis(string axisName) { return Axis(s_Axes, axisName); }
-		public static float GetAxisRaw(string axisName) { return Axis(s_Axes, axisName); }
 		public static bool GetButton(string buttonName) { return Axis(s_Axes, buttonName) != 0f; }
 		public static bool GetButtonDown(string buttonName) { return Axis(s_Axes, buttonName) != 0f && Axis(s_PrevAxes, buttonName) == 0f; }
 		public static bool GetButtonUp(string buttonName) { return Axis(s_Axes, buttonName) == 0f && Axis(s_PrevAxes, buttonName) != 0f; }
 
 		public static bool GetMouseButtonDown(int button) { return button == 0 && s_Mouse0; }
-		public static bool GetMouseButton(int button) { return button == 0 && s_Mouse0; }
-		public static bool GetMouseButtonUp(int button) { return false; }
-		public static bool anyKeyDown { get { return s_Keys.Count > 0 || s_Mouse0; } }
-		public static bool anyKey { get { return s_Keys.Count > 0 || s_Mouse0; } }
 	}
 }

@@ -4,23 +4,15 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-	public enum RigidbodyInterpolation { None = 0, Interpolate = 1, Extrapolate = 2 }
+	public enum ForceMode { Force = 0 }
+	public enum RigidbodyInterpolation { None = 0, Interpolate = 1 }
 	[Flags]
-	public enum RigidbodyConstraints
-	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-	}
+	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionZ = 8, FreezeRotation = 112 }
 
 	public class Rigidbody : Component
 	{
 		public Vector3 velocity { get; set; }
-		public Vector3 angularVelocity { get; set; }
 		public float mass { get; set; } = 1f;
-		public float drag { get; set; }
-		public float angularDrag { get; set; } = 0.05f;
-		public bool useGravity { get; set; } = true;
 		public bool isKinematic { get; set; }
 		public RigidbodyConstraints constraints { get; set; }
 		public RigidbodyInterpolation interpolation { get; set; }
@@ -28,36 +20,18 @@ namespace UnityEngine
 		public Vector3 inertiaTensor { get; set; } = Vector3.one;
 		public Quaternion inertiaTensorRotation { get; set; } = Quaternion.identity;
 		public float sleepVelocity { get; set; } = 0.14f;
-		public float sleepAngularVelocity { get; set; } = 0.14f;
-		public bool detectCollisions { get; set; } = true;
 
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-		public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-
-		public bool IsSleeping() { return velocity.sqrMagnitude < sleepVelocity * sleepVelocity && angularVelocity.sqrMagnitude < sleepAngularVelocity * sleepAngularVelocity; }
-		public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
+		public bool IsSleeping() { return velocity.sqrMagnitude < sleepVelocity * sleepVelocity; }
+		public void Sleep() { velocity = Vector3.zero; }
 		public void WakeUp() { }
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
-		public void AddForce(Vector3 force, ForceMode mode)
+		// ForceMode.Force: the force acts for one fixed step
+		void AddForce(Vector3 force, ForceMode mode)
 		{
-			if (isKinematic) return;
-			float m = mass > 0f ? mass : 1f;
-			switch (mode)
-			{
-				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / m); break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / m; break;
-				case ForceMode.VelocityChange: velocity += force; break;
-			}
+			if (!isKinematic) velocity += force * (Time.fixedDeltaTime / (mass > 0f ? mass : 1f));
 		}
-		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.TransformDirection(force), ForceMode.Force); }
-		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.TransformDirection(force), mode); }
-		public void AddTorque(Vector3 torque) { }
-		public void AddTorque(Vector3 torque, ForceMode mode) { }
 
-		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, 0f, ForceMode.Force); }
+		// adds velocity away from the centre (lowered by upwardsModifier), fading to nothing at the radius
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier) { AddExplosionForce(explosionForce, explosionPosition, explosionRadius, upwardsModifier, ForceMode.Force); }
 		public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier, ForceMode mode)
 		{
@@ -69,19 +43,14 @@ namespace UnityEngine
 			Vector3 dir = dist > 1e-5f ? d / dist : Vector3.up;
 			AddForce(dir * (explosionForce * falloff), mode);
 		}
-
-		public void MovePosition(Vector3 position) { transform.position = position; }
-		public void MoveRotation(Quaternion rot) { transform.rotation = rot; }
 	}
 
 	public class Collider : Component
 	{
 		public bool enabled { get; set; } = true;
 		public bool isTrigger { get; set; }
-		public PhysicMaterial material { get; set; }
-		public PhysicMaterial sharedMaterial { get; set; }
 
-		public Rigidbody attachedRigidbody
+		internal Rigidbody attachedRigidbody
 		{
 			get
 			{
@@ -97,27 +66,19 @@ namespace UnityEngine
 		internal virtual Bounds LocalBounds() { return new Bounds(Vector3.zero, Vector3.one); }
 
 		// world axis-aligned box around the collider's local box
-		public Bounds bounds
+		internal Bounds bounds
 		{
 			get
 			{
 				Bounds lb = LocalBounds();
-				Vector3 c = lb.center, e = lb.extents;
-				Bounds b = new Bounds(transform.TransformPoint(c), Vector3.zero);
+				Transform t = transform;
+				Vector3 pos = t.position, scale = t.lossyScale, c = lb.center, e = lb.extents;
+				Quaternion rot = t.rotation;
+				Bounds b = new Bounds(pos + rot * Vector3.Scale(scale, c), Vector3.zero);
 				for (int i = 0; i < 8; i++)
-					b.Encapsulate(transform.TransformPoint(c + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
+					b.Encapsulate(pos + rot * Vector3.Scale(scale, c + new Vector3((i & 1) == 0 ? -e.x : e.x, (i & 2) == 0 ? -e.y : e.y, (i & 4) == 0 ? -e.z : e.z)));
 				return b;
 			}
-		}
-
-		public bool Raycast(Ray ray, out RaycastHit hitInfo, float distance)
-		{
-			hitInfo = new RaycastHit();
-			float d;
-			Vector3 n;
-			if (!Physics.RayBox(ray, bounds, out d, out n) || d > distance) return false;
-			hitInfo = Physics.MakeHit(this, ray, d, n);
-			return true;
 		}
 	}
 
@@ -135,28 +96,11 @@ namespace UnityEngine
 		internal override Bounds LocalBounds() { return new Bounds(center, Vector3.one * (radius * 2f)); }
 	}
 
-	public class MeshCollider : Collider
-	{
-		public Mesh sharedMesh { get; set; }
-		public bool convex { get; set; }
-		internal override Bounds LocalBounds() { return sharedMesh != null ? sharedMesh.bounds : new Bounds(Vector3.zero, Vector3.one); }
-	}
-
-	public class PhysicMaterial : Object
-	{
-		public float bounciness { get; set; }
-		public float dynamicFriction { get; set; }
-		public float staticFriction { get; set; }
-	}
-
 	public struct ContactPoint
 	{
 		internal Vector3 m_Point, m_Normal;
-		internal Collider m_This, m_Other;
 		public Vector3 point { get { return m_Point; } }
 		public Vector3 normal { get { return m_Normal; } }
-		public Collider thisCollider { get { return m_This; } }
-		public Collider otherCollider { get { return m_Other; } }
 	}
 
 	public class Collision
@@ -174,42 +118,28 @@ namespace UnityEngine
 
 	public struct RaycastHit
 	{
-		internal Vector3 m_Point, m_Normal;
-		internal float m_Distance;
+		internal Vector3 m_Point;
 		internal Collider m_Collider;
-		public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-		public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-		public float distance { get { return m_Distance; } set { m_Distance = value; } }
+		public Vector3 point { get { return m_Point; } }
 		public Collider collider { get { return m_Collider; } }
 		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
-		public Transform transform { get { Rigidbody rb = rigidbody; return rb != null ? rb.transform : m_Collider != null ? m_Collider.transform : null; } }
 	}
 
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~(1 << 2);
-		public const int AllLayers = ~0;
+		const int DefaultRaycastLayers = ~(1 << 2);
 		const int GhostLayer = 14;    // collides with nothing (the respawn ghost)
 
-		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-
 		static HashSet<long> s_Touching = new HashSet<long>();
-		static HashSet<long> s_IgnoredPairs = new HashSet<long>();
 
 		static long Key(Object a, Object b)
 		{
-			int x = a.GetInstanceID(), y = b.GetInstanceID();
+			int x = a.m_InstanceID, y = b.m_InstanceID;
 			if (x > y) { int t = x; x = y; y = t; }
 			return ((long)x << 32) | (uint)y;
 		}
 
-		public static void IgnoreCollision(Collider collider1, Collider collider2) { IgnoreCollision(collider1, collider2, true); }
-		public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore)
-		{
-			if (ignore) s_IgnoredPairs.Add(Key(collider1, collider2)); else s_IgnoredPairs.Remove(Key(collider1, collider2));
-		}
-
-		internal static void Clear() { s_Touching.Clear(); s_IgnoredPairs.Clear(); }
+		internal static void Clear() { s_Touching.Clear(); }
 
 		static List<Collider> LiveColliders()
 		{
@@ -232,7 +162,6 @@ namespace UnityEngine
 				Vector3 v = rb.velocity;
 				RigidbodyConstraints k = rb.constraints;
 				if ((k & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
-				if ((k & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0f;
 				if ((k & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0f;
 				if (v.sqrMagnitude > 0f) rb.transform.position = rb.transform.position + v * dt;
 			}
@@ -256,7 +185,7 @@ namespace UnityEngine
 					Rigidbody ra = bodies[i], rbb = bodies[j];
 					if (ra == null && rbb == null) continue;
 					if (ra != null && ra == rbb) continue;
-					if (!bounds[i].Intersects(bounds[j]) || s_IgnoredPairs.Contains(Key(a, b))) continue;
+					if (!bounds[i].Intersects(bounds[j])) continue;
 					if (a.isTrigger || b.isTrigger)
 					{
 						long key = Key(a, b);
@@ -312,8 +241,8 @@ namespace UnityEngine
 			if (depth.x <= depth.y && depth.x <= depth.z) n = new Vector3(d.x >= 0f ? 1f : -1f, 0f, 0f);
 			else if (depth.y <= depth.z) n = new Vector3(0f, d.y >= 0f ? 1f : -1f, 0f);
 			else n = new Vector3(0f, 0f, d.z >= 0f ? 1f : -1f);
-			toA = new ContactPoint { m_Point = point, m_Normal = n, m_This = a, m_Other = b };
-			toB = new ContactPoint { m_Point = point, m_Normal = -n, m_This = b, m_Other = a };
+			toA = new ContactPoint { m_Point = point, m_Normal = n };
+			toB = new ContactPoint { m_Point = point, m_Normal = -n };
 		}
 
 		// to the collider's object, and to its body's object when that is another one (scripts enabled or not)
@@ -333,13 +262,11 @@ namespace UnityEngine
 
 		// ---- queries ----
 
-		public static Collider[] OverlapSphere(Vector3 position, float radius) { return OverlapSphere(position, radius, AllLayers); }
-		public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
+		public static Collider[] OverlapSphere(Vector3 position, float radius)
 		{
 			List<Collider> l = new List<Collider>();
 			foreach (Collider c in LiveColliders())
 			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
 				Bounds b = c.bounds;
 				Vector3 p = new Vector3(Mathf.Clamp(position.x, b.min.x, b.max.x), Mathf.Clamp(position.y, b.min.y, b.max.y), Mathf.Clamp(position.z, b.min.z, b.max.z));
 				if ((p - position).sqrMagnitude <= radius * radius) l.Add(c);
@@ -347,49 +274,31 @@ namespace UnityEngine
 			return l.ToArray();
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(new Ray(origin, direction), out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance) { return Raycast(new Ray(origin, direction), out hitInfo, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Raycast(new Ray(origin, direction), out hitInfo, distance, layerMask); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { return Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance) { return Raycast(ray, out hitInfo, distance, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float distance, int layerMask)
+		// the nearest non-trigger collider's box the ray meets (not the "Ignore Raycast" layer)
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance)
 		{
+			Ray ray = new Ray(origin, direction);
 			hitInfo = new RaycastHit();
 			float best = distance;
 			bool hit = false;
 			foreach (Collider c in LiveColliders())
 			{
-				if ((layerMask & (1 << c.gameObject.layer)) == 0 || c.isTrigger) continue;
+				if ((DefaultRaycastLayers & (1 << c.gameObject.layer)) == 0 || c.isTrigger) continue;
 				float d;
-				Vector3 n;
-				if (RayBox(ray, c.bounds, out d, out n) && d <= best)
+				if (RayBox(ray, c.bounds, out d) && d <= best)
 				{
 					best = d;
-					hitInfo = MakeHit(c, ray, d, n);
+					hitInfo = new RaycastHit { m_Collider = c, m_Point = ray.GetPoint(d) };
 					hit = true;
 				}
 			}
 			return hit;
 		}
 
-		internal static RaycastHit MakeHit(Collider c, Ray ray, float d, Vector3 n)
-		{
-			RaycastHit h = new RaycastHit();
-			h.m_Collider = c;
-			h.m_Distance = d;
-			h.m_Point = ray.GetPoint(d);
-			h.m_Normal = n;
-			return h;
-		}
-
 		// slab test; a ray starting inside the box hits at 0
-		internal static bool RayBox(Ray ray, Bounds b, out float distance, out Vector3 normal)
+		static bool RayBox(Ray ray, Bounds b, out float distance)
 		{
 			distance = 0f;
-			normal = Vector3.zero;
 			float tmin = 0f, tmax = float.PositiveInfinity;
 			Vector3 o = ray.origin, dir = ray.direction, min = b.min, max = b.max;
 			for (int axis = 0; axis < 3; axis++)
@@ -401,14 +310,8 @@ namespace UnityEngine
 					continue;
 				}
 				float t1 = (lo - od) / dd, t2 = (hi - od) / dd;
-				float sign = -1f;
-				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; sign = 1f; }
-				if (t1 > tmin)
-				{
-					tmin = t1;
-					normal = Vector3.zero;
-					normal[axis] = sign;
-				}
+				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
+				tmin = Math.Max(tmin, t1);
 				tmax = Math.Min(tmax, t2);
 				if (tmin > tmax) return false;
 			}
@@ -419,13 +322,7 @@ namespace UnityEngine
 
 	public enum ConfigurableJointMotion { Locked = 0, Limited = 1, Free = 2 }
 
-	public struct SoftJointLimit
-	{
-		public float limit { get; set; }
-		public float spring { get; set; }
-		public float damper { get; set; }
-		public float bounciness { get; set; }
-	}
+	public struct SoftJointLimit { }
 
 	public class Joint : Component
 	{

@@ -29,6 +29,7 @@ namespace UnityEngine
 			c.m_GameObject = go;
 			go.m_Components.Add(c);
 			components.Add(c);
+			if (c is MonoBehaviour) unstarted.Add((MonoBehaviour)c);
 			if (go.m_Transform == null && c is Transform) go.m_Transform = (Transform)c;
 		}
 
@@ -195,7 +196,7 @@ namespace UnityEngine
 				foreach (Component c in g.m_Components)
 				{
 					if (c.m_InBuild) { c.m_InBuild = false; built.Remove(c); }
-					Disable(c);
+					c.m_EnableSent = false;
 				}
 				StopCoroutinesOf(g);
 				g.m_IsPrefab = true;
@@ -227,9 +228,17 @@ namespace UnityEngine
 
 		internal static bool HasMessage(Component c, string name) { return c is MonoBehaviour && Methods(c.GetType(), name).Length > 0; }
 
+		static Dictionary<MethodInfo, ParameterInfo[]> s_Params = new Dictionary<MethodInfo, ParameterInfo[]>();
+		static ParameterInfo[] Params(MethodInfo m)
+		{
+			ParameterInfo[] ps;
+			if (!s_Params.TryGetValue(m, out ps)) s_Params[m] = ps = m.GetParameters();
+			return ps;
+		}
+
 		static MethodInfo Pick(MethodInfo[] ms, bool withArg)
 		{
-			foreach (MethodInfo m in ms) if ((m.GetParameters().Length == 1) == withArg) return m;
+			foreach (MethodInfo m in ms) if ((Params(m).Length == 1) == withArg) return m;
 			return ms.Length > 0 ? ms[0] : null;
 		}
 
@@ -243,7 +252,7 @@ namespace UnityEngine
 			if (mb == null || c.m_Destroyed) return false;
 			MethodInfo m = Pick(Methods(c.GetType(), name), withArg);
 			if (m == null) return false;
-			ParameterInfo[] ps = m.GetParameters();
+			ParameterInfo[] ps = Params(m);
 			object[] args = null;
 			if (ps.Length == 1) args = new object[] { ConvertArg(arg, ps[0].ParameterType) };
 			object result = null;
@@ -333,7 +342,6 @@ namespace UnityEngine
 			co.m_Wait = 0;
 			if (y is WaitForSeconds) { co.m_Wait = 1; co.m_WaitUntil = Time.s_Time + ((WaitForSeconds)y).m_Seconds; }
 			else if (y is WaitForEndOfFrame) co.m_Wait = 2;
-			else if (y is WaitForFixedUpdate) co.m_Wait = 4;
 			else
 			{
 				Coroutine child = y as Coroutine;
@@ -368,7 +376,7 @@ namespace UnityEngine
 				if (co.m_Owner.m_GameObject == (object)go) Stop(co);
 		}
 
-		// kind: 0 after Update (null, WaitForSeconds), 2 end of frame, 4 after a fixed step
+		// kind: 0 after Update (null, WaitForSeconds), 2 end of frame
 		internal static void ResumeCoroutines(int kind)
 		{
 			foreach (Coroutine co in coroutines.ToArray())
@@ -603,10 +611,13 @@ namespace UnityEngine
 
 		// ---------- per-frame calls ----------
 
-		internal static List<MonoBehaviour> LiveBehaviours()
+		internal static List<MonoBehaviour> unstarted = new List<MonoBehaviour>();
+
+		// the live scripts that have the message
+		static List<MonoBehaviour> With(string message)
 		{
 			List<MonoBehaviour> l = new List<MonoBehaviour>();
-			foreach (Component c in components) { MonoBehaviour mb = c as MonoBehaviour; if (mb != null) l.Add(mb); }
+			foreach (Component c in components) { MonoBehaviour mb = c as MonoBehaviour; if (mb != null && HasMessage(mb, message)) l.Add(mb); }
 			return l;
 		}
 
@@ -624,25 +635,26 @@ namespace UnityEngine
 
 		internal static void CallStarts()
 		{
-			foreach (MonoBehaviour mb in LiveBehaviours()) if (Runs(mb)) EnsureStarted(mb);
+			unstarted.RemoveAll(mb => mb.m_Destroyed || mb.m_Started);
+			foreach (MonoBehaviour mb in unstarted.ToArray()) if (Runs(mb)) EnsureStarted(mb);
 		}
 
 		// FixedUpdate, Update, LateUpdate: Start first when it has not come yet
 		internal static void CallUpdate(string message)
 		{
-			foreach (MonoBehaviour mb in LiveBehaviours())
+			foreach (MonoBehaviour mb in With(message))
 			{
 				if (!Runs(mb)) continue;
 				if (!mb.m_Started) { EnsureStarted(mb); if (!Runs(mb)) continue; }
-				if (HasMessage(mb, message)) Send(mb, message);
+				Send(mb, message);
 			}
 		}
 
 		internal static void CallOnGUI()
 		{
-			foreach (MonoBehaviour mb in LiveBehaviours())
+			foreach (MonoBehaviour mb in With("OnGUI"))
 			{
-				if (!Runs(mb) || !mb.m_Started || !HasMessage(mb, "OnGUI")) continue;
+				if (!Runs(mb) || !mb.m_Started) continue;
 				GUI.ResetState();
 				Send(mb, "OnGUI");
 			}
@@ -650,8 +662,8 @@ namespace UnityEngine
 
 		internal static void SendToAllScene(string message, object arg)
 		{
-			foreach (MonoBehaviour mb in LiveBehaviours())
-				if (!mb.m_Destroyed && !mb.m_InBuild && mb.m_GameObject.activeInHierarchy && HasMessage(mb, message)) Send(mb, message, arg);
+			foreach (MonoBehaviour mb in With(message))
+				if (!mb.m_Destroyed && !mb.m_InBuild && mb.m_GameObject.activeInHierarchy) Send(mb, message, arg);
 		}
 
 		// OnMouseEnter / Over / Exit on the topmost GUIElement under the mouse
@@ -681,6 +693,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects) { go.m_Destroyed = true; foreach (Component c in go.m_Components) c.m_Destroyed = true; }
 			objects.Clear();
 			components.Clear();
+			unstarted.Clear();
 			built.Clear();
 			building = false;
 			foreach (Coroutine co in coroutines) co.m_Done = true;

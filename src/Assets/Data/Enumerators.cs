@@ -55,8 +55,7 @@ public enum EquipmentType{
 	Tires,
 	Nitro,
 	Paintjob,
-	Car,
-	Horns
+	Car
 }
 [Serializable]
 public enum CarPartType{

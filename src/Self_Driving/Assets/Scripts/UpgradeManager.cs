@@ -38,10 +38,8 @@ public class UpgradeManager : MonoBehaviour {
 		int qtyTabs = System.Enum.GetValues(typeof(EquipmentType)).Length;
 		//Primeiro é carro
 		for (int i = (int)EquipmentType.Car; i < qtyTabs; i++) {
-			if (i != (int)EquipmentType.Horns) {				
 				int equipmentEquipped = PlayerPrefsManager.instance.GetEquipmentEquippedByType((EquipmentType)i);
 				equipCar(equipmentEquipped, ((EquipmentType)i));
-			}
 		} 
 	}
 

@@ -231,7 +231,7 @@ public class GarageGUISection : MonoBehaviour
 			
 			case SectionType.Confimation_Quit:
 			{
-				ScreenManager.instance.ShowScreen("Confimation_Quit", true, 0);
+				ScreenManager.instance.ShowScreen("Confirmation_Quit", true, 0);
 			}
 			break;
 			
