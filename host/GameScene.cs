@@ -19,8 +19,8 @@ public static partial class Scenes
 	// every manager but the GameManager, whose Awake starts the round in "Game" and so comes after the arena
 	static GameObject ManagersWithoutGameManager()
 	{
-		// one a scene, not kept: a copy of the managers in a later scene is destroyed by GameManager.Awake,
-		// and PlayerPrefsManager.Awake takes the instance whatever
+		// its own object, one a scene: PlayerPrefsManager.Awake takes the instance whatever, so on the kept object the copy a
+		// later scene brings (which GameManager.Awake destroys) would leave the instance on a destroyed object
 		Obj("PlayerPrefsManager").AddComponent<PlayerPrefsManager>();
 
 		GameObject managers = Obj("GameManager");
@@ -50,7 +50,7 @@ public static partial class Scenes
 			players.cars.carsModels[i] = model;
 		}
 		// what UnlockedEquipmentScreen shows, by MissionRewardType and reward index
-		GameObject unlockedItem = Engine.MakePrefab(Picture("Unlocked Item", null, 128, 128, -64, -64).gameObject);
+		GameObject unlockedItem = Engine.MakePrefab(Centered(Picture("Unlocked Item", null, 128, 128, -64, -64)).gameObject);
 		players.unlockedEquipment = new PlayersManager.UnlockEquipmentSet[System.Enum.GetValues(typeof(MissionRewardType)).Length];
 		for (int i = 0; i < players.unlockedEquipment.Length; i++)
 			players.unlockedEquipment[i] = new PlayersManager.UnlockEquipmentSet { type = (MissionRewardType)i, equipments = new GameObject[] { unlockedItem, unlockedItem, unlockedItem, unlockedItem } };
@@ -243,10 +243,10 @@ public static partial class Scenes
 		for (int i = 0; i < 3; i++)
 		{
 			GameObject row = Obj("Mission " + (i + 1), missions);
-			backgrounds[i] = Centered(Picture("Mission Background", row, 400, 60, -200, 100 - i * 70));
-			symbols[i] = Centered(Picture("Mission Symbol", row, 48, 48, -190, 106 - i * 70));
-			missionTexts[i] = Label("Mission Text", row, -130, 130 - i * 70);
-			completed[i] = Centered(Picture("Mission Completed", row, 48, 48, 150, 106 - i * 70)).transform;
+			backgrounds[i] = Centered(Picture("Mission Background " + (i + 1), row, 400, 60, -200, 100 - i * 70));
+			symbols[i] = Centered(Picture("Mission Symbol " + (i + 1), row, 48, 48, -190, 106 - i * 70));
+			missionTexts[i] = Label("Mission Text " + (i + 1), row, -130, 130 - i * 70);
+			completed[i] = Centered(Picture("Mission Completed " + (i + 1), row, 48, 48, 150, 106 - i * 70)).transform;
 		}
 		missionPause.backgroundMissionOne = backgrounds[0];
 		missionPause.backgroundMissionTwo = backgrounds[1];
@@ -331,10 +331,11 @@ public static partial class Scenes
 		quitNo.type = SimpleButtonPause.Action.Quit;
 		quitLanguage.no = Label("Quit No Text", quitNo.gameObject, 120, -100);
 		quitLanguage.noShadow = Label("Quit No Text Shadow", quitNo.gameObject, 122, -102);
+		// PauseLanguage fills a "Continue" caption for this screen too; Yes / No are the ones shown
 		pauseLanguage.continueQuit = Label("Quit Continue Text", quitYes.gameObject, -120, -80);
 		pauseLanguage.continueQuitShadow = Label("Quit Continue Text Shadow", quitYes.gameObject, -118, -82);
-		quitYes.transform.FindChild("Quit Continue Text").gameObject.active = false;
-		quitYes.transform.FindChild("Quit Continue Text Shadow").gameObject.active = false;
+		pauseLanguage.continueQuit.gameObject.active = false;
+		pauseLanguage.continueQuitShadow.gameObject.active = false;
 
 		// Options from the pause: only the screen (its options are the garage's)
 		GameObject options = Obj("Options", screens);
@@ -630,7 +631,6 @@ public static partial class Scenes
 		CarEntity entity = car.AddComponent<CarEntity>();
 		entity.carPartsTransform = parts.transform;
 		entity.carPartsEmp = empParts.transform;
-		entity.cameraViewer = Obj("Camera Viewer", car).transform;
 		entity.nitroLeftParticle = Obj("Nitro Left", car).AddComponent<ParticleSystem>();
 		entity.nitroRightParticle = Obj("Nitro Right", car).AddComponent<ParticleSystem>();
 		GameObject damage = Obj("Damage Particles", car);

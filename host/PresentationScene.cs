@@ -48,10 +48,8 @@ public static partial class Scenes
 		loadingScreen.AddComponent<LoadingLanguage>().loadingLanguage = Text("Loading Text", loadingScreen, "Loading");
 		GUIText percentage = Text("Percentage", loadingScreen);
 
-		// Return on the LanguageSelector sets Avatar.instance.count
-		Avatar avatar = Obj("Avatar").AddComponent<Avatar>();
-		avatar.parentScreen = loadingScreen.GetComponent<GUIScreen>();
-		avatar.enabled = false;
+		// Return on the LanguageSelector sets Avatar.instance.count (its Awake sets the instance; off, as it has no options screen here)
+		Obj("Avatar").AddComponent<Avatar>().enabled = false;
 
 		PresentationManager presentation = Obj("PresentationManager").AddComponent<PresentationManager>();
 		presentation.camerasHolder = cameras;

@@ -97,15 +97,12 @@ namespace UnityEngine
 		internal bool m_DontDestroy;
 		string m_Tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
-		public GameObject(string name) : this(name, new Type[0]) { }
-		public GameObject(string name, params Type[] components)
+		public GameObject(string name)
 		{
 			m_Name = name;
 			Runtime.RegisterObject(this);
 			m_Transform = new Transform();
 			Runtime.Attach(this, m_Transform);
-			foreach (Type t in components) AddComponent(t);
 		}
 
 		internal GameObject(string name, bool bare)

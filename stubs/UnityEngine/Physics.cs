@@ -112,7 +112,7 @@ namespace UnityEngine
 		public Collider collider { get { return m_Collider; } }
 		public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
 		public Transform transform { get { Rigidbody rb = rigidbody; return rb != null ? rb.transform : m_Collider.transform; } }
-		public GameObject gameObject { get { return m_Collider.gameObject; } }
+		public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : m_Collider.gameObject; } }
 		public ContactPoint[] contacts { get { return m_Contacts; } }
 	}
 
