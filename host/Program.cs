@@ -24,6 +24,7 @@ public static class Program
 		PlayerPrefs.FilePath = Path.GetFullPath(prefsPath);
 		Engine.SceneBuilder = Scenes.Build;
 		Engine.StartLevel("Presentation");
+		Engine.RunFrame();
 	}
 
 	public static void Command(string line)
@@ -79,7 +80,7 @@ public static class Program
 		foreach (GameObject o in objects)
 		{
 			GUIText text = o.GetComponent<GUIText>();
-			if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+			if (text != null && text.enabled && text.material.color.a > 0 && !string.IsNullOrEmpty(text.text))
 				Console.WriteLine(o.name + ": " + text.text.Replace("\n", " / "));
 			TextMesh mesh = o.GetComponent<TextMesh>();
 			if (mesh != null && !string.IsNullOrEmpty(mesh.text))
