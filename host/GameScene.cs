@@ -12,7 +12,8 @@ public static partial class Scenes
 	static GameObject Managers()
 	{
 		GameObject managers = ManagersWithoutGameManager();
-		managers.AddComponent<GameManager>();
+		// the see-through paint of the respawn ghost (CarEntity.SetTransparencyIn)
+		managers.AddComponent<GameManager>().carTransparencyMaterial = Blank("Car Transparency");
 		return managers;
 	}
 
@@ -26,6 +27,14 @@ public static partial class Scenes
 		GameObject managers = Obj("GameManager");
 		// GameManager.globalMensage: the first GUIText under it
 		Text("Global Message", managers);
+		// GameManager's kill zone (OnTriggerEnter -> RestartPosition): where a car would fall off the arena's 200 x 200 floor, nothing falling here
+		for (int i = 0; i < 4; i++)
+		{
+			BoxCollider killZone = managers.AddComponent<BoxCollider>();
+			killZone.isTrigger = true;
+			killZone.center = Quaternion.Euler(0, i * 90, 0) * new Vector3(0, 0, 110);
+			killZone.size = i % 2 == 0 ? new Vector3(240, 40, 20) : new Vector3(20, 40, 240);
+		}
 
 		PlayersManager players = managers.AddComponent<PlayersManager>();
 		players.avatarList = new PlayerAvatar[10];
@@ -44,7 +53,7 @@ public static partial class Scenes
 			PlayersManager.CarModel model = new PlayersManager.CarModel();
 			model.carName = type.ToString();
 			model.carPrefab = CarPrefab(type);
-			model.carMaterial = new PlayersManager.CarModel.CarMaterial[2];
+			model.carMaterial = new PlayersManager.CarModel.CarMaterial[5];
 			for (int m = 0; m < model.carMaterial.Length; m++)
 				model.carMaterial[m] = new PlayersManager.CarModel.CarMaterial { materialName = type + " Paint " + (m + 1), carBodyMaterial = Blank(type + " Paint " + (m + 1)), carGlassMaterial = Blank(type + " Glass " + (m + 1)), texture = Blank(64, 64) };
 			players.cars.carsModels[i] = model;
@@ -114,7 +123,7 @@ public static partial class Scenes
 		Obj("ScreenManager").AddComponent<ScreenManager>();
 
 		// last: on the first run its Awake starts round 11 with all of the above
-		managers.AddComponent<GameManager>();
+		managers.AddComponent<GameManager>().carTransparencyMaterial = Blank("Car Transparency");
 
 		Items();
 	}
@@ -149,8 +158,11 @@ public static partial class Scenes
 			ExplosionTrigger trigger = place.AddComponent<ExplosionTrigger>();
 			trigger.explosionName = places[i];
 			trigger.explosionRadius = 20;
-			ExplosionQueueOf(place, "Small Explosions", false);
-			ExplosionQueueOf(place, "Main Explosion", true);
+			trigger.explosionDamage = 2000;
+			// two queues of small explosions of different lengths, then the main one (ExplosionTrigger waits for them all)
+			ExplosionQueueOf(place, "Small Explosions 1", false, 1);
+			ExplosionQueueOf(place, "Small Explosions 2", false, 2);
+			ExplosionQueueOf(place, "Main Explosion", true, 1);
 		}
 
 		// chairs and tables (missions Destroy 3), poles (Destroy 4)
@@ -162,16 +174,35 @@ public static partial class Scenes
 		trash.AddComponent<BoxCollider>();
 		trash.AddComponent<Rigidbody>().mass = 20;
 		trash.AddComponent<SimpleDestructible>();
+		// its pivot in the shop behind the pane: DestructibleGlass measures the hit's speed along the contact normal towards it
 		GameObject glass = Obj("Shop Window", arena);
 		glass.transform.position = new Vector3(0, 1.5f, 70);
-		glass.AddComponent<BoxCollider>().size = new Vector3(6, 3, 0.2f);
+		BoxCollider pane = glass.AddComponent<BoxCollider>();
+		pane.center = new Vector3(0, 0, -0.5f);
+		pane.size = new Vector3(6, 3, 0.2f);
 		glass.AddComponent<DestructibleGlass>();
+
+		// a gas cylinder that blows up when a car hits it (ExplosiveObject: its blast is the trigger sphere it turns on)
+		GameObject gas = Obj("Gas Cylinder", arena);
+		gas.transform.position = new Vector3(-30, 0, 40);
+		gas.AddComponent<BoxCollider>().center = new Vector3(0, 0.5f, 0);
+		SphereCollider blast = gas.AddComponent<SphereCollider>();
+		blast.isTrigger = true;
+		blast.radius = 6;
+		blast.enabled = false;
+		GameObject gasExplosion = Obj("Gas Explosion");
+		GameObject gasParticles = Obj("Explosion Particles", gasExplosion);
+		gasParticles.AddComponent<ParticleSystem>();
+		gasParticles.AddComponent<ParticleCollision>();
+		gas.AddComponent<ExplosiveObject>().explosionParticle = Engine.MakePrefab(gasExplosion);
 	}
 
-	static void ExplosionQueueOf(GameObject place, string name, bool main)
+	static void ExplosionQueueOf(GameObject place, string name, bool main, float time)
 	{
 		GameObject queue = Obj(name, place);
-		queue.AddComponent<ExplosionQueue>().isMainExplosion = main;
+		ExplosionQueue explosionQueue = queue.AddComponent<ExplosionQueue>();
+		explosionQueue.isMainExplosion = main;
+		explosionQueue.explosionTime = time;
 		for (int i = 0; i < 2; i++)
 		{
 			GameObject explosion = Obj("Explosion " + (i + 1), queue);

@@ -66,11 +66,11 @@ public static partial class Scenes
 		Garage3DItem(mainMenu.gameObject, "Career Board", career, new Vector3(-4f, 2f, 3f));
 		Garage3DItem(mainMenu.gameObject, "Car Lift", shop, new Vector3(0f, 0.5f, 0f));
 
-		// the car's parts, clicked in the garage section
+		// the car's parts, clicked in the garage section; named as the car's camera positions ("<part> Camera Position")
 		GameObject categories = Obj("Upgrade Categories", garage.gameObject);
 		categories.AddComponent<GarageUpgradeCategoryManager>();
-		foreach (string category in new[] { "Engine", "Armor", "Tires", "Nitro" })
-			Obj(category + " Category", categories).AddComponent<GarageUpgradeCategory>();
+		foreach (string category in new[] { "Engine", "Exo Armor", "Tires", "Nitro" })
+			Obj(category, categories).AddComponent<GarageUpgradeCategory>();
 
 		GameObject screens = Obj("Screens");
 		screens.transform.position = new Vector3(0.5f, 0.5f, 0f);
@@ -451,7 +451,6 @@ public static partial class Scenes
 
 		GameObject cards = Group("Avatar Cards", screen);
 		MoveAvatarTextures2 carousel = cards.AddComponent<MoveAvatarTextures2>();
-		carousel.avatarList = avatars;
 		AvatarSelectionLanguage language = screen.AddComponent<AvatarSelectionLanguage>();
 		GUIText[] slogans = new GUIText[10];
 		carousel.arrayAvatar = new TweenGUI[slogans.Length];

@@ -8,9 +8,6 @@ public static partial class Scenes
 
 	static void Presentation()
 	{
-		// LanguageSelector.setSelection saves through PlayerPrefsManager.instance
-		Obj("PlayerPrefsManager").AddComponent<PlayerPrefsManager>();
-
 		GameObject mainCamera = Obj("Main Camera");
 		mainCamera.tag = "MainCamera";
 		mainCamera.AddComponent<Camera>();
@@ -43,6 +40,10 @@ public static partial class Scenes
 		okText.transform.position = new Vector3(0.5f, 0.15f, 1f);
 		okText.pixelOffset = new Vector2(35, 50);
 		selector.flags[15].gameObject.AddComponent<GenericLanguage>();
+
+		// LanguageSelector.setSelection saves through PlayerPrefsManager.instance; after LanguageSelector, whose Awake asks
+		// LanguageManager first, so that the first run finds no "language" yet and takes the system's (Awake writes 0 when missing)
+		Obj("PlayerPrefsManager").AddComponent<PlayerPrefsManager>();
 
 		GameObject loadingScreen = Screen("LoadingSceneScreen", screens);
 		loadingScreen.AddComponent<LoadingLanguage>().loadingLanguage = Text("Loading Text", loadingScreen, "Loading");

@@ -126,6 +126,10 @@ public class AudioManager {
 
 		if(overlay)
 		{
+			// o primeiro AudioSource da câmera fica para os sons de interface (abaixo): um overlay (o tema) não toma o lugar dele
+			if(Camera.mainCamera.audio == null) {
+				Camera.mainCamera.gameObject.AddComponent("AudioSource");
+			}
 			AudioSource audioSource = ( AudioSource)Camera.mainCamera.gameObject.AddComponent("AudioSource");
 			audioSource.clip = audioClip;
 			AudioDestroyer audioDestroyer = audioSource.gameObject.AddComponent<AudioDestroyer>();

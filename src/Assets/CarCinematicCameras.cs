@@ -14,7 +14,7 @@ public class CarCinematicCameras : MonoBehaviour {
 	}
 	
 	void Start () {
-		CarEntity carEntity = GetComponent < CarEntity > ();
+		carEntity = GetComponent < CarEntity > ();
 	}
 
 	public IEnumerator CinematicAnimation (float singleCameraDuration, float transitionTime)

@@ -39,6 +39,7 @@ public class CarControl : MonoBehaviour
 	private const float GRIP = 6f;					// quanto da velocidade lateral some por segundo
 	private const float WHEEL_RADIUS = 0.35f;
 	private const float REVERSE_TIME = 1.5f;		// IA presa: tempo de ré
+	private const float AI_TURN_THROTTLE = .3f;
 
 	// batidas: força = velocidade relativa (m/s); normalizada por uma batida de frente a toda velocidade
 	// Light / Heavy / Vicious nos limites .3 / .6 do som da batida (AudioManager.GetCarCrashSound)
@@ -49,6 +50,7 @@ public class CarControl : MonoBehaviour
 	private const float FRONT = .7f;				// cos 45: bico / traseira do carro, ou direções paralelas
 	private const float SAME_HIT_TIME = .5f;		// vários colliders do mesmo carro numa batida só
 	private const float BOUNCE = .3f;
+	private const float GRAVITY = 9.81f;
 
 	private bool isAI;
 	private bool nitroActivated;
@@ -201,7 +203,21 @@ public class CarControl : MonoBehaviour
 			forward = Flat(transform.forward);
 		}
 
-		rigidbody.velocity = forward * speed + lateral * Mathf.Max(0, 1 - GRIP * dt) + Vector3.up * velocity.y;
+		// o motor não tem gravidade: jogado para cima (explosão), o carro cai de volta à altura da largada, o chão da arena
+		float vy = velocity.y;
+		if (vy != 0 && carEntity != null)
+		{
+			float height = transform.position.y - carEntity.startPosition.y;
+			if (height > 0 || vy > 0)
+				vy -= GRAVITY * dt;
+			else
+			{
+				vy = 0;
+				transform.position = transform.position - Vector3.up * height;
+			}
+		}
+
+		rigidbody.velocity = forward * speed + lateral * Mathf.Max(0, 1 - GRIP * dt) + Vector3.up * vy;
 	}
 
 	// IA: acelera na direção do carro do jogador; presa, dá ré virando para o outro lado
@@ -217,7 +233,7 @@ public class CarControl : MonoBehaviour
 		float side = Vector3.Dot(Flat(transform.right), toTarget);
 		float ahead = Vector3.Dot(Flat(transform.forward), toTarget);
 		steer = ahead < 0 ? (side < 0 ? -1 : 1) : Mathf.Clamp(side * 2, -1, 1);
-		throttle = 1;
+		throttle = Mathf.Max(ahead, AI_TURN_THROTTLE);	// devagar nas curvas, senão fica rodando em volta do alvo
 		if (reverseTimer > 0)
 		{
 			throttle = -1;
@@ -228,6 +244,8 @@ public class CarControl : MonoBehaviour
 	public void OnCollisionEnter(Collision collision)
 	{
 		CarEntity other = collision.transform.GetComponent<CarEntity>();
+		if (other == null && carEntity != null)
+			HitObject(collision);
 		if (other == null || carEntity == null || other == carEntity)
 			return;
 		CarControl otherControl = other.GetCarControl();
@@ -257,6 +275,35 @@ public class CarControl : MonoBehaviour
 
 		if (carSounds != null)
 			carSounds.PlayCrashAudio(other.gameObject, Mathf.Clamp01(strength / MAX_CRASH_STRENGTH));
+	}
+
+	// um objeto solto da cena (cadeira, poste, lixeira...): leva o empurrão do carro, o que acorda os destrutíveis;
+	// a peça de um ComplexDestructible batida pelo jogador entra uma vez em CarEntity.objectsDestroyed
+	private void HitObject(Collision collision)
+	{
+		Rigidbody body = collision.rigidbody;
+		if (body == null || body.isKinematic)
+			return;
+		body.velocity += collision.relativeVelocity * (1 + BOUNCE);
+
+		ComplexDestructible destructible = body.transform.parent != null ? body.transform.parent.GetComponent<ComplexDestructible>() : null;
+		if (carEntity.isIA || destructible == null || destructible.counted)
+			return;
+		destructible.counted = true;
+		CarEntity.ObjectsDestroyed destroyed = carEntity.objectsDestroyed;
+		switch (destructible.objectType)
+		{
+			case ObjectType.Chair: destroyed.chairsDestroyed++; break;
+			case ObjectType.Table: destroyed.tablesDestroyed++; break;
+			case ObjectType.Pole: destroyed.polesDestroyed++; break;
+			case ObjectType.Construction: destroyed.constructionDestroyed++; break;
+			case ObjectType.Pipes: destroyed.pipesDestroyed++; break;
+			case ObjectType.CHouse: destroyed.contructionHouseDestroyed++; break;
+			case ObjectType.Fences: destroyed.fencesDestroyed++; break;
+			case ObjectType.Cavalete: destroyed.cavaleteDestroyed++; break;
+			case ObjectType.GasBomb: destroyed.gasBombDestroyed++; break;
+			case ObjectType.Park: destroyed.parkDestroyed++; break;
+		}
 	}
 
 	// a pancada que o carro "hitter" deu no carro "hit": pelo lugar da batida no hitter e o ângulo entre as frentes

@@ -85,7 +85,7 @@ public class CarEntity : MonoBehaviour
     private bool[] activeParticleDamage = new bool[3];
 
     public List<Material[]> materials;
-    public SlamType lastSlamType;
+    public SlamType lastSlamType = SlamType.None;
 
     private CarCinematicCameras carCinematicCameras;
 
@@ -128,11 +128,6 @@ public class CarEntity : MonoBehaviour
             healthTextMesh.text = health.ToString();
         }
 
-        Collider[] cols = gameObject.GetComponentsInChildren<Collider>();
-        foreach(Collider col in cols){
-          col.tag = isIA ? "IACar" : "Player";
-        }
-
         if(isIA){
           inputEnabled = true;
         }
@@ -146,6 +141,12 @@ public class CarEntity : MonoBehaviour
 
     public void Start()
     {
+        // no Start: PlayersManager só marca isIA depois do Instantiate, que já rodou o Awake
+        Collider[] cols = gameObject.GetComponentsInChildren<Collider>();
+        foreach(Collider col in cols){
+          col.tag = isIA ? "IACar" : "Player";
+        }
+
         if (CarMain.instance != null)
         {
             if (isIA)
@@ -246,7 +247,10 @@ public class CarEntity : MonoBehaviour
 
     public void ActivateCinematicCameras(float singleCameraDuration, float transitionTime = 0.2f)
     {
-      if (carCinematicCameras) StartCoroutine(carCinematicCameras.CinematicAnimation(singleCameraDuration, transitionTime));
+      if (carCinematicCameras) {
+        carCinematicCameras.Activate();
+        StartCoroutine(carCinematicCameras.CinematicAnimation(singleCameraDuration, transitionTime));
+      }
     }
 
     public void DeactivateCinematicCameras() {
@@ -897,7 +901,8 @@ public class CarEntity : MonoBehaviour
 
     public void DestroyItem(ItemType itemType)
     {
-        PowerUpsOverNitro.instance.HidePowerUpName(itemType.ToString());
+        if (!isIA)
+            PowerUpsOverNitro.instance.HidePowerUpName(itemType.ToString());
     }
 
     private void ActiveItem(ItemType itemType)

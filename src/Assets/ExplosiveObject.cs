@@ -6,6 +6,7 @@ public class ExplosiveObject : MonoBehaviour {
 	public GameObject explosionParticle;
 	
 	private bool exploded = false;
+	private CarEntity activatedBy;	// o carro que bateu nele: leva o crédito de quem a explosão destruir
 	
 	void Update (){
 		if(isActived && !exploded) {
@@ -26,6 +27,7 @@ public class ExplosiveObject : MonoBehaviour {
 	public void OnCollisionEnter(Collision collision) {
 		if(collision.transform.GetComponent<CarControl>() != null) {
 			isActived = true;
+			activatedBy = collision.transform.GetComponent<CarEntity>();
 		}
 	}
 	
@@ -36,8 +38,8 @@ public class ExplosiveObject : MonoBehaviour {
 			GameObject gameObject = collider.transform.parent.transform.parent.gameObject;
 			
 			if (gameObject != null && gameObject.GetComponent<CarControl>() != null) {
-				gameObject.transform.GetComponent<CarEntity>().health-=5000;
-				gameObject.transform.GetComponent<CarEntity>().UpdateHealth();
+				CarEntity car = gameObject.transform.GetComponent<CarEntity>();
+				car.DecreaseHealth(10000, !car.isIA, car != activatedBy ? activatedBy : null, true);
 			}
 		}
 	}

@@ -10,6 +10,9 @@ public static class Play
 	public static string Start(string prefs = null)
 	{
 		Engine.Reset();
+		// as a new run of the program: LanguageManager's statics as they start (English, no table read yet)
+		typeof(LanguageManager).GetField("texts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+		typeof(LanguageManager).GetField("currentLanguage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Languages.English);
 		prefs = prefs ?? Path.GetTempFileName();
 		Program.Start(prefs);
 		return prefs;
@@ -19,5 +22,29 @@ public static class Play
 	{
 		foreach (string command in commands)
 			Program.Command(command);
+	}
+
+	// a fresh start to the garage, the way a player first gets there: the language, the tutorial round skipped with
+	// Escape until the player's car is wrecked (the enemies' doing, so its time varies), then "Continue"
+	public static string ToGarage(string prefs = null)
+	{
+		prefs = Start(prefs);
+		Do("wait 1", "click OK", "wait 2", "key Escape");
+		for (int i = 0; i < 240 && !ScreenManager.instance.isVisible("EndRound"); i++)
+			Do("wait 1");
+		Do("click EndRound Continue");
+		for (int i = 0; i < 20 && Application.loadedLevelName != "Garage"; i++)
+			Do("wait 0.5");
+		Do("wait 2");
+		return prefs;
+	}
+
+	// the quickest running round: a fresh start, the language, the tutorial's camera animation skipped with Escape;
+	// the tutorial round 11 then runs with all the enemies in the arena
+	public static string ToTutorialRound(string prefs = null)
+	{
+		prefs = Start(prefs);
+		Do("wait 1", "click OK", "wait 2", "key Escape", "wait 1");
+		return prefs;
 	}
 }

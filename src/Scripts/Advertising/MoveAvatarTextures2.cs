@@ -40,12 +40,12 @@ public class MoveAvatarTextures2 : MonoBehaviour {
 	void Awake () {		
 		instance = this;
 		qtyAvatars = arrayAvatar.Length;
+		avatarList = PlayersManager.instance.avatarList;
 					
 		CreateTextures();
 		
 		Restart();
 		
-		avatarList = PlayersManager.instance.avatarList;
 		
 		
 		
@@ -158,7 +158,7 @@ public class MoveAvatarTextures2 : MonoBehaviour {
 					//Coloca o que te denota como ganhador
 					for(int i = 1; i < players.Length ; i++){
 						//Se for igual vai ser esse player que VOCE controla
-						if(players[i].GetAvatar().bigAvatar == PlayersManager.instance.GetPlayer().GetAvatar().bigAvatar ){
+						if(players[i] != null && players[i].GetAvatar().bigAvatar == PlayersManager.instance.GetPlayer().GetAvatar().bigAvatar ){
 							round.winner = players[i];
 						}				
 					}				

@@ -8,6 +8,7 @@ public class GUIScreenOptions : GUIScreen
 		Sound.instance.changeColor();
 		Quality.instance.changeColor();
 		Avatar.instance.changeColor();
+		Avatar.instance.countPP(); // arms the avatar row once the screen has shown (ScreenManager.ShowScreen disarms it)
 	}
 	
 }

@@ -7,8 +7,13 @@ public static class LanguageManager
 	private static Languages currentLanguage = Languages.English;
 	private static Dictionary<string, string> texts;
 
+	// Antes da primeira carga, a lingua salva (ou a do sistema)
 	public static Languages GetCurrentLanguage()
 	{
+		if (texts == null)
+		{
+			LangPlayerPrefCheck();
+		}
 		return currentLanguage;
 	}
 
@@ -17,7 +22,7 @@ public static class LanguageManager
 	{
 		if (texts == null)
 		{
-			ReadFile(currentLanguage);
+			LangPlayerPrefCheck();
 		}
 
 		string text;

@@ -42,8 +42,9 @@ public class ExplosionTrigger : MonoBehaviour {
 	private void ActivateMainExplosion() {
 		if(!finished) {
 			Vector3 explosionPos = transform.position;
-			for(int i=0; i < explosions.Length - 1; i++){
-				if(explosions[i].IsFinished() && queueFinished < finishedToExplode)
+			queueFinished = 0;
+			for(int i=0; i < explosions.Length; i++){
+				if(!explosions[i].isMainExplosion && explosions[i].IsFinished())
 					queueFinished++;
 			}
 

@@ -46,12 +46,16 @@ public class ChooseUpgrade : MonoBehaviour {
 				ActiveMenu.instance.previewCar(ActiveMenu.instance.currentEquipmentType, currentEquipmentStage);
 				upgradeElements[currentEquipmentStage].equipUpgrade();
 				PlayerPrefsManager.instance.RemoveNewElement(ActiveMenu.instance.currentEquipmentType, currentEquipmentStage);
+				upgradeElements[currentEquipmentStage].newTex.enabled = false;
+				unhighlightTab(ActiveMenu.instance.currentEquipmentType);
 			}
 			else if(Input.GetKeyDown(KeyCode.LeftArrow) && (currentEquipmentStage > 0)){
 				ActiveMenu.instance.setElement(currentEquipmentStage-1, ActiveMenu.instance.currentEquipmentType);
 				ActiveMenu.instance.previewCar(ActiveMenu.instance.currentEquipmentType, currentEquipmentStage);
 				upgradeElements[currentEquipmentStage].equipUpgrade();
 				PlayerPrefsManager.instance.RemoveNewElement(ActiveMenu.instance.currentEquipmentType, currentEquipmentStage);
+				upgradeElements[currentEquipmentStage].newTex.enabled = false;
+				unhighlightTab(ActiveMenu.instance.currentEquipmentType);
 			}
 		}
 			

@@ -28,6 +28,7 @@ public class GarageUpgradeCategory : MonoBehaviour {
 	}
 	
 	public Transform GetCameraPosition() {
+		cameraPosition = PlayersManager.instance.GetPlayer().GetCarEntity().GetCameraBySectionName(name);
 		return cameraPosition;
 	}
 }

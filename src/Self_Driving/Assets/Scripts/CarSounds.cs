@@ -59,6 +59,7 @@ public class CarSounds : MonoBehaviour {
 			if (carControl.IsAI()) {
 				if (!skidmarkSound.isPlaying) {
 					skidmarkSound.clip = AudioManager.PlaySkidmark();
+					skidmarkSound.Play();
 				}
 			} else {
 				AudioManager.PlayInterfaceSound(AudioManager.PlaySkidmark().name, true, false, 1f);
@@ -73,16 +74,16 @@ public class CarSounds : MonoBehaviour {
 	private void GearSystem() {
 		switch (currentGear) {
 		case 1:
-			SwitchGear(-1, 300);
+			SwitchGear(-1, 400);
 			break;
 		case 2:
-			SwitchGear(400, 600);
+			SwitchGear(300, 700);
 			break;
 		case 3:
-			SwitchGear(700, 1100);
+			SwitchGear(600, 1200);
 			break;
 		case 4:
-			SwitchGear(1200, 1400);
+			SwitchGear(1100, 1400);
 			break;
 		case 5:
 			SwitchGear(1400, -1);

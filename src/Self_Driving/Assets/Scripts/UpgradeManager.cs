@@ -37,7 +37,7 @@ public class UpgradeManager : MonoBehaviour {
 		yield return null; //Wait next frame
 		int qtyTabs = System.Enum.GetValues(typeof(EquipmentType)).Length;
 		//Primeiro é carro
-		for (int i = (int)EquipmentType.Car; i < qtyTabs; i++) {
+		for (int i = 0; i < (int)EquipmentType.Car; i++) {
 				int equipmentEquipped = PlayerPrefsManager.instance.GetEquipmentEquippedByType((EquipmentType)i);
 				equipCar(equipmentEquipped, ((EquipmentType)i));
 		} 

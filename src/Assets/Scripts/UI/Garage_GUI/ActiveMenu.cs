@@ -189,6 +189,7 @@ public class ActiveMenu : MonoBehaviour
 				PlayerPrefsManager.instance.AddEquipmentEquipped(currentEquipmentType, currentElementStage);
 				PlayersManager.instance.GetPlayer().SpendCash(equipmentPrice);
 			}
+			GarageCameraManager.instance.updateCash();
 			
 			updateCarStatusView();
 		}
@@ -293,6 +294,7 @@ public class ActiveMenu : MonoBehaviour
 			fadeSelectTexture();
 		}
 
+		tabs[(int)type].ShowElements(); //Os textos das pecas so sao achados com a aba ativa
 		tabs[(int)type].CreateElements(type, currentElement);
 		
 		if(currentEquipmentType == EquipmentType.Paintjob && !buyPaintjob)
@@ -422,12 +424,9 @@ public class ActiveMenu : MonoBehaviour
 			}
 			
 			int[] elementsObtained = PlayerPrefsManager.instance.GetObtainedEquipmentsByType(type);
-			for(int j = 0; j < elementsObtained.Length - 1; j++)
+			for(int j = 0; j < elementsObtained.Length; j++)
 			{
-				if(tabs[(int)type].upgradeElements[j].equipmentStage == j)
-				{
-					tabs[(int)type].upgradeElements[j].state = ElementState.obtained;
-				}
+				tabs[(int)type].upgradeElements[elementsObtained[j]].state = ElementState.obtained;
 			}
 		}
 	}

@@ -108,7 +108,7 @@ public class RoundText : MonoBehaviour {
     int posPoint = maxSurvivalTimeNoDecimals.ToString().IndexOf('.');
     theMSec = posPoint >= 0 ? maxSurvivalTimeNoDecimals.ToString().Substring(posPoint + 1) : "0";
 
-    return theMin + ":" + theSec + ":" + theMSec;
+    return theMin + ":" + theSec.PadLeft(2, '0') + ":" + theMSec.PadRight(2, '0');
     }
 
     void Awake() {

@@ -36,12 +36,6 @@ public class ComplexDestructible : MonoBehaviour {
 	}
 
 	void Awake() {
-		if (objectType == ObjectType.Chair || objectType == ObjectType.Table) {
-			chairsNumber += 1;
-		}
-		if (objectType == ObjectType.Pole) {
-			polesNumber += 1;
-		}
 		foreach(Transform child in transform) {
 			GenerateRigidBody(child);
 		}
@@ -49,7 +43,14 @@ public class ComplexDestructible : MonoBehaviour {
 		activated = false;
 	}
 	
+	// counted after GameManager.OnLevelWasLoaded has reset the counts (Unity: Awake, OnLevelWasLoaded, Start)
 	void Start () {
+		if (objectType == ObjectType.Chair || objectType == ObjectType.Table) {
+			chairsNumber += 1;
+		}
+		if (objectType == ObjectType.Pole) {
+			polesNumber += 1;
+		}
 	}
 	
 	void Update ()

@@ -8,7 +8,7 @@ public class ExplosionManager : MonoBehaviour {
 
 	public GameObject destroyCarExplosion;
 	
-	public void Start() {
+	public void Awake() {
 		if (instance == null) {
 			instance = this;
 		}

@@ -1,0 +1,111 @@
+using UnityEngine;
+using Xunit;
+
+// Driving and combat in the round: crashes between cars, damage, kills, shield, respawn
+public class CombatTests
+{
+	// the tutorial round with one enemy 14 m in front of the player, facing it; the other enemies parked aside, input off
+	static CarEntity FaceOff(out CarEntity player)
+	{
+		Play.ToTutorialRound();
+		player = PlayersManager.instance.GetPlayer().GetCarEntity();
+		player.GetCarControl().ResetPosition(player.startPosition, player.startRotation);
+		CarEntity enemy = null;
+		for (int i = 0; i < CarMain.instance.aiCars.Count; i++)
+		{
+			CarEntity car = CarMain.instance.aiCars[i].GetComponent<CarEntity>();
+			if (enemy == null)
+				enemy = car;
+			else
+			{
+				car.SetInputEnabled(false);
+				car.GetCarControl().ResetPosition(new Vector3(60 + 10 * i, 0, 0), Quaternion.identity);
+			}
+		}
+		enemy.GetCarControl().ResetPosition(player.startPosition + player.transform.forward * 14, player.startRotation * Quaternion.Euler(0, 180, 0));
+		return enemy;
+	}
+
+	static void WaitFor(System.Func<bool> done)
+	{
+		for (int i = 0; i < 50 && !done(); i++)
+			Play.Do("wait 0.1");
+	}
+
+	[Fact]
+	public void HeadOnCrashDamagesBothCarsAndMarksThePlayersHeadOn()
+	{
+		CarEntity player;
+		CarEntity enemy = FaceOff(out player);
+		float playerHealth = player.health, enemyHealth = enemy.health;
+
+		Play.Do("hold Vertical 1");
+		WaitFor(() => enemy.health < enemyHealth);
+
+		Assert.True(enemy.health < enemyHealth);
+		Assert.True(player.health < playerHealth);
+		Assert.Equal(SlamType.HeadOn, player.lastSlamType);
+	}
+
+	[Fact]
+	public void KillGivesTheAttacker400AndTheLastAILossEndsTheRound()
+	{
+		CarEntity player;
+		CarEntity enemy = FaceOff(out player);
+		enemy.health = 1;
+		float cash = player.player.GetCurrentSceneCash();
+
+		// the player stands still: the enemy's ram, the player's kill (no slam of the player's own)
+		WaitFor(() => enemy.isDestroyed());
+
+		Assert.True(enemy.isDestroyed());
+		Assert.Equal(cash + 400, player.player.GetCurrentSceneCash());
+		Assert.Contains(enemy, GameManager.instance.carsDestroyedByPlayer);
+		Assert.Equal(1, GameManager.instance.detroyedAiCars);
+		Assert.False(GameManager.instance.levelFinished);
+
+		foreach (CarControl ai in CarMain.instance.aiCars)
+			if (!ai.isDestroyed)
+				ai.GetComponent<CarEntity>().DecreaseHealth(1000, false, player);
+		Assert.True(GameManager.instance.levelFinished);
+	}
+
+	[Fact]
+	public void ShieldedCarTakesNoDamage()
+	{
+		CarEntity player;
+		CarEntity enemy = FaceOff(out player);
+		enemy.StartItemCoroutine(ItemType.Shield);
+		float playerHealth = player.health, enemyHealth = enemy.health;
+
+		Play.Do("hold Vertical 1");
+		WaitFor(() => player.health < playerHealth);
+
+		Assert.True(player.health < playerHealth);
+		Assert.Equal(enemyHealth, enemy.health);
+	}
+
+	// the "Restart" button, the kill zone and 5 s upside down all put the car back at its start, a ghost for a while
+	[Fact]
+	public void RestartPutsTheCarBackAtItsStartPosition()
+	{
+		Play.ToTutorialRound();
+		CarEntity player = PlayersManager.instance.GetPlayer().GetCarEntity();
+		GameObject body = player.GetComponentInChildren<BoxCollider>().gameObject;
+
+		Play.Do("hold Vertical 1", "wait 1", "hold Vertical 0", "hold Restart 1", "wait 0.1", "hold Restart 0");
+		Assert.Equal(player.startPosition, player.transform.position);
+		Assert.Equal(14, body.layer);
+		Play.Do("wait " + (GameManager.instance.restartTimer + 0.5f));
+		Assert.Equal(10, body.layer);
+
+		player.transform.position = new Vector3(0, 0, 95);
+		Play.Do("hold Vertical 1", "wait 1", "hold Vertical 0");
+		Assert.Equal(player.startPosition, player.transform.position);
+
+		player.transform.rotation = Quaternion.Euler(0, 0, 180);
+		Play.Do("wait 5.5");
+		Assert.Equal(player.startPosition, player.transform.position);
+		Assert.True(player.transform.up.y > 0.9f);
+	}
+}
