@@ -1038,7 +1038,9 @@ public class CarEntity : MonoBehaviour
 
     public void FinishLevel()
     {
-        player.AddCash(player.GetCurrentSceneCash());
+        // a carteira (PlayerPrefs "cash") e so do jogador: o dinheiro da rodada da IA nao entra nela
+        if (!isIA)
+            player.AddCash(player.GetCurrentSceneCash());
         player.RestartCurrentSceneCash();
     }
 

@@ -99,8 +99,10 @@ public class CombatTests
 		Play.Do("wait " + (GameManager.instance.restartTimer + 0.5f));
 		Assert.Equal(10, body.layer);
 
+		// rolling off the floor's edge into GameManager's kill zone
 		player.transform.position = new Vector3(0, 0, 95);
-		Play.Do("hold Vertical 1", "wait 1", "hold Vertical 0");
+		player.rigidbody.velocity = new Vector3(0, 0, 20);
+		Play.Do("wait 1");
 		Assert.Equal(player.startPosition, player.transform.position);
 
 		player.transform.rotation = Quaternion.Euler(0, 0, 180);

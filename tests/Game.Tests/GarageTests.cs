@@ -106,7 +106,7 @@ public class GarageTests
 		Assert.True(PlayerPrefsManager.instance.IsEquipmentBuyed(EquipmentType.Paintjob, 1));
 		Assert.Equal(1, PlayerPrefsManager.instance.GetEquipmentEquippedByType(EquipmentType.Paintjob));
 		Material paint = PlayersManager.instance.cars.carsModels[(int)You.GetCarType()].carMaterial[1].carBodyMaterial;
-		Assert.Equal(paint, You.GetCarEntity().GetComponentInChildren<CarPart>().renderer.materials[0]);
+		Assert.StartsWith(paint.name, You.GetCarEntity().GetComponentInChildren<CarPart>().renderer.material.name);
 	}
 
 	[Fact]

@@ -10,6 +10,7 @@ public static class Play
 	public static string Start(string prefs = null)
 	{
 		Engine.Reset();
+		UnityEngine.Random.seed = 1; // the same run every time
 		// as a new run of the program: LanguageManager's statics as they start (English, no table read yet)
 		typeof(LanguageManager).GetField("texts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		typeof(LanguageManager).GetField("currentLanguage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Languages.English);

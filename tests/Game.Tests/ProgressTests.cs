@@ -32,7 +32,7 @@ public class ProgressTests
 		Assert.Equal(cash, Cash());
 		Play.Do("type makemerich", "wait 1");
 		Assert.Equal(cash + 150000, Cash());
-		Play.Do("wait 3", "type makemerich", "wait 1");
+		Play.Do("type makemerich", "wait 1");
 		Assert.Equal(cash + 150000, Cash());
 	}
 

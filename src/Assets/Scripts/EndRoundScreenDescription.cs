@@ -94,7 +94,7 @@ public class EndRoundScreenDescription : MonoBehaviour {
 		explosionBonusText.text = "$" + PlayersManager.instance.GetPlayer().sliptSceneCash.z;
 		cashFoundText.text = "$" + PlayersManager.instance.GetPlayer().sliptSceneCash.w;
 		
-		roundNumberText.text = "0" + currentRound.ToString();
+		roundNumberText.text = currentRound.ToString("00");
 		roundNumberShadowText.text = roundNumberText.text;
 		if(currentRound == 12){
 			roundNumberText.text = " ";
@@ -649,44 +649,6 @@ public class EndRoundScreenDescription : MonoBehaviour {
 
 				position = position + parkDestroyed;			
 			
-				//casa de obra
-				
-				for(int i = position; i<(position + contructionHouseDestroyed); i++){			
-						
-						if(15 < i && i < 30 && X_INSET < 130){
-							X_INSET = 385;
-							Y_INSET = -110;
-						}
-						if(30 <= i && i <= 45 && X_INSET < 130){
-							X_INSET = 385;
-							Y_INSET = -115;
-						}
-						if(i > 45 && X_INSET < 130){
-							X_INSET = 385;
-							Y_INSET = -120;
-						}
-						
-						ht = new Hashtable();
-	
-						ht.Add ("x", 0);
-						ht.Add ("y", 1);
-						ht.Add ("time", delayF);
-						ht.Add ("delay", 1 + (i * delay));
-						delayF = 0.5 + (i * delay);
-						
-						Transform objectPuff = Instantiate(objectsDestroyed, new Vector3(-2f, 2f, z), Quaternion.identity) as Transform;
-						(objectPuff.GetComponent("GUITexture") as GUITexture).pixelInset = new Rect (X_INSET, Y_INSET, 18, 18);
-						(objectPuff.GetComponent("GUITexture") as GUITexture).texture = contructionHouseDestroyedTexture;
-						objectPuff.parent = this.transform;
-						arrayObjectsDestroyed[i] = objectPuff;	
-						iTween.MoveTo (arrayObjectsDestroyed[i].gameObject, ht);
-						X_INSET -= 10;
-						z+=0.1f;
-					
-				}	
-
-				position = position + contructionHouseDestroyed;			
-			
 				//minicone
 				for(int i = position; i<(position + coneDestroyed); i++){			
 
@@ -776,7 +738,7 @@ public class EndRoundScreenDescription : MonoBehaviour {
 					explosion = iconBurger;
 					print ("iconBurger");
 				}
-				if(itensFound[i].explosionPlace == "Construcao"){
+				if(itensFound[i].explosionPlace == "Construção"){
 					explosion = iconContruction;
 					print ("iconContruction");
 				}

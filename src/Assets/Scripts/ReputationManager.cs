@@ -151,8 +151,9 @@ public class ReputationManager : MonoBehaviour
 
         if (currentReputationNumber > 0)
         {
-            instance.currentReputation = instance.reputations[currentReputationNumber - 1];
-            instance.nextReputation = instance.reputations[currentReputationNumber];
+            // o nivel salvo e o id da reputacao atual; no ultimo nivel a proxima continua a ultima, como em EndRoundReputation
+            instance.currentReputation = instance.reputations[currentReputationNumber];
+            instance.nextReputation = instance.reputations[Mathf.Min(currentReputationNumber + 1, instance.reputations.Length - 1)];
         }
         else
         {

@@ -69,8 +69,10 @@ public class Round : IComparable
 
     private void UpdateRank()
     {
-        players.Sort();
-        players.Reverse();
+        // estavel: empatados ficam na ordem em que entraram, e cada chamada da o mesmo rank (Sort e Reverse os trocavam a cada vez)
+        Player[] ranked = (Player[])players.ToArray(typeof(Player));
+        players.Clear();
+        players.AddRange(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderByDescending(ranked, p => p.GetCurrentSceneCash())));
     }
 
     /**

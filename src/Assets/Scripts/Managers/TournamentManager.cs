@@ -123,7 +123,12 @@ public class TournamentManager : MonoBehaviour {
                     if (player.GetCarEntity() != null) {
                         rounds[currentRound].AddToRank(player);
                     }
-                    if (player.GetCarEntity() != null && !player.GetCarEntity().isIA)
+                }
+            }
+            // as missoes "vencer sem ..." so com o rank completo e o jogador em primeiro
+            foreach (Player player in PlayersManager.instance.GetPlayers()) {
+                if (player != null) {
+                    if (player.GetCarEntity() != null && !player.GetCarEntity().isIA && PlayerHasWon())
                     {
                         if (player.GetCarEntity().usedItens.Count == 0)
                         {

@@ -30,7 +30,6 @@ public class UnlockedEquipmentScreen : MonoBehaviour
 
         if (UnlockedManager.HasNewUnlockedItem())
         {
-            ScreenManager.instance.HideScreen("UnlockedScreen");
             yield return new WaitForSeconds(1f);
             started = false;
             ScreenManager.instance.ShowScreen("UnlockedScreen");
@@ -60,12 +59,12 @@ public class UnlockedEquipmentScreen : MonoBehaviour
             {
                 case MissionRewardType.NewArmor:
                     bgColor = yellowBg;
-                    textColor = new Color(1, 0.8f, 0.3f, 255f);
+                    textColor = new Color(1, 0.8f, 0.3f, 1f);
                     break;
                 case MissionRewardType.NewCar:
                 case MissionRewardType.Money:
                     bgColor = lightGreenBg;
-                    textColor = new Color(128f, 255f, 128f, 255f);
+                    textColor = new Color(128f / 255, 1f, 128f / 255, 1f);
                     break;
                 case MissionRewardType.NewEngine:
                     bgColor = redBg;
@@ -73,19 +72,19 @@ public class UnlockedEquipmentScreen : MonoBehaviour
                     break;
                 case MissionRewardType.NewNitro:
                     bgColor = orangeBg;
-                    textColor = new Color(255f, 128f, 0f, 255f);
+                    textColor = new Color(1f, 128f / 255, 0f, 1f);
                     break;
                 case MissionRewardType.NewPaintJob:
                     bgColor = darkGreenBg;
-                    textColor = new Color(0.4f, 0.9f, 0.4f, 255f );
+                    textColor = new Color(0.4f, 0.9f, 0.4f, 1f );
                     break;
                 case MissionRewardType.NewTrigger:
                     bgColor = violetBg;
-                    textColor = new Color(200f, 120f, 245f, 255f);
+                    textColor = new Color(200f / 255, 120f / 255, 245f / 255, 1f);
                     break;
                 case MissionRewardType.NewWheel:
                     bgColor = blueBg;
-                    textColor = new Color(0.6f, 0.75f, 0.9f, 255f);
+                    textColor = new Color(0.6f, 0.75f, 0.9f, 1f);
                     break;
 
             }
@@ -108,12 +107,12 @@ public class UnlockedEquipmentScreen : MonoBehaviour
         bool gameObjectFound = true;
 
         AudioManager.PlayInterfaceSound("Game_Unlocked", false, false, 0.8f);
-        if (PlayersManager.instance.unlockedEquipment.Length < ((int)reward.missionRewardType) - 1)
+        if (PlayersManager.instance.unlockedEquipment.Length <= (int)reward.missionRewardType)
         {           
             Debug.LogError("Não foi possível encontrar item para exibir na tela. Reward " + (int)reward.missionRewardType + ", level " + reward.objectIndex);
             gameObjectFound = false;
         }
-        if (PlayersManager.instance.unlockedEquipment[(int)reward.missionRewardType].equipments.Length < reward.objectIndex - 1)
+        else if (PlayersManager.instance.unlockedEquipment[(int)reward.missionRewardType].equipments.Length <= reward.objectIndex)
         {
             Debug.LogError("Não foi possível encontrar item para exibir na tela. Reward " + (int)reward.missionRewardType + ", level " + reward.objectIndex);
             gameObjectFound = false;

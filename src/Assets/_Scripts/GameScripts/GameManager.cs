@@ -469,10 +469,10 @@ public class GameManager : MonoBehaviour
     }
     #endregion
 
-    public Color normalRimColor = new Color(44.0f, 36.0f, 29.0f);
-    public Color shieldRimColor = new Color(99.0f, 189.0f, 245.0f);
-    public Color nitroRimColor = new Color(244.0f, 60.0f, 54.0f);
-    public Color empRimColor = new Color(252.0f, 221.0f, 55.0f);
-    public Color doubleDamageRimColor = new Color(198.0f, 61.0f, 216.0f);
+    public Color normalRimColor = new Color(44.0f / 255, 36.0f / 255, 29.0f / 255);
+    public Color shieldRimColor = new Color(99.0f / 255, 189.0f / 255, 245.0f / 255);
+    public Color nitroRimColor = new Color(244.0f / 255, 60.0f / 255, 54.0f / 255);
+    public Color empRimColor = new Color(252.0f / 255, 221.0f / 255, 55.0f / 255);
+    public Color doubleDamageRimColor = new Color(198.0f / 255, 61.0f / 255, 216.0f / 255);
     public float restartTimer = 5.0f;
 }

@@ -257,8 +257,8 @@ public class ReputationScreenManager : MonoBehaviour
         if (!animating)
         {
             AudioManager.PlayInterfaceSound("Game_Star", false, false, 0.8f);
-            missionStarToAnimate++;
             Vector2 missionStarPosWithoutAnimationOffSet = posAnimateStar - missionWindowsPos - missionStarsPosition[missionStarToAnimate];
+            missionStarToAnimate++;
 
             animationOffSet2 = animationOffSet;
 
@@ -445,7 +445,7 @@ public class ReputationScreenManager : MonoBehaviour
         GUI.color = mainColor;
         Vector2 backPointToDraw = new Vector2(Screen.width / 2, Screen.height / 2);
         GUI.DrawTexture(new Rect(backPointToDraw.x - (missionBackGround.width / 2) + missionBackGroundOffSet.x, backPointToDraw.y - (missionBackGround.height / 2) + missionBackGroundOffSet.y, missionBackGround.width, missionBackGround.height), missionBackGround);
-        GUI.Label(new Rect(backPointToDraw.x - (missionBackGround.width / 2) + missionBackGroundOffSet.x, backPointToDraw.y - (missionBackGround.height / 2) + missionBackGroundOffSet.y, missionBackGround.width, missionBackGround.height), "MISSION COMPLETE", mainFontStyle);
+        GUI.Label(new Rect(backPointToDraw.x - (missionBackGround.width / 2) + missionBackGroundOffSet.x, backPointToDraw.y - (missionBackGround.height / 2) + missionBackGroundOffSet.y, missionBackGround.width, missionBackGround.height), LanguageManager.GetText("mission_complete"), mainFontStyle);
         GUI.DrawTexture(new Rect(backPointToDraw.x - (starsBackGround.width / 2) + starsBackGroundOffSet.x, backPointToDraw.y - (starsBackGround.height / 2) + starsBackGroundOffSet.y, starsBackGround.width, starsBackGround.height), starsBackGround);
         GUI.Label(new Rect(backPointToDraw.x - (starsBackGround.width / 2) + starsBackGroundOffSet.x, backPointToDraw.y - (starsBackGround.height / 2) + starsBackGroundOffSet.y, starsBackGround.width, starsBackGround.height), (reputationId + 1) + " - " + reputationName, starsFontStyle);
         missionWindowsPos = new Vector2(backPointToDraw.x - (missionAreaBackGround.width / 2) + missionAreaBackGroundOffSet.x + 4, backPointToDraw.y - (missionAreaBackGround.height / 2) + missionAreaBackGroundOffSet.y + 4);

@@ -237,7 +237,7 @@ public class GarageGUISection : MonoBehaviour
 			
 			case SectionType.Confimation_Garage:
 			{
-				ScreenManager.instance.ShowScreen("Confimation_Garage", true, 0);
+				ScreenManager.instance.ShowScreen("Confirmation_Garage", true, 0);
 			}
 			break;
 			
