@@ -73,6 +73,8 @@ public static partial class Scenes
 
 		managers.AddComponent<ReputationManager>();
 		managers.AddComponent<ItemManager>();
+		// the sound, music and quality options, kept with the managers from scene to scene (a later scene's copy keeps the first)
+		managers.AddComponent<PauseManager>();
 
 		// a wrecked car's explosion: particles put on the ground, gone after 5 s (ParticleCollision)
 		GameObject explosion = Obj("Car Explosion");
@@ -110,7 +112,7 @@ public static partial class Scenes
 		Arena();
 
 		GameObject screens = Obj("Screens");
-		GameScreens(screens);
+		GameScreens(screens, managers.GetComponent<PlayersManager>());
 		GameObject hud = Obj("HUD");
 		Hud(hud);
 
@@ -259,7 +261,7 @@ public static partial class Scenes
 	}
 
 	// the in-game screens, found by ScreenManager under these names
-	static void GameScreens(GameObject screens)
+	static void GameScreens(GameObject screens, PlayersManager players)
 	{
 		// the missions of the round, before a career round (time stopped until Resume)
 		GameObject missions = Obj("CurrentMissions", screens);
@@ -309,7 +311,6 @@ public static partial class Scenes
 		// pause (Escape in a career round) and its confirmations
 		GameObject pause = Obj("Pause", screens);
 		pause.AddComponent<GUIScreen>();
-		pause.AddComponent<PauseManager>();
 		PauseLanguage pauseLanguage = pause.AddComponent<PauseLanguage>();
 		pauseLanguage.pause = Label("Pause Title", pause, 0, 200);
 		pauseLanguage.pauseShadow = Label("Pause Title Shadow", pause, 2, 198);
@@ -319,14 +320,12 @@ public static partial class Scenes
 		pauseLanguage.resumeShadow = Label("Pause Resume Text Shadow", pauseResume.gameObject, 2, 118);
 		SimpleButton pauseRestart = GameButton<SimpleButton>("Pause Restart", pause, 0, 30);
 		pauseRestart.type = SimpleButton.Action.Restart;
-		pauseLanguage.restart = Label("Pause Restart Text", pauseRestart.gameObject, 0, 50, "Restart");
-		pauseLanguage.restartShadow = Label("Pause Restart Text Shadow", pauseRestart.gameObject, 2, 48, "Restart");
-		pauseRestart.gameObject.AddComponent<GenericLanguage>();
+		pauseLanguage.restart = Label("Pause Restart Text", pauseRestart.gameObject, 0, 50);
+		pauseLanguage.restartShadow = Label("Pause Restart Text Shadow", pauseRestart.gameObject, 2, 48);
 		SimpleButton pauseGarage = GameButton<SimpleButton>("Pause Garage", pause, 0, -40);
 		pauseGarage.type = SimpleButton.Action.Garage;
-		pauseLanguage.garage = Label("Pause Garage Text", pauseGarage.gameObject, 0, -20, "Garage");
-		pauseLanguage.garageShadow = Label("Pause Garage Text Shadow", pauseGarage.gameObject, 2, -22, "Garage");
-		pauseGarage.gameObject.AddComponent<GenericLanguage>();
+		pauseLanguage.garage = Label("Pause Garage Text", pauseGarage.gameObject, 0, -20);
+		pauseLanguage.garageShadow = Label("Pause Garage Text Shadow", pauseGarage.gameObject, 2, -22);
 		SimpleButton pauseOptions = GameButton<SimpleButton>("Pause Options", pause, 0, -110);
 		pauseOptions.type = SimpleButton.Action.Options;
 		Label("Pause Options Text", pauseOptions.gameObject, 0, -90, "Options");
@@ -345,9 +344,13 @@ public static partial class Scenes
 		pauseLanguage.continueGarageShadow = Label("Garage Continue Text Shadow", toGarage.gameObject, 2, -102);
 
 		GameObject confirmRestart = Confirmation("Confirmation_Restart", screens, out pauseLanguage.warningTittleRestartText, out pauseLanguage.warningTittleRestartTextShadow, out pauseLanguage.confirmationRestartText, out pauseLanguage.warningRestartText);
-		GameObject restartContinue = Centered(Picture("Restart Continue", confirmRestart, 200, 50, -100, -145)).gameObject;
-		pauseLanguage.continueRestart = Label("Restart Continue Text", restartContinue, 0, -100);
-		pauseLanguage.continueRestartShadow = Label("Restart Continue Text Shadow", restartContinue, 2, -102);
+		FadeOut(confirmRestart);
+		// "Game" from the arena: SimpleButton loads it again and starts the same round
+		SimpleButton restartContinue = GameButton<SimpleButton>("Restart Continue", confirmRestart, 0, -120);
+		restartContinue.type = SimpleButton.Action.ChangeScene;
+		restartContinue.sceneName = "Game";
+		pauseLanguage.continueRestart = Label("Restart Continue Text", restartContinue.gameObject, 0, -100);
+		pauseLanguage.continueRestartShadow = Label("Restart Continue Text Shadow", restartContinue.gameObject, 2, -102);
 
 		// quit: from the pause of a career round, or Escape in the tutorial
 		GameObject confirmQuit = Confirmation("Confirmation_Quit", screens, out pauseLanguage.warningTittleQuitText, out pauseLanguage.warningTittleQuitTextShadow, out pauseLanguage.confirmationQuitText, out pauseLanguage.warningQuitText);
@@ -368,14 +371,7 @@ public static partial class Scenes
 		pauseLanguage.continueQuit.gameObject.active = false;
 		pauseLanguage.continueQuitShadow.gameObject.active = false;
 
-		// Options from the pause: only the screen (its options are the garage's)
-		GameObject options = Obj("Options", screens);
-		options.AddComponent<GUIScreen>();
-		Label("Options Title", options, 0, 200, "Options");
-		options.AddComponent<GenericLanguage>();
-		SimpleButton backToPause = GameButton<SimpleButton>("Options Back", options, 0, -180);
-		backToPause.type = SimpleButton.Action.Pause;
-		Label("Options Back Text", backToPause.gameObject, 0, -160, "Back");
+		RoundOptionsScreens(screens, players);
 
 		GameObject emp = Obj("EMP Screen", screens);
 		emp.AddComponent<GUIScreen>();
@@ -406,6 +402,82 @@ public static partial class Scenes
 		loading.AddComponent<LoadingLanguage>().loadingLanguage = Label("Loading Text", loading, 0, 0);
 	}
 
+	// Options from the pause, laid out from the screen centre as the garage's: its rows, with the round's own sound, music and
+	// quality (SoundOnGame, MusicOnGame, QualityOnGame, which leave the garage's theme alone), and the "Avatar Selection" and
+	// "LanguageSelector" screens its avatar and language rows open. Awake with the scene (ChangeOptionsOnGame reads the
+	// MoveAvatarTextures2 of the avatar screen, built after the options, whose Avatar it sets)
+	static void RoundOptionsScreens(GameObject screens, PlayersManager players)
+	{
+		GameObject centred = Obj("Options Screens", screens);
+		centred.transform.position = new Vector3(0.5f, 0.5f, 0f);
+
+		GameObject screen = Obj("Options", centred);
+		GUIScreenOptions optionsScreen = screen.AddComponent<GUIScreenOptions>();
+		OptionsManager manager = Group("Options Manager", screen).AddComponent<OptionsManager>();
+		manager.selectedButtonTex = Blank(100, 40);
+		manager.unselectedButtonTex = Blank(100, 40);
+		manager.selectedAreaTex = Blank(560, 50);
+		manager.unselectedAreaTex = Blank(560, 50);
+		manager.selectedCheckBox = Blank(40, 40, "Checked");
+		manager.unselectedCheckBox = Blank(40, 40, "Unchecked");
+		manager.selectedLeftArrow = manager.unselectedLeftArrow = manager.selectedRightArrow = manager.unselectedRightArrow = Blank(40, 40);
+		manager.selectedLabel = new Color(1f, 0.85f, 0.2f, 1f);
+		manager.unselectedLabel = Color.white;
+		manager.optionsLabel = Caption("Options Title", screen, -60, 250);
+		manager.optionsLabelShadow = Caption("Options Title Shadow", screen, -59, 249);
+		// as in the garage: the avatar row is armed when the title's fade ends (GUIScreenOptions.OnCompleteShow)
+		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
+
+		GameObject row = Group("Language Row", screen);
+		Language language = row.AddComponent<Language>();
+		language.selectionArea = Pic("Language Area", row, -300, 115, 560, 50);
+		language.label = Caption("Language Label", row, -280, 150);
+		language.text = Caption("Language Text", row, 120, 150);
+		language.button = Pic("Language Button", row, 360, 120, 100, 40);
+		language.optionsLabel = manager.optionsLabel;
+		language.optionsLabelShadow = manager.optionsLabelShadow;
+
+		row = Group("Sound Row", screen);
+		SoundOnGame sound = row.AddComponent<SoundOnGame>();
+		sound.selectionArea = Pic("Sound Area", row, -300, 55, 560, 50);
+		sound.label = Caption("Sound Label", row, -280, 90);
+		sound.text = Caption("Sound Text", row, 120, 90);
+		sound.checkBox = Pic("Sound CheckBox", row, 360, 60, 40, 40);
+
+		row = Group("Music Row", screen);
+		MusicOnGame music = row.AddComponent<MusicOnGame>();
+		music.selectionArea = Pic("Music Area", row, -300, -5, 560, 50);
+		music.label = Caption("Music Label", row, -280, 30);
+		music.text = Caption("Music Text", row, 120, 30);
+		music.checkBox = Pic("Music CheckBox", row, 360, 0, 40, 40);
+
+		row = Group("Quality Row", screen);
+		QualityOnGame quality = row.AddComponent<QualityOnGame>();
+		quality.selectionArea = Pic("Quality Area", row, -300, -65, 560, 50);
+		quality.label = Caption("Quality Label", row, -280, -30);
+		quality.text = Caption("Quality Text", row, 120, -30);
+		quality.backButton = Pic("Quality Back", row, 340, -60, 40, 40);
+		quality.nextButton = Pic("Quality Next", row, 420, -60, 40, 40);
+
+		row = Group("Avatar Row", screen);
+		Avatar avatar = row.AddComponent<Avatar>();
+		avatar.selectionArea = Pic("Avatar Area", row, -300, -125, 560, 50);
+		avatar.label = Caption("Avatar Label", row, -280, -90);
+		avatar.text = Caption("Avatar Text", row, 120, -90);
+		avatar.button = Pic("Avatar Button", row, 360, -120, 100, 40);
+		avatar.playerAvatar = Pic("Avatar Portrait", row, -460, -160, 75, 96);
+		avatar.parentScreen = optionsScreen;
+		row.AddComponent<ChangeOptionsOnGame>();
+
+		SimpleButton backToPause = GameButton<SimpleButton>("Options Back", screen, 0, -180);
+		backToPause.type = SimpleButton.Action.Pause;
+		Label("Options Back Text", backToPause.gameObject, 0, -160, "Back");
+		backToPause.gameObject.AddComponent<GenericLanguage>();
+
+		AvatarSelectionScreen(centred, null, players);
+		LanguageSelectorScreen(centred);
+	}
+
 	// the end of the round: the rank (EndRoundScreen), the round's cash by kind (EndRoundScreenDescription) and their titles;
 	// rank and cash fill themselves in their Awake, so they wait inactive until the screen first shows
 	static void EndRoundScreen(GameObject screens)
@@ -420,14 +492,16 @@ public static partial class Scenes
 		language.roundWinner = Label("Round Winner", endRound, -300, 250);
 		language.roundWinnerShadow = Label("Round Winner Shadow", endRound, -298, 248);
 		language.lastScore = Label("Last Score", endRound, 100, 250);
-		language.newHighScore = Label("New High Score", endRound, 100, 220);
+		// above the screen (y 1) until EndRoundScreen moves it to y 0 on a new high score (its hit_type): then 220 above the middle
+		language.newHighScore = Label("New High Score", endRound, 100, 604);
+		language.newHighScore.transform.position = new Vector3(0.5f, 1f, 1f);
 		FadeOut(endRound);
 
 		GameObject rank = Obj("Rank", endRound);
 		EndRoundScreen ranking = rank.AddComponent<EndRoundScreen>();
 		ranking.endRoundPlayerWinner = RankLine("Winner Line", 2);
 		ranking.endRoundPlayer = RankLine("Player Line", 4);
-		ranking.hit_type = Label("New Record", rank, 100, 180).transform;
+		ranking.hit_type = language.newHighScore.transform;
 		ranking.arrayPlayers = new Transform[11];
 		ranking.playerName = Label("Winner Name", rank, -300, 200);
 		ranking.playerName2 = Label("Last Player Name", rank, -300, -200);

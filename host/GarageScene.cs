@@ -398,6 +398,9 @@ public static partial class Scenes
 		manager.unselectedLabel = new Color(1f, 1f, 1f, 1f);
 		manager.optionsLabel = Caption("Options Title", screen, -60, 250);
 		manager.optionsLabelShadow = Caption("Options Title Shadow", screen, -59, 249);
+		// the title fades in with the screen: the avatar row is armed when that ends (GUIScreenOptions.OnCompleteShow), after
+		// what the frame that showed it did to Avatar.count (the LanguageSelector's Return clears it)
+		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
 
 		// one row each, apart, so that each clicked control's HitTest is its own; the buttons right of the flags' area
 		GameObject row = Group("Language Row", screen);
@@ -489,6 +492,12 @@ public static partial class Scenes
 		language.avatarSelection_choose = Caption("Choose Avatar Text", choose.gameObject, -60, -220);
 		language.avatarSelection_chooseShadow = Caption("Choose Avatar Text Shadow", choose.gameObject, -59, -221);
 
+		// in a round (no options section): back to the round's options
+		if (options == null)
+		{
+			Button<SimpleButton>("Avatar Back Button", screen, -500, 300, 100, 50, SimpleButton.Action.BackToOptions, null, null);
+			return;
+		}
 		BackButtonAvatar back = Pic("Avatar Back Button", screen, -500, 300, 100, 50).gameObject.AddComponent<BackButtonAvatar>();
 		back.actionToExecute = ActionType.ChangeToSection;
 		back.section = options;

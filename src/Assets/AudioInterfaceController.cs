@@ -3,7 +3,7 @@ using UnityEngine;
 public class AudioInterfaceController : MonoBehaviour {
 	public void Update() {
 		if(Camera.mainCamera.audio != null) {
-			if(Sound.isChecked) {
+			if(PauseManager.instance.isChecked) {
 				if(Camera.mainCamera.audio.mute)
 					Camera.mainCamera.audio.mute = false;
 			}else{

@@ -14,6 +14,7 @@ public static class Play
 		// as a new run of the program: LanguageManager's statics as they start (English, no table read yet)
 		typeof(LanguageManager).GetField("texts", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
 		typeof(LanguageManager).GetField("currentLanguage", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, Languages.English);
+		UnlockedManager.unlockedItens.Clear(); // the rewards still to show of a round left unfinished
 		prefs = prefs ?? Path.GetTempFileName();
 		Program.Start(prefs);
 		return prefs;
@@ -26,7 +27,7 @@ public static class Play
 	}
 
 	// a fresh start to the garage, the way a player first gets there: the language, the tutorial round skipped with
-	// Escape until the player's car is wrecked (the enemies' doing, so its time varies), then "Continue"
+	// Escape until the player's car is wrecked (the enemies' doing), then "Continue"
 	public static string ToGarage(string prefs = null)
 	{
 		prefs = Start(prefs);
@@ -37,6 +38,16 @@ public static class Play
 		for (int i = 0; i < 20 && Application.loadedLevelName != "Garage"; i++)
 			Do("wait 0.5");
 		Do("wait 2");
+		return prefs;
+	}
+
+	// round 1 of the career running, started from the garage as a player does: the car repaired first (the tutorial's cash
+	// may not pay for it, so some is given), the round's missions closed with Resume, the start's cameras over
+	public static string ToCareerRound(string prefs = null)
+	{
+		prefs = ToGarage(prefs);
+		PlayersManager.instance.GetPlayer().AddCash(1000);
+		Do("click Repair Button", "wait 3", "key Escape", "wait 2", "click Career Button", "wait 2", "click Play Button", "wait 3", "click Resume", "wait 5");
 		return prefs;
 	}
 

@@ -547,6 +547,9 @@ public class LanguageSelector: MonoBehaviour {
 		if (OptionsManager.instance != null) {
 			OptionsManager.instance.LanguageUpdate ();
 		}
+		if (PauseLanguage.instance != null) {
+			PauseLanguage.instance.LanguageUpdate ();
+		}
 		if (HowToPlayLanguage.instance != null) {
 			HowToPlayLanguage.instance.LanguageUpdate ();
 		}

@@ -125,6 +125,10 @@ public class SimpleButton : MonoBehaviour
                     {
                         TournamentManager.instance.StartRound(mrt.GetCurrentRound() - 1);
                     }
+                    else // Restart, da pausa: o mesmo round de novo, na arena carregada outra vez
+                    {
+                        StartCoroutine(GameManager.LoadScene(sceneName, delegate { TournamentManager.instance.StartRound(TournamentManager.instance.GetCurrentRound()); }, true));
+                    }
                 }
                 break;
 

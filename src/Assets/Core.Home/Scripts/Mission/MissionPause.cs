@@ -64,7 +64,7 @@ public class MissionPause : MonoBehaviour
 	{						
 		missionList = MissionManager.instance.activeMissions.ToArray();
 		
-		for (int i=0; i<3; i++){
+		for (int i=0; i<3 && i<missionList.Length; i++){
 			string missionName = MissionManager.RetriveMissionName(missionList[i]);
 			
 			if (i == 0) {
@@ -104,7 +104,7 @@ public class MissionPause : MonoBehaviour
 	
 	public void ShowMissonCompleteTexture()
 	{
-		for (int i=0; i < 3; i++)
+		for (int i=0; i < 3 && i < MissionManager.instance.activeMissions.Count; i++)
 		{
 			if ( MissionManager.instance.activeMissions[i].completed )
 			{

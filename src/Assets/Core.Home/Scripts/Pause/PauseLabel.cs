@@ -51,6 +51,12 @@ public class PauseLanguage : MonoBehaviour {
 		resume.text = LanguageManager.GetText("pause_resume");
 		resumeShadow.text = LanguageManager.GetText("pause_resume");
 		
+		restart.text = LanguageManager.GetText("restart");
+		restartShadow.text = LanguageManager.GetText("restart");
+		
+		garage.text = LanguageManager.GetText("garage");
+		garageShadow.text = LanguageManager.GetText("garage");
+		
 		quit.text = LanguageManager.GetText("pause_quit");
 		quitShadow.text = LanguageManager.GetText("pause_quit");
 		

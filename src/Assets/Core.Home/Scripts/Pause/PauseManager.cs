@@ -50,6 +50,12 @@ public class PauseManager : MonoBehaviour {
 			AudioListener.volume = 1f;	
 		}
 		
+		// the theme: the camera's AudioSource playing AudioManager.currentTheme (AudioManager.PlayTheme)
+		foreach (AudioSource source in Camera.mainCamera.GetComponents<AudioSource>()) {
+			if (source.clip != null && source.clip.name == AudioManager.currentTheme)
+				source.mute = !isCheckedMusic;
+		}
+		
 	}
 
 }

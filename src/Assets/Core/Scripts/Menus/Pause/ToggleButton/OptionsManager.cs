@@ -38,35 +38,52 @@ public class OptionsManager : MonoBehaviour {
         {
             case "Language":
 			Language.instance.selectOption(true);
-            Sound.instance.selectOption(false);
+            SelectSound(false);
                 break;
 
             case "Sound":
 				Language.instance.selectOption(false);
-                Sound.instance.selectOption(true);
-                Quality.instance.selectOption(false);
+                SelectSound(true);
+                SelectQuality(false);
 			break;
 
             case "Quality":
-                Sound.instance.selectOption(false);
-				Quality.instance.selectOption(true);
+                SelectSound(false);
+				SelectQuality(true);
 				Avatar.instance.selectOption(false);
                 break;
 
             case "Avatar":
-                Quality.instance.selectOption(false);
+                SelectQuality(false);
                 Avatar.instance.selectOption(true);
                 break;
 
             case "False":
 				Language.instance.selectOption(false);
-                Sound.instance.selectOption(false);
-				Quality.instance.selectOption(false);
+                SelectSound(false);
+				SelectQuality(false);
 				Avatar.instance.selectOption(false);
 				itemSelected = -1;
                 break;
         }
 
+    }
+
+    // the sound and quality rows: Sound and Quality in the garage, SoundOnGame and QualityOnGame in a round
+    void SelectSound(bool selected)
+    {
+        if (Sound.instance != null)
+            Sound.instance.selectOption(selected);
+        else
+            SoundOnGame.instance.selectOption(selected);
+    }
+
+    void SelectQuality(bool selected)
+    {
+        if (Quality.instance != null)
+            Quality.instance.selectOption(selected);
+        else
+            QualityOnGame.instance.selectOption(selected);
     }
 	
 	public void Awake() {
@@ -117,11 +134,25 @@ public class OptionsManager : MonoBehaviour {
 		Language.instance.text.text = LanguageManager.GetText("options_change");
 		Language.instance.label.text = LanguageManager.GetText("options_language");
 		
-		Sound.instance.label.text = LanguageManager.GetText("options_sound");
-		Sound.instance.text.text = LanguageManager.GetText(Sound.instance.getCheckBoxText());
-		
-		Quality.instance.label.text = LanguageManager.GetText("options_quality");
-		Quality.instance.text.text = LanguageManager.GetText(Quality.instance.getQuality());
+		if (Sound.instance != null) {
+			Sound.instance.label.text = LanguageManager.GetText("options_sound");
+			Sound.instance.text.text = LanguageManager.GetText(Sound.instance.getCheckBoxText());
+			
+			Music.instance.label.text = LanguageManager.GetText("options_music");
+			Music.instance.text.text = LanguageManager.GetText(Music.instance.getCheckBoxText());
+			
+			Quality.instance.label.text = LanguageManager.GetText("options_quality");
+			Quality.instance.text.text = LanguageManager.GetText(Quality.instance.getQuality());
+		} else {
+			SoundOnGame.instance.label.text = LanguageManager.GetText("options_sound");
+			SoundOnGame.instance.text.text = LanguageManager.GetText(SoundOnGame.instance.getCheckBoxText());
+			
+			MusicOnGame.instance.label.text = LanguageManager.GetText("options_music");
+			MusicOnGame.instance.text.text = LanguageManager.GetText(MusicOnGame.instance.getCheckBoxText());
+			
+			QualityOnGame.instance.label.text = LanguageManager.GetText("options_quality");
+			QualityOnGame.instance.text.text = LanguageManager.GetText(QualityOnGame.instance.getQuality());
+		}
 		
 		Avatar.instance.text.text = LanguageManager.GetText("options_change");
 		Avatar.instance.label.text = LanguageManager.GetText("options_avatar");
