@@ -368,8 +368,8 @@ public static partial class Scenes
 		// PauseLanguage fills a "Continue" caption for this screen too; Yes / No are the ones shown
 		pauseLanguage.continueQuit = Label("Quit Continue Text", quitYes.gameObject, -120, -80);
 		pauseLanguage.continueQuitShadow = Label("Quit Continue Text Shadow", quitYes.gameObject, -118, -82);
-		pauseLanguage.continueQuit.gameObject.active = false;
-		pauseLanguage.continueQuitShadow.gameObject.active = false;
+		pauseLanguage.continueQuit.enabled = false;
+		pauseLanguage.continueQuitShadow.enabled = false;
 
 		RoundOptionsScreens(screens, players);
 
@@ -425,8 +425,9 @@ public static partial class Scenes
 		manager.unselectedLabel = Color.white;
 		manager.optionsLabel = Caption("Options Title", screen, -60, 250);
 		manager.optionsLabelShadow = Caption("Options Title Shadow", screen, -59, 249);
-		// as in the garage: the avatar row is armed when the title's fade ends (GUIScreenOptions.OnCompleteShow)
+		// as in the garage: the avatar row is armed when the title's fade ends (GUIScreenOptions.OnCompleteShow); the pause stops time
 		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
+		manager.optionsLabel.GetComponent<TweenGUI>().values["ignoretimescale"] = true;
 
 		GameObject row = Group("Language Row", screen);
 		Language language = row.AddComponent<Language>();
@@ -475,6 +476,8 @@ public static partial class Scenes
 		backToPause.gameObject.AddComponent<GenericLanguage>();
 
 		AvatarSelectionScreen(centred, null, players);
+		foreach (TweenGUI tween in centred.transform.FindChild("Avatar Selection").GetComponentsInChildren<TweenGUI>(true))
+			tween.values["ignoretimescale"] = true;
 		LanguageSelectorScreen(centred);
 	}
 
@@ -568,6 +571,8 @@ public static partial class Scenes
 		tween.type = iTweenEvent.TweenType.FadeTo;
 		tween.values["alpha"] = 0f;
 		tween.values["time"] = 0.6f;
+		// also hidden with time stopped (a confirmation's Back to the pause)
+		tween.values["ignoretimescale"] = true;
 	}
 
 	// a tutorial step screen with its two texts
@@ -644,8 +649,10 @@ public static partial class Scenes
 
 		GameObject powerUps = Obj("PowerUpsOverNitro", hud);
 		PowerUpsOverNitro powerUpNames = powerUps.AddComponent<PowerUpsOverNitro>();
-		powerUpNames.text = Label("PowerUp Name", powerUps, -100, -300);
-		powerUpNames.shadow = Label("PowerUp Name Shadow", powerUps, -98, -302);
+		// from the right edge: PowerUpsOverNitro slides them out past it (x offset 100, 150) and back in to these offsets
+		powerUpNames.text = Label("PowerUp Name", powerUps, -250, -300);
+		powerUpNames.shadow = Label("PowerUp Name Shadow", powerUps, -248, -302);
+		powerUpNames.text.transform.position = powerUpNames.shadow.transform.position = new Vector3(1f, 0.5f, 1f);
 
 		AdvancedSlamGUI slam = Obj("AdvancedSlamGUI", hud).AddComponent<AdvancedSlamGUI>();
 		slam.textStyle = new GUIStyle();

@@ -221,6 +221,11 @@ public class PlayersManager : MonoBehaviour{
 	//Inicializa o circuito, carros, player, etc
 	public void InitializeRace(){
 		
+		//o dinheiro de um round abandonado (pausa: Garage, Restart) nao passa para o proximo
+		foreach(Player player in players){
+			if(player != null)
+				player.RestartCurrentSceneCash();
+		}
 		if(instance.players[0] != null){
 			CreatePlayerCar();
 		}

@@ -104,9 +104,13 @@ public class ArenaTests
 		Vector3 place = GameObject.Find("Lanchonete").transform.position;
 		near.transform.position = place + new Vector3(5, 0, 0);
 		far.transform.position = place + new Vector3(25, 0, 0);
-		float cash = me.player.GetCurrentSceneCash(), nearHealth = near.health, farHealth = far.health;
+		Mission snackBar = MissionManager.instance.missions.First(m => m.nameReference == "mission_01");
+		MissionManager.instance.activeMissions.Add(snackBar);
+		float cash = me.player.GetCurrentSceneCash(), triggerCash = me.player.sliptSceneCash.z, nearHealth = near.health, farHealth = far.health;
 		Touch(me, "Trigger Lanchonete");
 		Assert.Equal(cash + 500, me.player.GetCurrentSceneCash());
+		Assert.Equal(triggerCash + 500, me.player.sliptSceneCash.z);
+		Assert.True(snackBar.completed);
 		Assert.False(GameObject.Find("Trigger Lanchonete"));
 
 		// the first queue of small explosions lasts 1 s, the second 2 s: the main one waits for both

@@ -62,14 +62,15 @@ public class EndRoundTests
 		Assert.Equal(rank.Select(p => p.GetPlayerName()), lines.Take(rank.Length).Select(line => line.GetComponentsInChildren<GUIText>()[0].text));
 		Assert.Same(You, rank[0]);
 
-		// the round's cash (the first place's bonus in it) and the mission's $5,000 in the wallet; round 2 open
-		Play.Do("click EndRound Continue", "wait 3");
+		// once the fade is over, the round's cash (the first place's bonus in it) and the mission's $5,000 are in the wallet; round 2 open
+		Play.Do("wait 2", "click EndRound Continue", "wait 3");
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Assert.Equal(wallet + 5000 + round.lastCash, You.GetCash());
 		Assert.Equal(RoundStatus.NeverPlayed, TournamentManager.instance.RetriveRound(1).GetRoundStatus());
 
+		// a new run: the reputation loaded again in "Game"
 		PlayerPrefs.Save();
-		Play.Start(prefs);
+		Play.ToTutorialRound(prefs);
 		Assert.Equal(1, ReputationManager.instance.currentReputation.id);
 		Assert.Equal(2, ReputationManager.instance.nextReputation.id);
 		Assert.Equal(1, ReputationManager.instance.stars);
@@ -89,9 +90,9 @@ public class EndRoundTests
 		Assert.False(PlayerPrefsManager.instance.IsMissionCompleted("mission_13"));
 		Assert.False(PlayerPrefsManager.instance.IsMissionCompleted("mission_15"));
 
-		// the camera goes from one car left to the next
+		// after the fade, the camera goes from one car left to the next
 		WaitFor("EndRound");
-		Play.Do("wait 1");
+		Play.Do("wait 2");
 		MouseOrbit orbit = Camera.mainCamera.GetComponent<MouseOrbit>();
 		Transform first = orbit.target;
 		Assert.True(orbit.enabled && first.GetComponent<CarEntity>().isIA && !first.GetComponent<CarEntity>().isDestroyed());
