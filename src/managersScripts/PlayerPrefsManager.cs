@@ -226,7 +226,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 	/// Aumenta quantidade de pneus disponibilisados para uso ao coletar novo objeto
 	/// </summary>
 	public void IncreaseTiresAvailable(){
-		if (GetTiresAvailable()<=2){
+		if (GetTiresAvailable()<=3){
 			SetNewElements(EquipmentType.Tires,GetTiresAvailable());
 			int teste = GetTiresAvailable() + 1;
 			AddToPlayerPrefs(EquipmentType.Tires + UNLOCK,teste);
