@@ -80,7 +80,7 @@ public class EndRoundTests
 	public void LostRoundStaysUnclearedCompletesNoWinMissionAndWatchesTheCarsLeft()
 	{
 		// missions 0-12 done: "win without power-ups" and "win without explosion triggers" are this round's
-		string prefs = ToRound1(saved => { for (int i = 0; i <= 12; i++) saved.SaveCompletedMission("mission_" + i.ToString("00")); });
+		ToRound1(saved => { for (int i = 0; i <= 12; i++) saved.SaveCompletedMission("mission_" + i.ToString("00")); });
 		float wallet = You.GetCash();
 
 		You.GetCarEntity().DecreaseHealth(100000, false, null);
