@@ -1,4 +1,4 @@
-// Stand-in for the Unity player loop: the entry points the host and the tests drive (see notes/ENGINE_API.md).
+// Stand-in for the Unity player loop: the entry points the host and the tests drive.
 using System;
 using System.Collections.Generic;
 
