@@ -7,6 +7,8 @@ public static partial class Scenes
 	// the ten opponents: name, car, paint; their avatars are avatarList[0..9] in order
 	static readonly string[] aiNames = { "Buck", "Rosie", "Tex", "Mama Jo", "Duke", "Sparky", "Gunner", "Lulu", "Hank", "Big Al" };
 	static readonly CarType[] aiCars = { CarType.OldFord, CarType.Van, CarType.TowTruck, CarType.Jeep, CarType.Torino, CarType.Van, CarType.Jeep, CarType.OldFord, CarType.TowTruck, CarType.Torino };
+	// the explosion places the ExplosiveTrigger items name (ExplosionManager.DestroyMision)
+	static readonly string[] explosionPlaces = { "Lanchonete", "Posto", "Construção" };
 
 	// the persistent managers object (GameManager keeps it with DontDestroyOnLoad), with a PlayerPrefsManager of the scene before it
 	static GameObject Managers()
@@ -76,11 +78,8 @@ public static partial class Scenes
 		// the sound, music and quality options, kept with the managers from scene to scene (a later scene's copy keeps the first)
 		managers.AddComponent<PauseManager>();
 
-		// a wrecked car's explosion: particles put on the ground, gone after 5 s (ParticleCollision)
-		GameObject explosion = Obj("Car Explosion");
-		GameObject particles = Obj("Explosion Particles", explosion);
-		particles.AddComponent<ParticleSystem>();
-		particles.AddComponent<ParticleCollision>();
+		// a wrecked car's explosion
+		GameObject explosion = ExplosionParticles("Car Explosion");
 		managers.AddComponent<ExplosionManager>().destroyCarExplosion = Engine.MakePrefab(explosion);
 		return managers;
 	}
@@ -90,11 +89,8 @@ public static partial class Scenes
 		GameObject managers = ManagersWithoutGameManager();
 
 		// the main camera; CameraFxManager.Awake takes it through Camera.mainCamera
-		GameObject mainCamera = Obj("Main Camera");
-		mainCamera.tag = "MainCamera";
+		GameObject mainCamera = MainCamera();
 		mainCamera.transform.position = new Vector3(0, 8, -45);
-		mainCamera.AddComponent<Camera>();
-		mainCamera.AddComponent<AudioListener>();
 		mainCamera.AddComponent<Vignetting>();
 		mainCamera.AddComponent<CamSmoothFollow>();
 		mainCamera.AddComponent<MouseOrbit>().enabled = false;
@@ -151,14 +147,12 @@ public static partial class Scenes
 			start.AddComponent<StartPosition>().isPlayerPosition = i == 0;
 		}
 
-		// the explosion places the ExplosiveTrigger items name (ExplosionManager.DestroyMision)
-		string[] places = { "Lanchonete", "Posto", "Construção" };
-		for (int i = 0; i < places.Length; i++)
+		for (int i = 0; i < explosionPlaces.Length; i++)
 		{
-			GameObject place = Obj(places[i], arena);
+			GameObject place = Obj(explosionPlaces[i], arena);
 			place.transform.position = Quaternion.Euler(0, 60 + i * 120, 0) * new Vector3(0, 0, 60);
 			ExplosionTrigger trigger = place.AddComponent<ExplosionTrigger>();
-			trigger.explosionName = places[i];
+			trigger.explosionName = explosionPlaces[i];
 			trigger.explosionRadius = 20;
 			trigger.explosionDamage = 2000;
 			// two queues of small explosions of different lengths, then the main one (ExplosionTrigger waits for them all)
@@ -192,11 +186,18 @@ public static partial class Scenes
 		blast.isTrigger = true;
 		blast.radius = 6;
 		blast.enabled = false;
-		GameObject gasExplosion = Obj("Gas Explosion");
-		GameObject gasParticles = Obj("Explosion Particles", gasExplosion);
-		gasParticles.AddComponent<ParticleSystem>();
-		gasParticles.AddComponent<ParticleCollision>();
+		GameObject gasExplosion = ExplosionParticles("Gas Explosion");
 		gas.AddComponent<ExplosiveObject>().explosionParticle = Engine.MakePrefab(gasExplosion);
+	}
+
+	// an explosion: particles put on the ground, gone after 5 s (ParticleCollision)
+	static GameObject ExplosionParticles(string name)
+	{
+		GameObject explosion = Obj(name);
+		GameObject particles = Obj("Explosion Particles", explosion);
+		particles.AddComponent<ParticleSystem>();
+		particles.AddComponent<ParticleCollision>();
+		return explosion;
 	}
 
 	static void ExplosionQueueOf(GameObject place, string name, bool main, float time)
@@ -238,11 +239,10 @@ public static partial class Scenes
 		ItemType[] types = { ItemType.InfiniteNitro, ItemType.Shield, ItemType.DoubleDamage, ItemType.EMP, ItemType.Cash, ItemType.Cash };
 		for (int i = 0; i < types.Length; i++)
 			PlaceItem<Item>(types[i] + " " + (i + 1), items, types[i], Quaternion.Euler(0, 30 + i * 60, 0) * new Vector3(0, 1.5f, 15));
-		string[] places = { "Lanchonete", "Posto", "Construção" };
-		for (int i = 0; i < places.Length; i++)
+		for (int i = 0; i < explosionPlaces.Length; i++)
 		{
-			ExplosionTriggerItem trigger = PlaceItem<ExplosionTriggerItem>("Trigger " + places[i], items, ItemType.ExplosiveTrigger, Quaternion.Euler(0, 60 + i * 120, 0) * new Vector3(0, 1.5f, 45));
-			trigger.explosionPlace = places[i];
+			ExplosionTriggerItem trigger = PlaceItem<ExplosionTriggerItem>("Trigger " + explosionPlaces[i], items, ItemType.ExplosiveTrigger, Quaternion.Euler(0, 60 + i * 120, 0) * new Vector3(0, 1.5f, 45));
+			trigger.explosionPlace = explosionPlaces[i];
 			trigger.triggerOrder = i;
 		}
 	}
@@ -429,16 +429,9 @@ public static partial class Scenes
 		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
 		manager.optionsLabel.GetComponent<TweenGUI>().values["ignoretimescale"] = true;
 
-		GameObject row = Group("Language Row", screen);
-		Language language = row.AddComponent<Language>();
-		language.selectionArea = Pic("Language Area", row, -300, 115, 560, 50);
-		language.label = Caption("Language Label", row, -280, 150);
-		language.text = Caption("Language Text", row, 120, 150);
-		language.button = Pic("Language Button", row, 360, 120, 100, 40);
-		language.optionsLabel = manager.optionsLabel;
-		language.optionsLabelShadow = manager.optionsLabelShadow;
+		LanguageRow(screen, manager);
 
-		row = Group("Sound Row", screen);
+		GameObject row = Group("Sound Row", screen);
 		SoundOnGame sound = row.AddComponent<SoundOnGame>();
 		sound.selectionArea = Pic("Sound Area", row, -300, 55, 560, 50);
 		sound.label = Caption("Sound Label", row, -280, 90);
@@ -460,15 +453,7 @@ public static partial class Scenes
 		quality.backButton = Pic("Quality Back", row, 340, -60, 40, 40);
 		quality.nextButton = Pic("Quality Next", row, 420, -60, 40, 40);
 
-		row = Group("Avatar Row", screen);
-		Avatar avatar = row.AddComponent<Avatar>();
-		avatar.selectionArea = Pic("Avatar Area", row, -300, -125, 560, 50);
-		avatar.label = Caption("Avatar Label", row, -280, -90);
-		avatar.text = Caption("Avatar Text", row, 120, -90);
-		avatar.button = Pic("Avatar Button", row, 360, -120, 100, 40);
-		avatar.playerAvatar = Pic("Avatar Portrait", row, -460, -160, 75, 96);
-		avatar.parentScreen = optionsScreen;
-		row.AddComponent<ChangeOptionsOnGame>();
+		AvatarRow(screen, optionsScreen).AddComponent<ChangeOptionsOnGame>();
 
 		SimpleButton backToPause = GameButton<SimpleButton>("Options Back", screen, 0, -180);
 		backToPause.type = SimpleButton.Action.Pause;
@@ -889,11 +874,8 @@ public static partial class Scenes
 	{
 		GUITexture picture = Centered(Picture(name, parent, 200, 50, x - 100, y - 25));
 		T button = picture.gameObject.AddComponent<T>();
-		System.Reflection.FieldInfo normal = typeof(T).GetField("normalTexture"), over = typeof(T).GetField("overTexture");
-		if (normal != null)
-			normal.SetValue(button, picture.texture);
-		if (over != null)
-			over.SetValue(button, Blank(200, 50));
+		typeof(T).GetField("normalTexture").SetValue(button, picture.texture);
+		typeof(T).GetField("overTexture").SetValue(button, Blank(200, 50));
 		return button;
 	}
 }

@@ -22,10 +22,7 @@ public static partial class Scenes
 		// PlayersManager.ChangePlayerCar (the Car tab) clears CarMain.instance.playerCar
 		garageManagers.AddComponent<CarMain>();
 
-		GameObject mainCamera = Obj("Main Camera");
-		mainCamera.tag = "MainCamera";
-		mainCamera.AddComponent<Camera>();
-		mainCamera.AddComponent<AudioListener>();
+		GameObject mainCamera = MainCamera();
 		mainCamera.AddComponent<BlurEffect>();
 		mainCamera.AddComponent<GarageCamera>();
 		mainCamera.transform.position = new Vector3(0f, 3f, -8f);
@@ -403,16 +400,9 @@ public static partial class Scenes
 		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
 
 		// one row each, apart, so that each clicked control's HitTest is its own; the buttons right of the flags' area
-		GameObject row = Group("Language Row", screen);
-		Language language = row.AddComponent<Language>();
-		language.selectionArea = Pic("Language Area", row, -300, 115, 560, 50);
-		language.label = Caption("Language Label", row, -280, 150);
-		language.text = Caption("Language Text", row, 120, 150);
-		language.button = Pic("Language Button", row, 360, 120, 100, 40);
-		language.optionsLabel = manager.optionsLabel;
-		language.optionsLabelShadow = manager.optionsLabelShadow;
+		LanguageRow(screen, manager);
 
-		row = Group("Sound Row", screen);
+		GameObject row = Group("Sound Row", screen);
 		Sound sound = row.AddComponent<Sound>();
 		sound.selectionArea = Pic("Sound Area", row, -300, 55, 560, 50);
 		sound.label = Caption("Sound Label", row, -280, 90);
@@ -434,7 +424,28 @@ public static partial class Scenes
 		quality.backButton = Pic("Quality Back", row, 340, -60, 40, 40);
 		quality.nextButton = Pic("Quality Next", row, 420, -60, 40, 40);
 
-		row = Group("Avatar Row", screen);
+		AvatarRow(screen, optionsScreen);
+
+		Back("Options Back Button", screen);
+	}
+
+	// the rows an options screen has in the garage and in a round: the language (its button opens "LanguageSelector")
+	static void LanguageRow(GameObject screen, OptionsManager manager)
+	{
+		GameObject row = Group("Language Row", screen);
+		Language language = row.AddComponent<Language>();
+		language.selectionArea = Pic("Language Area", row, -300, 115, 560, 50);
+		language.label = Caption("Language Label", row, -280, 150);
+		language.text = Caption("Language Text", row, 120, 150);
+		language.button = Pic("Language Button", row, 360, 120, 100, 40);
+		language.optionsLabel = manager.optionsLabel;
+		language.optionsLabelShadow = manager.optionsLabelShadow;
+	}
+
+	// and the avatar (its button opens "Avatar Selection")
+	static GameObject AvatarRow(GameObject screen, GUIScreenOptions optionsScreen)
+	{
+		GameObject row = Group("Avatar Row", screen);
 		Avatar avatar = row.AddComponent<Avatar>();
 		avatar.selectionArea = Pic("Avatar Area", row, -300, -125, 560, 50);
 		avatar.label = Caption("Avatar Label", row, -280, -90);
@@ -442,8 +453,7 @@ public static partial class Scenes
 		avatar.button = Pic("Avatar Button", row, 360, -120, 100, 40);
 		avatar.playerAvatar = Pic("Avatar Portrait", row, -460, -160, 75, 96);
 		avatar.parentScreen = optionsScreen;
-
-		Back("Options Back Button", screen);
+		return row;
 	}
 
 	static void AvatarSelectionScreen(GameObject screens, GarageGUISection options, PlayersManager newManagers)

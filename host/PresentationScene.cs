@@ -8,10 +8,7 @@ public static partial class Scenes
 
 	static void Presentation()
 	{
-		GameObject mainCamera = Obj("Main Camera");
-		mainCamera.tag = "MainCamera";
-		mainCamera.AddComponent<Camera>();
-		mainCamera.AddComponent<AudioListener>();
+		GameObject mainCamera = MainCamera();
 
 		// the points PresentationManager's camera animation moves to
 		GameObject cameras = Obj("Cameras");

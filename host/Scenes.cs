@@ -23,6 +23,16 @@ public static partial class Scenes
 		return go;
 	}
 
+	// the scene's camera (Camera.main) with the listener
+	static GameObject MainCamera()
+	{
+		GameObject mainCamera = Obj("Main Camera");
+		mainCamera.tag = "MainCamera";
+		mainCamera.AddComponent<Camera>();
+		mainCamera.AddComponent<AudioListener>();
+		return mainCamera;
+	}
+
 	// a GUIText showing text
 	static GUIText Text(string name, GameObject parent, string text = "")
 	{

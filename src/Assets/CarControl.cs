@@ -43,7 +43,7 @@ public class CarControl : MonoBehaviour
 
 	// batidas: força = velocidade relativa (m/s); normalizada por uma batida de frente a toda velocidade
 	// Light / Heavy / Vicious nos limites .3 / .6 do som da batida (AudioManager.GetCarCrashSound)
-	private const float MAX_CRASH_STRENGTH = 2 * MAX_SPEED;
+	public const float MAX_CRASH_STRENGTH = 2 * MAX_SPEED;
 	private const float MIN_SLAM_STRENGTH = 5f;
 	private const float HEAVY_SLAM = .3f;
 	private const float VICIOUS_SLAM = .6f;
@@ -64,7 +64,6 @@ public class CarControl : MonoBehaviour
 
 	public void Awake()
 	{
-		WheelRL = new CarWheel();
 		carEntity = GetComponent<CarEntity>();
 		carSounds = GetComponent<CarSounds>();
 	}

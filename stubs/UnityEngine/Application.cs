@@ -10,7 +10,7 @@ namespace UnityEngine
 	public enum SystemLanguage
 	{
 		Dutch = 9, English = 10, French = 14, German = 15, Indonesian = 20, Italian = 21, Polish = 27, Portuguese = 28,
-		Russian = 30, Spanish = 34, Swedish = 35, Turkish = 37, Unknown = 40
+		Russian = 30, Spanish = 34, Swedish = 35, Turkish = 37
 	}
 
 	public static class Application

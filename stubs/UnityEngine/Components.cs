@@ -123,33 +123,27 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		Shader m_Shader;
 		Dictionary<string, Color> m_Colors = new Dictionary<string, Color>();
-		Dictionary<string, float> m_Floats = new Dictionary<string, float>();
 		Dictionary<string, Texture> m_Textures = new Dictionary<string, Texture>();
-		Dictionary<string, Vector2> m_Vectors = new Dictionary<string, Vector2>();
 
 		public int renderQueue { get; set; } = 2000;
 
-		public Material(Shader shader) { m_Shader = shader; m_Colors["_Color"] = Color.white; }
+		public Material(Shader shader) { m_Colors["_Color"] = Color.white; }
 		internal Material(Material source)
 		{
 			m_Name = source.m_Name;
-			m_Shader = source.m_Shader;
 			renderQueue = source.renderQueue;
 			m_Colors = new Dictionary<string, Color>(source.m_Colors);
-			m_Floats = new Dictionary<string, float>(source.m_Floats);
 			m_Textures = new Dictionary<string, Texture>(source.m_Textures);
-			m_Vectors = new Dictionary<string, Vector2>(source.m_Vectors);
 		}
 		internal override Object CloneAsset() { return new Material(this); }
 
 		public Color color { get { Color c; return m_Colors.TryGetValue("_Color", out c) ? c : new Color(0f, 0f, 0f, 0f); } set { SetColor("_Color", value); } }
 		public Texture mainTexture { get { Texture t; return m_Textures.TryGetValue("_MainTex", out t) ? t : null; } set { m_Textures["_MainTex"] = value; } }
 		public void SetColor(string propertyName, Color color) { m_Colors[propertyName] = color; }
-		public void SetFloat(string propertyName, float value) { m_Floats[propertyName] = value; }
-		public void SetTextureOffset(string propertyName, Vector2 offset) { m_Vectors[propertyName + " offset"] = offset; }
-		public void SetTextureScale(string propertyName, Vector2 scale) { m_Vectors[propertyName + " scale"] = scale; }
+		public void SetFloat(string propertyName, float value) { }
+		public void SetTextureOffset(string propertyName, Vector2 offset) { }
+		public void SetTextureScale(string propertyName, Vector2 scale) { }
 	}
 
 	public class Texture : Object
@@ -188,7 +182,6 @@ namespace UnityEngine
 		public float pitch { get; set; } = 1f;
 		public bool loop { get; set; }
 		public bool mute { get; set; }
-		public bool playOnAwake { get; set; } = true;
 		public float minDistance { get; set; } = 1f;
 		public float maxDistance { get; set; } = 500f;
 
@@ -199,7 +192,7 @@ namespace UnityEngine
 		public void Play() { if (clip == null) return; m_Playing = true; m_StartTime = Time.s_Realtime; }
 		public void Stop() { m_Playing = false; }
 
-		internal override void OnEngineEnable() { if (playOnAwake) Play(); }
+		internal override void OnEngineEnable() { Play(); }
 		internal override void OnEngineDisable() { m_Playing = false; }
 	}
 
@@ -208,11 +201,10 @@ namespace UnityEngine
 		public static float volume { get; set; } = 1f;
 	}
 
-	// isPlaying from Play (or activation when playOnAwake) until Stop; Play and Stop reach the child systems too
+	// isPlaying from Play (or activation) until Stop; Play and Stop reach the child systems too
 	public sealed class ParticleSystem : Component
 	{
 		[NonSerialized] bool m_Playing;
-		public bool playOnAwake { get; set; } = true;
 		public bool enableEmission { get; set; } = true;
 		public bool isPlaying { get { return m_Playing; } }
 
@@ -220,7 +212,7 @@ namespace UnityEngine
 		public void Stop() { foreach (ParticleSystem p in GetComponentsInChildren<ParticleSystem>(true)) p.m_Playing = false; }
 		public void Clear() { }
 
-		internal override void OnEngineEnable() { if (playOnAwake) m_Playing = true; }
+		internal override void OnEngineEnable() { m_Playing = true; }
 	}
 
 	public sealed class ParticleEmitter : Component

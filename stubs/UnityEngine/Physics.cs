@@ -91,9 +91,8 @@ namespace UnityEngine
 
 	public class SphereCollider : Collider
 	{
-		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
-		internal override Bounds LocalBounds() { return new Bounds(center, Vector3.one * (radius * 2f)); }
+		internal override Bounds LocalBounds() { return new Bounds(Vector3.zero, Vector3.one * (radius * 2f)); }
 	}
 
 	public struct ContactPoint
@@ -109,7 +108,6 @@ namespace UnityEngine
 		internal Collider m_Collider;
 		internal ContactPoint[] m_Contacts;
 		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
-		public Collider collider { get { return m_Collider; } }
 		public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
 		public Transform transform { get { Rigidbody rb = rigidbody; return rb != null ? rb.transform : m_Collider.transform; } }
 		public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : m_Collider.gameObject; } }
@@ -122,7 +120,6 @@ namespace UnityEngine
 		internal Collider m_Collider;
 		public Vector3 point { get { return m_Point; } }
 		public Collider collider { get { return m_Collider; } }
-		public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
 	}
 
 	public static class Physics
@@ -320,7 +317,7 @@ namespace UnityEngine
 		}
 	}
 
-	public enum ConfigurableJointMotion { Locked = 0, Limited = 1, Free = 2 }
+	public enum ConfigurableJointMotion { Locked = 0 }
 
 	public struct SoftJointLimit { }
 

@@ -10,7 +10,6 @@ public class CamSmoothFollow : MonoBehaviour
 	public float height = 3f;
 	public float distanceDamping = 3f;
 
-	private const float HEAD_ON_STRENGTH = 60f;	// batida de frente a toda velocidade (CarControl)
 	private const float MAX_CRASH_SHAKE = .5f;
 	private const float CRASH_SHAKE_TIME = .5f;
 	private const float NITRO_SHAKE = .05f;
@@ -34,7 +33,7 @@ public class CamSmoothFollow : MonoBehaviour
 
 	public void StartCrashShake(float magnitude)
 	{
-		crashShake = Mathf.Clamp01(magnitude / HEAD_ON_STRENGTH) * MAX_CRASH_SHAKE;
+		crashShake = Mathf.Clamp01(magnitude / CarControl.MAX_CRASH_STRENGTH) * MAX_CRASH_SHAKE;
 		crashShakeTime = CRASH_SHAKE_TIME;
 	}
 
