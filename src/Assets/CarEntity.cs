@@ -1038,9 +1038,7 @@ public class CarEntity : MonoBehaviour
 
     public void FinishLevel()
     {
-        // a carteira (PlayerPrefs "cash") e so do jogador: o dinheiro da rodada da IA nao entra nela
-        if (!isIA)
-            player.AddCash(player.GetCurrentSceneCash());
+        player.AddCash(player.GetCurrentSceneCash());
         player.RestartCurrentSceneCash();
     }
 

@@ -118,7 +118,9 @@ public class Player : IComparable {
 		PlayerPrefsManager.instance.SaveCash(cash);
 	}
 
+	// a carteira é só do jogador: o dinheiro da rodada da IA não entra nela
 	public void AddCash(float cash) {
+		if (IsIA()) return;
 		SetCash(GetCash() + cash);
 	}
 
@@ -186,9 +188,11 @@ public class Player : IComparable {
 	}
 
 	/// <summary>
-	/// Ordena pelo dinheiro da rodada (crescente)
+	/// Ordena pelo dinheiro da rodada (crescente); no empate o id maior vem antes, e o rank (Sort e Reverse) fica o mesmo a cada chamada
 	/// </summary>
 	public int CompareTo(object obj) {
-		return currentSceneCash.CompareTo((obj as Player).currentSceneCash);
+		Player other = obj as Player;
+		int c = currentSceneCash.CompareTo(other.currentSceneCash);
+		return c != 0 ? c : other.id.CompareTo(id);
 	}
 }

@@ -93,6 +93,9 @@ public class TutorialCameraAnimation : MonoBehaviour {
 	private void Finish() {
 		running = false;
 		ShowTexts(false, false);
+		if (SkipTutorialLanguage.instance != null) {
+			SkipTutorialLanguage.instance.gameObject.active = false;
+		}
 		if (tutorialSteps != null) {
 			foreach (TutorialStepsScreen step in tutorialSteps) {
 				if (ScreenManager.instance.isVisible(step.gameObject.name)) {

@@ -19,6 +19,27 @@ public class EndRoundTests
 		return GameObject.Find("Unlocked Text").guiText.text;
 	}
 
+	[Fact]
+	public void RoundRanksTheRichestFirst_TiesInTheSameOrderEachTime()
+	{
+		Round round = new Round(3);
+		Player[] players = new Player[4];
+		for (int id = 1; id < players.Length; id++)
+		{
+			players[id] = new Player(id, "AI " + id, CarType.Van, 0, new PlayerAvatar()); // an opponent: no money counter or mission
+			round.AddToRank(players[id]);
+		}
+		players[2].AddSceneCash(900);
+		players[3].AddSceneCash(400);
+		Assert.Equal(new[] { players[2], players[3], players[1] }, round.GetRank().Cast<Player>());
+
+		// the rank follows the round cash as it changes; a tie keeps its order from call to call
+		players[1].AddSceneCash(900);
+		Assert.Equal(new[] { players[1], players[2], players[3] }, round.GetRank().Cast<Player>());
+		Assert.Equal(new[] { players[1], players[2], players[3] }, round.GetRank().Cast<Player>());
+		Assert.Same(players[1], round.GetFirst());
+	}
+
 	// round 1 started on a prefs file holding what the test sets first
 	static string ToRound1(System.Action<PlayerPrefsManager> saved)
 	{

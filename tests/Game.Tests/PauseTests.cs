@@ -58,6 +58,7 @@ public class PauseTests
 		Assert.Equal(0, TournamentManager.instance.GetCurrentRound());
 		Assert.Equal(0f, player.GetCurrentSceneCash());
 		Assert.Equal(new Vector3(0, 0, -30), player.GetCarEntity().transform.position);
+		Assert.True(Theme().isPlaying);
 
 		// Garage: Back returns to the pause alone, Continue loads the garage
 		Play.Do("click Resume", "wait 5", "key Escape", "wait 1.5", "click Pause Garage", "wait 1", "click Confirmation_Garage Back", "wait 1");

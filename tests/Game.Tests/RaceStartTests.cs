@@ -31,8 +31,10 @@ public class RaceStartTests
 		Assert.All(enemies, c => Assert.All(c.GetComponentsInChildren<Collider>(), col => Assert.Equal("IACar", col.tag)));
 		Assert.All(player.GetComponentsInChildren<Collider>(), col => Assert.Equal("Player", col.tag));
 
+		Assert.NotNull(GameObject.Find("SkipTutorial"));
 		Play.Do("key Escape");
 		Assert.False(TutorialCameraAnimation.instance.IsRunning());
+		Assert.Null(GameObject.Find("SkipTutorial"));
 		Assert.False(ThisIsYouTextLanguage.instance.thisIsYou.enabled);
 		Assert.All(Cars(), c => Assert.True(c.inputEnabled && !c.freezeMode));
 

@@ -69,10 +69,8 @@ public class Round : IComparable
 
     private void UpdateRank()
     {
-        // estavel: empatados ficam na ordem em que entraram, e cada chamada da o mesmo rank (Sort e Reverse os trocavam a cada vez)
-        Player[] ranked = (Player[])players.ToArray(typeof(Player));
-        players.Clear();
-        players.AddRange(System.Linq.Enumerable.ToArray(System.Linq.Enumerable.OrderByDescending(ranked, p => p.GetCurrentSceneCash())));
+        players.Sort();
+        players.Reverse();
     }
 
     /**

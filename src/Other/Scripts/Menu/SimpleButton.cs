@@ -127,6 +127,7 @@ public class SimpleButton : MonoBehaviour
                     }
                     else // Restart, da pausa: o mesmo round de novo, na arena carregada outra vez
                     {
+                        AudioManager.StopTheme();
                         StartCoroutine(GameManager.LoadScene(sceneName, delegate { TournamentManager.instance.StartRound(TournamentManager.instance.GetCurrentRound()); }, true));
                     }
                 }
