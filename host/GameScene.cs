@@ -61,7 +61,7 @@ public static partial class Scenes
 			players.cars.carsModels[i] = model;
 		}
 		// what UnlockedEquipmentScreen shows, by MissionRewardType and reward index
-		GameObject unlockedItem = Engine.MakePrefab(Centered(Picture("Unlocked Item", null, 128, 128, -64, -64)).gameObject);
+		GameObject unlockedItem = Engine.MakePrefab(Pic("Unlocked Item", null, -64, -64, 128, 128).gameObject);
 		players.unlockedEquipment = new PlayersManager.UnlockEquipmentSet[System.Enum.GetValues(typeof(MissionRewardType)).Length];
 		for (int i = 0; i < players.unlockedEquipment.Length; i++)
 			players.unlockedEquipment[i] = new PlayersManager.UnlockEquipmentSet { type = (MissionRewardType)i, equipments = new GameObject[] { unlockedItem, unlockedItem, unlockedItem, unlockedItem } };
@@ -96,7 +96,7 @@ public static partial class Scenes
 		mainCamera.AddComponent<MouseOrbit>().enabled = false;
 		CameraFxManager cameraFx = mainCamera.AddComponent<CameraFxManager>();
 		cameraFx.nitroFx = new CameraFxManager.NitroFx { vignettingValues = new CameraFxManager.VignettingValues() };
-		GUITexture fade = Picture("Fade", null, 16, 16);
+		GUITexture fade = Pic("Fade", null, 0, 0, 16, 16);
 		fade.transform.position = new Vector3(0.5f, 0.5f, 10f);
 		fade.transform.localScale = new Vector3(1, 1, 0);
 		fade.pixelInset = new Rect(0, 0, 0, 0);
@@ -107,9 +107,12 @@ public static partial class Scenes
 		Obj("CarMain").AddComponent<CarMain>();
 		Arena();
 
+		// the GUI, laid out from the middle of the screen
 		GameObject screens = Obj("Screens");
+		screens.transform.position = new Vector3(0.5f, 0.5f, 0f);
 		GameScreens(screens, managers.GetComponent<PlayersManager>());
 		GameObject hud = Obj("HUD");
+		hud.transform.position = screens.transform.position;
 		Hud(hud);
 
 		TutorialCameraAnimation tutorial = Obj("TutorialCameraAnimation").AddComponent<TutorialCameraAnimation>();
@@ -264,7 +267,7 @@ public static partial class Scenes
 	static void GameScreens(GameObject screens, PlayersManager players)
 	{
 		// the missions of the round, before a career round (time stopped until Resume)
-		GameObject missions = Obj("CurrentMissions", screens);
+		GameObject missions = Group("CurrentMissions", screens);
 		missions.AddComponent<MissionGUIScreen>();
 		MissionsInGameLanguage missionsLanguage = missions.AddComponent<MissionsInGameLanguage>();
 		missionsLanguage.missionsTitle = Label("Missions Title", missions, 0, 200);
@@ -275,11 +278,11 @@ public static partial class Scenes
 		Transform[] completed = new Transform[3];
 		for (int i = 0; i < 3; i++)
 		{
-			GameObject row = Obj("Mission " + (i + 1), missions);
-			backgrounds[i] = Centered(Picture("Mission Background " + (i + 1), row, 400, 60, -200, 100 - i * 70));
-			symbols[i] = Centered(Picture("Mission Symbol " + (i + 1), row, 48, 48, -190, 106 - i * 70));
+			GameObject row = Group("Mission " + (i + 1), missions);
+			backgrounds[i] = Pic("Mission Background " + (i + 1), row, -200, 100 - i * 70, 400, 60);
+			symbols[i] = Pic("Mission Symbol " + (i + 1), row, -190, 106 - i * 70, 48, 48);
 			missionTexts[i] = Label("Mission Text " + (i + 1), row, -130, 130 - i * 70);
-			completed[i] = Centered(Picture("Mission Completed " + (i + 1), row, 48, 48, 150, 106 - i * 70)).transform;
+			completed[i] = Pic("Mission Completed " + (i + 1), row, 150, 106 - i * 70, 48, 48).transform;
 		}
 		missionPause.backgroundMissionOne = backgrounds[0];
 		missionPause.backgroundMissionTwo = backgrounds[1];
@@ -294,8 +297,7 @@ public static partial class Scenes
 		missionPause.missionCompletedTwoTexture = completed[1];
 		missionPause.missionCompletedThreeTexture = completed[2];
 		missionPause.completedTexture = Blank(48, 48);
-		SimpleButton resume = GameButton<SimpleButton>("Resume", missions, 0, -150);
-		resume.type = SimpleButton.Action.Resume;
+		SimpleButton resume = Button<SimpleButton>("Resume", missions, -100, -175, 200, 50, SimpleButton.Action.Resume);
 		missionsLanguage.resumeButton = Label("Resume Text", resume.gameObject, 0, -130);
 		missionsLanguage.resumeButtonShadow = Label("Resume Text Shadow", resume.gameObject, 2, -132);
 
@@ -309,36 +311,30 @@ public static partial class Scenes
 		TutorialStep<SkipTutorialSteps6Language>(screens, 6);
 
 		// pause (Escape in a career round) and its confirmations
-		GameObject pause = Obj("Pause", screens);
+		GameObject pause = Group("Pause", screens);
 		pause.AddComponent<GUIScreen>();
 		PauseLanguage pauseLanguage = pause.AddComponent<PauseLanguage>();
 		pauseLanguage.pause = Label("Pause Title", pause, 0, 200);
 		pauseLanguage.pauseShadow = Label("Pause Title Shadow", pause, 2, 198);
-		SimpleButtonPause pauseResume = GameButton<SimpleButtonPause>("Pause Resume", pause, 0, 100);
-		pauseResume.type = SimpleButtonPause.Action.Resume;
+		SimpleButtonPause pauseResume = Button<SimpleButtonPause>("Pause Resume", pause, -100, 75, 200, 50, SimpleButtonPause.Action.Resume);
 		pauseLanguage.resume = Label("Pause Resume Text", pauseResume.gameObject, 0, 120);
 		pauseLanguage.resumeShadow = Label("Pause Resume Text Shadow", pauseResume.gameObject, 2, 118);
-		SimpleButton pauseRestart = GameButton<SimpleButton>("Pause Restart", pause, 0, 30);
-		pauseRestart.type = SimpleButton.Action.Restart;
+		SimpleButton pauseRestart = Button<SimpleButton>("Pause Restart", pause, -100, 5, 200, 50, SimpleButton.Action.Restart);
 		pauseLanguage.restart = Label("Pause Restart Text", pauseRestart.gameObject, 0, 50);
 		pauseLanguage.restartShadow = Label("Pause Restart Text Shadow", pauseRestart.gameObject, 2, 48);
-		SimpleButton pauseGarage = GameButton<SimpleButton>("Pause Garage", pause, 0, -40);
-		pauseGarage.type = SimpleButton.Action.Garage;
+		SimpleButton pauseGarage = Button<SimpleButton>("Pause Garage", pause, -100, -65, 200, 50, SimpleButton.Action.Garage);
 		pauseLanguage.garage = Label("Pause Garage Text", pauseGarage.gameObject, 0, -20);
 		pauseLanguage.garageShadow = Label("Pause Garage Text Shadow", pauseGarage.gameObject, 2, -22);
-		SimpleButton pauseOptions = GameButton<SimpleButton>("Pause Options", pause, 0, -110);
-		pauseOptions.type = SimpleButton.Action.Options;
+		SimpleButton pauseOptions = Button<SimpleButton>("Pause Options", pause, -100, -135, 200, 50, SimpleButton.Action.Options);
 		Label("Pause Options Text", pauseOptions.gameObject, 0, -90, "Options");
 		pauseOptions.gameObject.AddComponent<GenericLanguage>();
-		SimpleButton pauseQuit = GameButton<SimpleButton>("Pause Quit", pause, 0, -180);
-		pauseQuit.type = SimpleButton.Action.Quit;
+		SimpleButton pauseQuit = Button<SimpleButton>("Pause Quit", pause, -100, -205, 200, 50, SimpleButton.Action.Quit);
 		pauseLanguage.quit = Label("Pause Quit Text", pauseQuit.gameObject, 0, -160);
 		pauseLanguage.quitShadow = Label("Pause Quit Text Shadow", pauseQuit.gameObject, 2, -162);
 
 		GameObject confirmGarage = Confirmation("Confirmation_Garage", screens, out pauseLanguage.warningTittleGarageText, out pauseLanguage.warningTittleGarageTextShadow, out pauseLanguage.confirmationGarageText, out pauseLanguage.warningGarageText);
 		FadeOut(confirmGarage);
-		SimpleButton toGarage = GameButton<SimpleButton>("Garage Continue", confirmGarage, 0, -120);
-		toGarage.type = SimpleButton.Action.ChangeScene;
+		SimpleButton toGarage = Button<SimpleButton>("Garage Continue", confirmGarage, -100, -145, 200, 50, SimpleButton.Action.ChangeScene);
 		toGarage.sceneName = "Garage";
 		pauseLanguage.continueGarage = Label("Garage Continue Text", toGarage.gameObject, 0, -100);
 		pauseLanguage.continueGarageShadow = Label("Garage Continue Text Shadow", toGarage.gameObject, 2, -102);
@@ -346,8 +342,7 @@ public static partial class Scenes
 		GameObject confirmRestart = Confirmation("Confirmation_Restart", screens, out pauseLanguage.warningTittleRestartText, out pauseLanguage.warningTittleRestartTextShadow, out pauseLanguage.confirmationRestartText, out pauseLanguage.warningRestartText);
 		FadeOut(confirmRestart);
 		// "Game" from the arena: SimpleButton loads it again and starts the same round
-		SimpleButton restartContinue = GameButton<SimpleButton>("Restart Continue", confirmRestart, 0, -120);
-		restartContinue.type = SimpleButton.Action.ChangeScene;
+		SimpleButton restartContinue = Button<SimpleButton>("Restart Continue", confirmRestart, -100, -145, 200, 50, SimpleButton.Action.ChangeScene);
 		restartContinue.sceneName = "Game";
 		pauseLanguage.continueRestart = Label("Restart Continue Text", restartContinue.gameObject, 0, -100);
 		pauseLanguage.continueRestartShadow = Label("Restart Continue Text Shadow", restartContinue.gameObject, 2, -102);
@@ -357,12 +352,10 @@ public static partial class Scenes
 		ConfirmationQuitLanguage quitLanguage = confirmQuit.AddComponent<ConfirmationQuitLanguage>();
 		quitLanguage.question = Label("Quit Question", confirmQuit, 0, 60);
 		quitLanguage.questionShadow = Label("Quit Question Shadow", confirmQuit, 2, 58);
-		SimpleButtonPause quitYes = GameButton<SimpleButtonPause>("Quit Yes", confirmQuit, -120, -120);
-		quitYes.type = SimpleButtonPause.Action.ConfirmationQuit;
+		SimpleButtonPause quitYes = Button<SimpleButtonPause>("Quit Yes", confirmQuit, -220, -145, 200, 50, SimpleButtonPause.Action.ConfirmationQuit);
 		quitLanguage.yes = Label("Quit Yes Text", quitYes.gameObject, -120, -100);
 		quitLanguage.yesShadow = Label("Quit Yes Text Shadow", quitYes.gameObject, -118, -102);
-		SimpleButtonPause quitNo = GameButton<SimpleButtonPause>("Quit No", confirmQuit, 120, -120);
-		quitNo.type = SimpleButtonPause.Action.Quit;
+		SimpleButtonPause quitNo = Button<SimpleButtonPause>("Quit No", confirmQuit, 20, -145, 200, 50, SimpleButtonPause.Action.Quit);
 		quitLanguage.no = Label("Quit No Text", quitNo.gameObject, 120, -100);
 		quitLanguage.noShadow = Label("Quit No Text Shadow", quitNo.gameObject, 122, -102);
 		// PauseLanguage fills a "Continue" caption for this screen too; Yes / No are the ones shown
@@ -373,18 +366,18 @@ public static partial class Scenes
 
 		RoundOptionsScreens(screens, players);
 
-		GameObject emp = Obj("EMP Screen", screens);
+		GameObject emp = Group("EMP Screen", screens);
 		emp.AddComponent<GUIScreen>();
-		Centered(Picture("EMP Flash", emp, 1024, 768, -512, -384));
+		Pic("EMP Flash", emp, -512, -384, 1024, 768);
 
 		GenericScreen("Win Screen", screens, "You win");
 		GenericScreen("Loose Screen", screens, "You lose");
 
 		// what the missions of the round unlocked (ReputationManager.EndRoundReputation)
-		GameObject unlocked = Obj("UnlockedScreen", screens);
+		GameObject unlocked = Group("UnlockedScreen", screens);
 		unlocked.AddComponent<GUIScreen>();
 		UnlockedEquipmentScreen unlockedScreen = unlocked.AddComponent<UnlockedEquipmentScreen>();
-		unlockedScreen.unlockedBackground = Centered(Picture("Unlocked Background", unlocked, 500, 300, -250, -150));
+		unlockedScreen.unlockedBackground = Pic("Unlocked Background", unlocked, -250, -150, 500, 300);
 		unlockedScreen.mainText = Label("Unlocked Text", unlocked, 0, 0);
 		unlockedScreen.congratulationsText = Label("Congratulations", unlocked, 0, 120);
 		unlockedScreen.congratulationsShadow = Label("Congratulations Shadow", unlocked, 2, 118);
@@ -397,7 +390,7 @@ public static partial class Scenes
 		// the end of the round: ReputationManager shows it once the stars are counted
 		EndRoundScreen(screens);
 
-		GameObject loading = Obj("LoadingSceneScreen", screens);
+		GameObject loading = Group("LoadingSceneScreen", screens);
 		loading.AddComponent<GUIScreen>();
 		loading.AddComponent<LoadingLanguage>().loadingLanguage = Label("Loading Text", loading, 0, 0);
 	}
@@ -423,40 +416,19 @@ public static partial class Scenes
 		manager.selectedLeftArrow = manager.unselectedLeftArrow = manager.selectedRightArrow = manager.unselectedRightArrow = Blank(40, 40);
 		manager.selectedLabel = new Color(1f, 0.85f, 0.2f, 1f);
 		manager.unselectedLabel = Color.white;
-		manager.optionsLabel = Caption("Options Title", screen, -60, 250);
-		manager.optionsLabelShadow = Caption("Options Title Shadow", screen, -59, 249);
+		manager.optionsLabel = Label("Options Title", screen, -60, 250);
+		manager.optionsLabelShadow = Label("Options Title Shadow", screen, -59, 249);
 		// as in the garage: the avatar row is armed when the title's fade ends (GUIScreenOptions.OnCompleteShow); the pause stops time
 		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
 		manager.optionsLabel.GetComponent<TweenGUI>().values["ignoretimescale"] = true;
 
 		LanguageRow(screen, manager);
 
-		GameObject row = Group("Sound Row", screen);
-		SoundOnGame sound = row.AddComponent<SoundOnGame>();
-		sound.selectionArea = Pic("Sound Area", row, -300, 55, 560, 50);
-		sound.label = Caption("Sound Label", row, -280, 90);
-		sound.text = Caption("Sound Text", row, 120, 90);
-		sound.checkBox = Pic("Sound CheckBox", row, 360, 60, 40, 40);
-
-		row = Group("Music Row", screen);
-		MusicOnGame music = row.AddComponent<MusicOnGame>();
-		music.selectionArea = Pic("Music Area", row, -300, -5, 560, 50);
-		music.label = Caption("Music Label", row, -280, 30);
-		music.text = Caption("Music Text", row, 120, 30);
-		music.checkBox = Pic("Music CheckBox", row, 360, 0, 40, 40);
-
-		row = Group("Quality Row", screen);
-		QualityOnGame quality = row.AddComponent<QualityOnGame>();
-		quality.selectionArea = Pic("Quality Area", row, -300, -65, 560, 50);
-		quality.label = Caption("Quality Label", row, -280, -30);
-		quality.text = Caption("Quality Text", row, 120, -30);
-		quality.backButton = Pic("Quality Back", row, 340, -60, 40, 40);
-		quality.nextButton = Pic("Quality Next", row, 420, -60, 40, 40);
+		OptionRows(screen, typeof(SoundOnGame), typeof(MusicOnGame), typeof(QualityOnGame));
 
 		AvatarRow(screen, optionsScreen).AddComponent<ChangeOptionsOnGame>();
 
-		SimpleButton backToPause = GameButton<SimpleButton>("Options Back", screen, 0, -180);
-		backToPause.type = SimpleButton.Action.Pause;
+		SimpleButton backToPause = Button<SimpleButton>("Options Back", screen, -100, -205, 200, 50, SimpleButton.Action.Pause);
 		Label("Options Back Text", backToPause.gameObject, 0, -160, "Back");
 		backToPause.gameObject.AddComponent<GenericLanguage>();
 
@@ -470,7 +442,7 @@ public static partial class Scenes
 	// rank and cash fill themselves in their Awake, so they wait inactive until the screen first shows
 	static void EndRoundScreen(GameObject screens)
 	{
-		GameObject endRound = Obj("EndRound", screens);
+		GameObject endRound = Group("EndRound", screens);
 		endRound.AddComponent<GUIScreen>();
 		EndRoundScreenLanguage language = endRound.AddComponent<EndRoundScreenLanguage>();
 		language.tournament = Label("Tournament", endRound, -300, 300);
@@ -485,7 +457,7 @@ public static partial class Scenes
 		language.newHighScore.transform.position = new Vector3(0.5f, 1f, 1f);
 		FadeOut(endRound);
 
-		GameObject rank = Obj("Rank", endRound);
+		GameObject rank = Group("Rank", endRound);
 		EndRoundScreen ranking = rank.AddComponent<EndRoundScreen>();
 		ranking.endRoundPlayerWinner = RankLine("Winner Line", 2);
 		ranking.endRoundPlayer = RankLine("Player Line", 4);
@@ -498,7 +470,7 @@ public static partial class Scenes
 		rank.active = false;
 
 		// the labels of the cash lines: GenericLanguage keys
-		GameObject captions = Obj("Cash Captions", endRound);
+		GameObject captions = Group("Cash Captions", endRound);
 		Label("Wrecked Cars Caption", captions, 150, -80, "Wrecked cars");
 		Label("Objects Crushed Caption", captions, 150, -105, "Objects crushed");
 		Label("Explosion Bonus Caption", captions, 150, -140, "Explosion bonus");
@@ -506,7 +478,7 @@ public static partial class Scenes
 		Label("Total Caption", captions, 150, 200, "Total");
 		captions.AddComponent<GenericLanguage>();
 
-		GameObject cash = Obj("Cash Lines", endRound);
+		GameObject cash = Group("Cash Lines", endRound);
 		EndRoundScreenDescription description = cash.AddComponent<EndRoundScreenDescription>();
 		description.wreckedCarsText = Label("Wrecked Cars", cash, 300, -80);
 		description.objectsCrushedText = Label("Objects Crushed", cash, 300, -105);
@@ -514,7 +486,7 @@ public static partial class Scenes
 		description.cashFoundText = Label("Cash Found", cash, 300, -172);
 		description.roundNumberText = Label("Round Number", cash, 0, 300);
 		description.roundNumberShadowText = Label("Round Number Shadow", cash, 2, 298);
-		Transform puff = Engine.MakePrefab(Centered(Picture("Puff", null, 18, 18)).gameObject).transform;
+		Transform puff = Engine.MakePrefab(Pic("Puff", null, 0, 0, 18, 18).gameObject).transform;
 		description.objectsDestroyed = description.enemysDestroyed = description.itensFound = description.explosionFound = description.itensCashFound = puff;
 		description.arrayObjectsDestroyed = new Transform[200];
 		description.arrayenemysDestroyed = new Transform[20];
@@ -530,8 +502,7 @@ public static partial class Scenes
 		description.iconGas = description.iconBurger = description.iconContruction = description.item = description.explosion = description.cash = icon;
 		cash.active = false;
 
-		SimpleButton endToGarage = GameButton<SimpleButton>("EndRound Continue", endRound, 0, -300);
-		endToGarage.type = SimpleButton.Action.ChangeScene;
+		SimpleButton endToGarage = Button<SimpleButton>("EndRound Continue", endRound, -100, -325, 200, 50, SimpleButton.Action.ChangeScene);
 		endToGarage.sceneName = "Garage";
 		Label("EndRound Continue Text", endToGarage.gameObject, 0, -280, "Continue");
 		endToGarage.gameObject.AddComponent<GenericLanguage>();
@@ -540,7 +511,7 @@ public static partial class Scenes
 	// a line of the rank: the avatar, then its texts (name, place, place shadow, cash)
 	static Transform RankLine(string name, int texts)
 	{
-		GUITexture line = Centered(Picture(name, null, 36, 36));
+		GUITexture line = Pic(name, null, 0, 0, 36, 36);
 		string[] names = { "Name", "Place", "Place Shadow", "Cash" };
 		for (int i = 0; i < texts; i++)
 			Label(names[i], line.gameObject, 0, 0);
@@ -563,7 +534,7 @@ public static partial class Scenes
 	// a tutorial step screen with its two texts
 	static T TutorialStep<T>(GameObject screens, int step) where T : MonoBehaviour
 	{
-		GameObject screen = Obj("Tutorial Step " + step, screens);
+		GameObject screen = Group("Tutorial Step " + step, screens);
 		screen.AddComponent<TutorialStepsScreen>();
 		T language = screen.AddComponent<T>();
 		GUIText text = Label("Step Text", screen, 0, -200);
@@ -576,7 +547,7 @@ public static partial class Scenes
 	// a screen of one text translated by GenericLanguage (its lower-cased text is the key)
 	static GameObject GenericScreen(string name, GameObject screens, string text)
 	{
-		GameObject screen = Obj(name, screens);
+		GameObject screen = Group(name, screens);
 		screen.AddComponent<GUIScreen>();
 		Label(name + " Text", screen, 0, 100, text);
 		Label(name + " Text Shadow", screen, 2, 98, text);
@@ -587,14 +558,13 @@ public static partial class Scenes
 	// a confirmation screen: warning title, question and warning (PauseLanguage), and the way back to the pause
 	static GameObject Confirmation(string name, GameObject screens, out GUIText title, out GUIText titleShadow, out GUIText question, out GUIText warning)
 	{
-		GameObject screen = Obj(name, screens);
+		GameObject screen = Group(name, screens);
 		screen.AddComponent<GUIScreen>();
 		title = Label(name + " Title", screen, 0, 200);
 		titleShadow = Label(name + " Title Shadow", screen, 2, 198);
 		question = Label(name + " Question", screen, 0, 100);
 		warning = Label(name + " Warning", screen, 0, 20);
-		BackButtonPause back = GameButton<BackButtonPause>(name + " Back", screen, 0, -200);
-		back.type = BackButtonPause.Action.BackToPause;
+		Button<BackButtonPause>(name + " Back", screen, -100, -225, 200, 50, BackButtonPause.Action.BackToPause);
 		return screen;
 	}
 
@@ -666,18 +636,17 @@ public static partial class Scenes
 		respawn.AddComponent<RespawnLanguage>().guiT = respawn.guiText;
 
 		// the tutorial's "This is you" / "This is your enemy": off until TutorialCameraAnimation shows them
-		ThisIsYouTextLanguage thisIsYou = Obj("This Is You", hud).AddComponent<ThisIsYouTextLanguage>();
+		ThisIsYouTextLanguage thisIsYou = Group("This Is You", hud).AddComponent<ThisIsYouTextLanguage>();
 		thisIsYou.thisIsYou = Label("This Is You Text", thisIsYou.gameObject, 0, 150);
 		thisIsYou.thisIsYouShadow = Label("This Is You Text Shadow", thisIsYou.gameObject, 2, 148);
 		thisIsYou.thisIsYou.enabled = thisIsYou.thisIsYouShadow.enabled = false;
-		ThisIsYourEnemyTextLanguage thisIsYourEnemy = Obj("This Is Your Enemy", hud).AddComponent<ThisIsYourEnemyTextLanguage>();
+		ThisIsYourEnemyTextLanguage thisIsYourEnemy = Group("This Is Your Enemy", hud).AddComponent<ThisIsYourEnemyTextLanguage>();
 		thisIsYourEnemy.thisIsYourEnemy = Label("This Is Your Enemy Text", thisIsYourEnemy.gameObject, 0, 150);
 		thisIsYourEnemy.thisIsYourEnemyShadow = Label("This Is Your Enemy Text Shadow", thisIsYourEnemy.gameObject, 2, 148);
 		thisIsYourEnemy.thisIsYourEnemy.enabled = thisIsYourEnemy.thisIsYourEnemyShadow.enabled = false;
 
 		// the tutorial's skip button, there only when the round to come is the tutorial
-		SimpleButtonPause skip = GameButton<SimpleButtonPause>("SkipTutorial", hud, 350, -330);
-		skip.type = SimpleButtonPause.Action.SkipTutorial;
+		SimpleButtonPause skip = Button<SimpleButtonPause>("SkipTutorial", hud, 250, -355, 200, 50, SimpleButtonPause.Action.SkipTutorial);
 		SkipTutorialLanguage skipLanguage = skip.gameObject.AddComponent<SkipTutorialLanguage>();
 		skipLanguage.skip = Label("Skip Text", skip.gameObject, 400, -310);
 		skipLanguage.skipShadow = Label("Skip Text Shadow", skip.gameObject, 402, -312);
@@ -687,8 +656,8 @@ public static partial class Scenes
 		Obj("EndRound Event", hud).AddComponent<EndRound>();
 
 		// the stars of the missions done, at the end of the round (ReputationManager.EndRoundReputation)
-		ReputationScreenManager reputation = Obj("ReputationScreenManager", hud).AddComponent<ReputationScreenManager>();
-		reputation.star = Centered(Picture("Reputation Star", reputation.gameObject, 64, 64));
+		ReputationScreenManager reputation = Group("ReputationScreenManager", hud).AddComponent<ReputationScreenManager>();
+		reputation.star = Pic("Reputation Star", reputation.gameObject, 0, 0, 64, 64);
 		reputation.backStar = reputation.frontStar = reputation.particleTexture = Blank(64, 64, "Star");
 		reputation.starsBackGround = reputation.missionBackGround = reputation.missionAreaBackGround = reputation.levelUpBackGround = Blank(256, 128, "Reputation");
 		reputation.mainFontStyle = new GUIStyle();
@@ -850,32 +819,5 @@ public static partial class Scenes
 		Material material = new Material(Shader.Find("Diffuse"));
 		material.name = name;
 		return material;
-	}
-
-	// a GUIText placed from the middle of the screen
-	static GUIText Label(string name, GameObject parent, float x, float y, string text = "")
-	{
-		GUIText label = Text(name, parent, text);
-		label.transform.position = new Vector3(0.5f, 0.5f, 1f);
-		label.pixelOffset = new Vector2(x, y);
-		return label;
-	}
-
-	// a GUITexture laid out from the middle of the screen, as the game's GUI is
-	static GUITexture Centered(GUITexture picture)
-	{
-		picture.transform.position = new Vector3(0.5f, 0.5f, 0f);
-		picture.transform.localScale = Vector3.zero;
-		return picture;
-	}
-
-	// a 200x50 button centred at x, y from the middle of the screen
-	static T GameButton<T>(string name, GameObject parent, float x, float y) where T : MonoBehaviour
-	{
-		GUITexture picture = Centered(Picture(name, parent, 200, 50, x - 100, y - 25));
-		T button = picture.gameObject.AddComponent<T>();
-		typeof(T).GetField("normalTexture").SetValue(button, picture.texture);
-		typeof(T).GetField("overTexture").SetValue(button, Blank(200, 50));
-		return button;
 	}
 }

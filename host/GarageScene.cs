@@ -89,15 +89,15 @@ public static partial class Scenes
 		RepairScreen(screens);
 		QuitScreen(screens, mainMenu);
 		GameObject loadingScreen = Screen("LoadingSceneScreen", screens);
-		loadingScreen.AddComponent<LoadingLanguage>().loadingLanguage = Caption("Loading Text", loadingScreen, -50, 0, "Loading");
+		loadingScreen.AddComponent<LoadingLanguage>().loadingLanguage = Label("Loading Text", loadingScreen, -50, 0, "Loading");
 
 		// the wallet, shown over every section
 		GameObject hud = Obj("Garage HUD");
 		hud.transform.position = new Vector3(0.5f, 0.5f, 0f);
 
 		GarageCameraManager cameraManager = Obj("GarageCameraManager").AddComponent<GarageCameraManager>();
-		cameraManager.cashText = Caption("Cash", hud, 380, 350);
-		cameraManager.cashTextShadow = Caption("Cash Shadow", hud, 381, 349);
+		cameraManager.cashText = Label("Cash", hud, 380, 350);
+		cameraManager.cashTextShadow = Label("Cash Shadow", hud, 381, 349);
 		cameraManager.mainMenuSection = mainMenu;
 		cameraManager.repairCarSection = repair;
 		cameraManager.garageSection = garage;
@@ -145,13 +145,13 @@ public static partial class Scenes
 		Button<SimpleButton>("Missions Button", buttons, -100, -90, 200, 50, SimpleButton.Action.ChangeToSection, missions, "missions");
 		Button<SimpleButton>("Quit Button", buttons, -100, -150, 200, 50, SimpleButton.Action.ChangeToSection, quit, "quit");
 
-		Caption("Reputation", screen, -100, 250).gameObject.AddComponent<ReputationGUI>();
+		Label("Reputation", screen, -100, 250).gameObject.AddComponent<ReputationGUI>();
 
 		Pic("Facebook Link", screen, 380, -360, 48, 48).gameObject.AddComponent<ImageLink>().link = "http://www.facebook.com/";
 		Pic("Twitter Link", screen, 440, -360, 48, 48).gameObject.AddComponent<ImageLink>().link = "http://twitter.com/";
 		GUITexture moreGames = Pic("More Games Button", screen, -500, -360, 160, 48);
 		moreGames.gameObject.AddComponent<RedirectSimpleButton>().url = "http://www.example.com/games";
-		moreGames.gameObject.AddComponent<MoreGamesLanguage>().moreGames = Caption("More Games Text", moreGames.gameObject, -490, -330, "More games");
+		moreGames.gameObject.AddComponent<MoreGamesLanguage>().moreGames = Label("More Games Text", moreGames.gameObject, -490, -330, "More games");
 	}
 
 	static void CareerScreen(GameObject screens)
@@ -168,17 +168,17 @@ public static partial class Scenes
 			rounds.arrayRounds[i] = CarouselCard(card.gameObject);
 			RoundText text = card.gameObject.AddComponent<RoundText>();
 			text.roundNumber = i;
-			text.cash = Caption(name + " Cash", card.gameObject, 0, 0);
-			text.lastScore = Caption(name + " Last Score", card.gameObject, 0, 0);
-			text.round = Caption(name + " Title", card.gameObject, 0, 0);
-			text.noRound = Caption(name + " Number", card.gameObject, 0, 0);
-			text.survival = Caption(name + " Survival", card.gameObject, 0, 0);
-			text.survivalValue = Caption(name + " Survival Value", card.gameObject, 0, 0);
-			text.totalCash = Caption(name + " Total Cash", card.gameObject, 0, 0);
-			text.totalCashValue = Caption(name + " Total Cash Value", card.gameObject, 0, 0);
-			text.winner = Caption(name + " Winner", card.gameObject, 0, 0);
-			text.winnerName = Caption(name + " Winner Name", card.gameObject, 0, 0);
-			text.newText = Caption(name + " New", card.gameObject, 0, 0);
+			text.cash = Label(name + " Cash", card.gameObject, 0, 0);
+			text.lastScore = Label(name + " Last Score", card.gameObject, 0, 0);
+			text.round = Label(name + " Title", card.gameObject, 0, 0);
+			text.noRound = Label(name + " Number", card.gameObject, 0, 0);
+			text.survival = Label(name + " Survival", card.gameObject, 0, 0);
+			text.survivalValue = Label(name + " Survival Value", card.gameObject, 0, 0);
+			text.totalCash = Label(name + " Total Cash", card.gameObject, 0, 0);
+			text.totalCashValue = Label(name + " Total Cash Value", card.gameObject, 0, 0);
+			text.winner = Label(name + " Winner", card.gameObject, 0, 0);
+			text.winnerName = Label(name + " Winner Name", card.gameObject, 0, 0);
+			text.newText = Label(name + " New", card.gameObject, 0, 0);
 			text.cashBackground = Pic(name + " Cash Background", card.gameObject, 0, 0, 267, 32);
 			text.winnerTex = Pic(name + " Winner Face", card.gameObject, 0, 0, 75, 96);
 			text.winnerBackTex = Pic(name + " Winner Background", card.gameObject, 0, 0, 156, 50);
@@ -194,13 +194,13 @@ public static partial class Scenes
 		}
 
 		// ChangeScene "Game": starts the round of the card in front (MoveRoundTextures under the same root)
-		SimpleButton play = Button<SimpleButton>("Play Button", screen, -80, -250, 160, 50, SimpleButton.Action.ChangeScene, null, null);
+		SimpleButton play = Button<SimpleButton>("Play Button", screen, -80, -250, 160, 50, SimpleButton.Action.ChangeScene);
 		play.sceneName = "Game";
 		CareerLanguage language = screen.AddComponent<CareerLanguage>();
-		language.Play = Caption("Play Text", play.gameObject, -60, -220);
-		language.PlayShadow = Caption("Play Text Shadow", play.gameObject, -59, -221);
-		language.tournament = Caption("Tournament Title", screen, -100, 300);
-		language.tournamentShadow = Caption("Tournament Title Shadow", screen, -99, 299);
+		language.Play = Label("Play Text", play.gameObject, -60, -220);
+		language.PlayShadow = Label("Play Text Shadow", play.gameObject, -59, -221);
+		language.tournament = Label("Tournament Title", screen, -100, 300);
+		language.tournamentShadow = Label("Tournament Title Shadow", screen, -99, 299);
 
 		Back("Career Back Button", screen);
 	}
@@ -237,26 +237,26 @@ public static partial class Scenes
 		menu.rightMenu = right;
 		menu.leftMenu = left;
 		menu.backButton = back;
-		Button<SimpleButton>("Shop Back Button", back, 10, 300, 100, 50, SimpleButton.Action.ChangeToSection, mainMenu, null);
+		Button<SimpleButton>("Shop Back Button", back, 10, 300, 100, 50, SimpleButton.Action.ChangeToSection, mainMenu);
 
 		// stats bars of the part in front, their captions, its name and description
 		menu.upBar = Bar("Up Bar", left, 40);
 		menu.middleBar = Bar("Middle Bar", left, 0);
 		menu.downBar = Bar("Down Bar", left, -40);
-		menu.upBarText = Caption("Up Bar Text", left, 20, 65);
-		menu.middleBarText = Caption("Middle Bar Text", left, 20, 25);
-		menu.downBarText = Caption("Down Bar Text", left, 20, -15);
-		menu.nameUpgrade = Caption("Upgrade Name", right, -300, 150);
-		menu.nameShadow = Caption("Upgrade Name Shadow", right, -299, 149);
-		menu.description = Caption("Upgrade Description", right, -300, 110);
-		menu.lockedText = Caption("Locked Text", right, -140, 60);
+		menu.upBarText = Label("Up Bar Text", left, 20, 65);
+		menu.middleBarText = Label("Middle Bar Text", left, 20, 25);
+		menu.downBarText = Label("Down Bar Text", left, 20, -15);
+		menu.nameUpgrade = Label("Upgrade Name", right, -300, 150);
+		menu.nameShadow = Label("Upgrade Name Shadow", right, -299, 149);
+		menu.description = Label("Upgrade Description", right, -300, 110);
+		menu.lockedText = Label("Locked Text", right, -140, 60);
 
 		// the buy / equip button: ActiveMenu moves it between y 17 (hidden) and 101
-		SimpleButton buy = Button<SimpleButton>("Buy Button", right, -177, 17, 144, 70, SimpleButton.Action.ChooseUpgrade, null, null);
+		SimpleButton buy = Button<SimpleButton>("Buy Button", right, -177, 17, 144, 70, SimpleButton.Action.ChooseUpgrade);
 		buy.guiTexture.pixelInset = new Rect(-177, 17, 144, 70.5f);
 		menu.equipButton = buy.guiTexture;
-		menu.equipText = Caption("Buy Text", right, -105, 64.5f);
-		menu.equipTextShadow = Caption("Buy Text Shadow", right, -105, 66);
+		menu.equipText = Label("Buy Text", right, -105, 64.5f);
+		menu.equipTextShadow = Label("Buy Text Shadow", right, -105, 66);
 
 		menu.tabs = new ChooseUpgrade[shopTabNames.Length];
 		for (int type = 0; type < shopTabNames.Length; type++)
@@ -265,7 +265,7 @@ public static partial class Scenes
 		// one caption a paint job; PaintJobsManager hides those not yet available
 		GameObject paintJobs = Group("Paint Jobs", screen);
 		for (int i = 0; i < 5; i++)
-			Caption("Paint Job " + (i + 1), paintJobs, -300 + 120 * i, -200);
+			Label("Paint Job " + (i + 1), paintJobs, -300 + 120 * i, -200);
 		paintJobs.AddComponent<PaintJobsManager>();
 	}
 
@@ -285,7 +285,7 @@ public static partial class Scenes
 		over.selectedTex = new Texture2D(59, 72);
 		over.unseletedTex = button.texture;
 		over.bottomBg = tab.selectTexture.guiTexture;
-		over.text = Caption(name + " Tab Text", button.gameObject, tabX + 5, 90);
+		over.text = Label(name + " Tab Text", button.gameObject, tabX + 5, 90);
 		switch (type)
 		{
 			case EquipmentType.Tires: button.gameObject.AddComponent<TabsMouseOverLanguage>().tabText = over.text; break;
@@ -302,7 +302,7 @@ public static partial class Scenes
 			string partName = name + " " + (stage + 1);
 			GUITexture picture = Pic(partName, group, tab.initialPositionsEquipments[stage], 17, 118, 75);
 			// the first GUIText under the part is its state / price caption (ChooseUpgrade)
-			Caption(partName + " Price", picture.gameObject, -570 + 118 * stage, 40);
+			Label(partName + " Price", picture.gameObject, -570 + 118 * stage, 40);
 			GarageUpgradePart part = picture.gameObject.AddComponent<GarageUpgradePart>();
 			part.equipmentType = type;
 			part.equipmentStage = stage;
@@ -329,30 +329,30 @@ public static partial class Scenes
 	{
 		GameObject screen = Screen("How To Play", screens);
 		HowToPlayLanguage language = screen.AddComponent<HowToPlayLanguage>();
-		language.howToPlayText = Caption("How To Play Title", screen, -100, 300);
-		language.howToPlayText_shadow = Caption("How To Play Title Shadow", screen, -99, 299);
+		language.howToPlayText = Label("How To Play Title", screen, -100, 300);
+		language.howToPlayText_shadow = Label("How To Play Title Shadow", screen, -99, 299);
 
 		// page 1: the keys; page 2, out at the right until NextButton brings it in: the power-ups
 		GameObject keys = Group("Keys", screen);
-		language.accelerate = Caption("Accelerate", keys, -300, 150);
-		language.brake = Caption("Brake", keys, -300, 110);
-		language.rear = Caption("Reverse", keys, -300, 70);
-		language.left = Caption("Turn Left", keys, -300, 30);
-		language.right = Caption("Turn Right", keys, -300, -10);
-		language.handBreak = Caption("Handbrake", keys, -300, -50);
-		language.nitro = Caption("Nitro", keys, -300, -90);
-		language.pause = Caption("Pause", keys, -300, -130);
-		language.controls = Caption("Controls", screen, -300, 200);
+		language.accelerate = Label("Accelerate", keys, -300, 150);
+		language.brake = Label("Brake", keys, -300, 110);
+		language.rear = Label("Reverse", keys, -300, 70);
+		language.left = Label("Turn Left", keys, -300, 30);
+		language.right = Label("Turn Right", keys, -300, -10);
+		language.handBreak = Label("Handbrake", keys, -300, -50);
+		language.nitro = Label("Nitro", keys, -300, -90);
+		language.pause = Label("Pause", keys, -300, -130);
+		language.controls = Label("Controls", screen, -300, 200);
 
 		GameObject powerUps = Group("Power Ups", screen);
 		powerUps.transform.position = new Vector3(2f, 0.5f, 0f);
-		language.cash = Caption("Cash Power Up", powerUps, -300, 150);
-		language.doubleDamage = Caption("Double Damage", powerUps, -300, 110);
-		language.electroMagnetic = Caption("Electromagnetic Pulse", powerUps, -300, 70);
-		language.infiniteNitro = Caption("Infinite Nitro", powerUps, -300, 30);
-		language.shield = Caption("Shield", powerUps, -300, -10);
-		language.triggerExplosion = Caption("Explosion Trigger", powerUps, -300, -50);
-		language.powerUps = Caption("Power Ups Title", screen, -300, 200);
+		language.cash = Label("Cash Power Up", powerUps, -300, 150);
+		language.doubleDamage = Label("Double Damage", powerUps, -300, 110);
+		language.electroMagnetic = Label("Electromagnetic Pulse", powerUps, -300, 70);
+		language.infiniteNitro = Label("Infinite Nitro", powerUps, -300, 30);
+		language.shield = Label("Shield", powerUps, -300, -10);
+		language.triggerExplosion = Label("Explosion Trigger", powerUps, -300, -50);
+		language.powerUps = Label("Power Ups Title", screen, -300, 200);
 		language.powerUps.transform.position = new Vector3(2f, 0.5f, 0f);
 
 		NextButton next = Pic("Next Page Button", screen, 380, -250, 100, 50).gameObject.AddComponent<NextButton>();
@@ -393,8 +393,8 @@ public static partial class Scenes
 		manager.unselectedRightArrow = new Texture2D(40, 40);
 		manager.selectedLabel = new Color(1f, 0.85f, 0.2f, 1f);
 		manager.unselectedLabel = new Color(1f, 1f, 1f, 1f);
-		manager.optionsLabel = Caption("Options Title", screen, -60, 250);
-		manager.optionsLabelShadow = Caption("Options Title Shadow", screen, -59, 249);
+		manager.optionsLabel = Label("Options Title", screen, -60, 250);
+		manager.optionsLabelShadow = Label("Options Title Shadow", screen, -59, 249);
 		// the title fades in with the screen: the avatar row is armed when that ends (GUIScreenOptions.OnCompleteShow), after
 		// what the frame that showed it did to Avatar.count (the LanguageSelector's Return clears it)
 		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
@@ -402,27 +402,7 @@ public static partial class Scenes
 		// one row each, apart, so that each clicked control's HitTest is its own; the buttons right of the flags' area
 		LanguageRow(screen, manager);
 
-		GameObject row = Group("Sound Row", screen);
-		Sound sound = row.AddComponent<Sound>();
-		sound.selectionArea = Pic("Sound Area", row, -300, 55, 560, 50);
-		sound.label = Caption("Sound Label", row, -280, 90);
-		sound.text = Caption("Sound Text", row, 120, 90);
-		sound.checkBox = Pic("Sound CheckBox", row, 360, 60, 40, 40);
-
-		row = Group("Music Row", screen);
-		Music music = row.AddComponent<Music>();
-		music.selectionArea = Pic("Music Area", row, -300, -5, 560, 50);
-		music.label = Caption("Music Label", row, -280, 30);
-		music.text = Caption("Music Text", row, 120, 30);
-		music.checkBox = Pic("Music CheckBox", row, 360, 0, 40, 40);
-
-		row = Group("Quality Row", screen);
-		Quality quality = row.AddComponent<Quality>();
-		quality.selectionArea = Pic("Quality Area", row, -300, -65, 560, 50);
-		quality.label = Caption("Quality Label", row, -280, -30);
-		quality.text = Caption("Quality Text", row, 120, -30);
-		quality.backButton = Pic("Quality Back", row, 340, -60, 40, 40);
-		quality.nextButton = Pic("Quality Next", row, 420, -60, 40, 40);
+		OptionRows(screen, typeof(Sound), typeof(Music), typeof(Quality));
 
 		AvatarRow(screen, optionsScreen);
 
@@ -435,11 +415,34 @@ public static partial class Scenes
 		GameObject row = Group("Language Row", screen);
 		Language language = row.AddComponent<Language>();
 		language.selectionArea = Pic("Language Area", row, -300, 115, 560, 50);
-		language.label = Caption("Language Label", row, -280, 150);
-		language.text = Caption("Language Text", row, 120, 150);
+		language.label = Label("Language Label", row, -280, 150);
+		language.text = Label("Language Text", row, 120, 150);
 		language.button = Pic("Language Button", row, 360, 120, 100, 40);
 		language.optionsLabel = manager.optionsLabel;
 		language.optionsLabelShadow = manager.optionsLabelShadow;
+	}
+
+	// the sound, music and quality rows: the garage's Sound, Music and Quality or the round's SoundOnGame, MusicOnGame, QualityOnGame
+	static void OptionRows(GameObject screen, params System.Type[] types)
+	{
+		string[] names = { "Sound", "Music", "Quality" };
+		for (int i = 0; i < names.Length; i++)
+		{
+			float y = 55 - 60 * i;
+			GameObject row = Group(names[i] + " Row", screen);
+			Component option = row.AddComponent(types[i]);
+			System.Type type = option.GetType();
+			type.GetField("selectionArea").SetValue(option, Pic(names[i] + " Area", row, -300, y, 560, 50));
+			type.GetField("label").SetValue(option, Label(names[i] + " Label", row, -280, y + 35));
+			type.GetField("text").SetValue(option, Label(names[i] + " Text", row, 120, y + 35));
+			if (i < 2)
+				type.GetField("checkBox").SetValue(option, Pic(names[i] + " CheckBox", row, 360, y + 5, 40, 40));
+			else
+			{
+				type.GetField("backButton").SetValue(option, Pic("Quality Back", row, 340, y + 5, 40, 40));
+				type.GetField("nextButton").SetValue(option, Pic("Quality Next", row, 420, y + 5, 40, 40));
+			}
+		}
 	}
 
 	// and the avatar (its button opens "Avatar Selection")
@@ -448,8 +451,8 @@ public static partial class Scenes
 		GameObject row = Group("Avatar Row", screen);
 		Avatar avatar = row.AddComponent<Avatar>();
 		avatar.selectionArea = Pic("Avatar Area", row, -300, -125, 560, 50);
-		avatar.label = Caption("Avatar Label", row, -280, -90);
-		avatar.text = Caption("Avatar Text", row, 120, -90);
+		avatar.label = Label("Avatar Label", row, -280, -90);
+		avatar.text = Label("Avatar Text", row, 120, -90);
 		avatar.button = Pic("Avatar Button", row, 360, -120, 100, 40);
 		avatar.playerAvatar = Pic("Avatar Portrait", row, -460, -160, 75, 96);
 		avatar.parentScreen = optionsScreen;
@@ -476,7 +479,7 @@ public static partial class Scenes
 			GUITexture face = Pic(name + " Face", card.gameObject, 0, 0, 150, 194);
 			if (i < avatars.Length)
 				face.texture = avatars[i].bigAvatar;
-			slogans[i] = Caption(name + " Slogan", card.gameObject, 0, 0);
+			slogans[i] = Label(name + " Slogan", card.gameObject, 0, 0);
 		}
 		language.avatarSelection_sloganAvatar1 = slogans[0];
 		language.avatarSelection_sloganAvatar2 = slogans[1];
@@ -488,8 +491,8 @@ public static partial class Scenes
 		language.avatarSelection_sloganAvatar8 = slogans[7];
 		language.avatarSelection_sloganAvatar9 = slogans[8];
 		language.avatarSelection_sloganAvatar10 = slogans[9];
-		language.avatarSelection = Caption("Avatar Title", screen, -60, 300);
-		language.avatarSelectionShadow = Caption("Avatar Title Shadow", screen, -59, 299);
+		language.avatarSelection = Label("Avatar Title", screen, -60, 300);
+		language.avatarSelectionShadow = Label("Avatar Title Shadow", screen, -59, 299);
 		// the title fades in and out with the screen: hidden, the screen stays on while it fades out, as the choose
 		// button and Return need (they show "Options", then MoveAvatarTextures2.Restart moves the cards' children)
 		ScreenFade(language.avatarSelection.gameObject, TweenGUI.TweenAction.Show, 1f);
@@ -498,14 +501,14 @@ public static partial class Scenes
 		Arrow("Back Avatar Button", screen, -420, -20).gameObject.AddComponent<MoveUsingButtonsAvatar>().target = cards;
 		Arrow("Next Avatar Button", screen, 380, -20).gameObject.AddComponent<MoveUsingButtonsAvatar>().target = cards;
 
-		SimpleButton choose = Button<SimpleButton>("Choose Avatar Button", screen, -80, -250, 160, 50, SimpleButton.Action.ChooseAvatar, null, null);
-		language.avatarSelection_choose = Caption("Choose Avatar Text", choose.gameObject, -60, -220);
-		language.avatarSelection_chooseShadow = Caption("Choose Avatar Text Shadow", choose.gameObject, -59, -221);
+		SimpleButton choose = Button<SimpleButton>("Choose Avatar Button", screen, -80, -250, 160, 50, SimpleButton.Action.ChooseAvatar);
+		language.avatarSelection_choose = Label("Choose Avatar Text", choose.gameObject, -60, -220);
+		language.avatarSelection_chooseShadow = Label("Choose Avatar Text Shadow", choose.gameObject, -59, -221);
 
 		// in a round (no options section): back to the round's options
 		if (options == null)
 		{
-			Button<SimpleButton>("Avatar Back Button", screen, -500, 300, 100, 50, SimpleButton.Action.BackToOptions, null, null);
+			Button<SimpleButton>("Avatar Back Button", screen, -500, 300, 100, 50, SimpleButton.Action.BackToOptions);
 			return;
 		}
 		BackButtonAvatar back = Pic("Avatar Back Button", screen, -500, 300, 100, 50).gameObject.AddComponent<BackButtonAvatar>();
@@ -530,7 +533,7 @@ public static partial class Scenes
 		selector.flags[15] = Flag("OK", screen, 200, 100);
 		// below the flags: flagsSetPosition puts its pixelInset at (-65, 0), which from the centre would cover flags 9 and 10
 		selector.flags[15].transform.position = new Vector3(0.5f, 0.15f, 0f);
-		Caption("OK Text", selector.flags[15].gameObject, 35, 50, "OK");
+		Label("OK Text", selector.flags[15].gameObject, 35, 50, "OK");
 		selector.flags[15].gameObject.AddComponent<GenericLanguage>();
 	}
 
@@ -546,12 +549,12 @@ public static partial class Scenes
 		missions.completedGUITexture = Pic("Mission Completed", list, 0, 0, 58, 58);
 		missions.completedGUITexture.enabled = false;
 		// where MissionScreen.Start writes each name before copying it to the row
-		missions.description = Caption("Mission Description", list, 0, 0);
+		missions.description = Label("Mission Description", list, 0, 0);
 		missions.description.enabled = false;
 
 		MissionsInGarageLanguage language = screen.AddComponent<MissionsInGarageLanguage>();
-		language.missionsTitle = Caption("Missions Title", screen, -60, 300);
-		language.missionsTitleShadow = Caption("Missions Title Shadow", screen, -59, 299);
+		language.missionsTitle = Label("Missions Title", screen, -60, 300);
+		language.missionsTitleShadow = Label("Missions Title Shadow", screen, -59, 299);
 		GUIText[] texts = new GUIText[20];
 		missions.arrayMissions = new TweenGUI[texts.Length];
 		for (int i = 0; i < texts.Length; i++)
@@ -562,7 +565,7 @@ public static partial class Scenes
 			missions.arrayMissions[i] = CarouselCard(row.gameObject);
 			Pic(name + " Icon", row.gameObject, 0, 0, 58, 58);
 			Pic(name + " State", row.gameObject, 0, 0, 58, 58);
-			texts[i] = Caption(name + " Text", row.gameObject, 0, 0);
+			texts[i] = Label(name + " Text", row.gameObject, 0, 0);
 		}
 		language.mission00 = texts[0];
 		language.mission01 = texts[1];
@@ -601,14 +604,14 @@ public static partial class Scenes
 		GameObject screen = Obj("RepairCarScreen", screens);
 		RepairCarScreen repair = screen.AddComponent<RepairCarScreen>();
 		repair.progressBar = Pic("Repair Progress Bar", screen, -66, 0, 133, 20);
-		repair.percentText = Caption("Repair Percent", screen, -20, 60);
-		repair.percentTextShadow = Caption("Repair Percent Shadow", screen, -19, 59);
-		repair.repairCost = Caption("Repair Cost", screen, -40, -40);
+		repair.percentText = Label("Repair Percent", screen, -20, 60);
+		repair.percentTextShadow = Label("Repair Percent Shadow", screen, -19, 59);
+		repair.repairCost = Label("Repair Cost", screen, -40, -40);
 
 		GameObject buttons = Group("Repair Buttons", screen);
 		buttons.AddComponent<GenericLanguage>();
 		RepairSimpleButton button = Button<RepairSimpleButton>("Repair Button", buttons, -80, -150, 160, 50, SimpleButton.Action.RepairCar, null, "repair");
-		button.buttonTextShadow = Caption("Repair Button Text Shadow", button.gameObject, -69, -121, "repair");
+		button.buttonTextShadow = Label("Repair Button Text Shadow", button.gameObject, -69, -121, "repair");
 	}
 
 	static void QuitScreen(GameObject screens, GarageGUISection mainMenu)
@@ -616,57 +619,17 @@ public static partial class Scenes
 		GameObject screen = Screen("Confirmation_Quit", screens);
 		screen.GetComponent<GUIScreen>().blurBackgorund = true;
 		ConfirmationQuitLanguage language = screen.AddComponent<ConfirmationQuitLanguage>();
-		language.question = Caption("Quit Question", screen, -200, 100);
-		language.questionShadow = Caption("Quit Question Shadow", screen, -199, 99);
-		SimpleButton yes = Button<SimpleButton>("Yes Button", screen, -200, -50, 150, 50, SimpleButton.Action.ConfirmationQuit, null, null);
-		language.yes = Caption("Yes Text", yes.gameObject, -170, -20);
-		language.yesShadow = Caption("Yes Text Shadow", yes.gameObject, -169, -21);
-		SimpleButton no = Button<SimpleButton>("No Button", screen, 50, -50, 150, 50, SimpleButton.Action.ChangeToSection, mainMenu, null);
-		language.no = Caption("No Text", no.gameObject, 80, -20);
-		language.noShadow = Caption("No Text Shadow", no.gameObject, 81, -21);
+		language.question = Label("Quit Question", screen, -200, 100);
+		language.questionShadow = Label("Quit Question Shadow", screen, -199, 99);
+		SimpleButton yes = Button<SimpleButton>("Yes Button", screen, -200, -50, 150, 50, SimpleButton.Action.ConfirmationQuit);
+		language.yes = Label("Yes Text", yes.gameObject, -170, -20);
+		language.yesShadow = Label("Yes Text Shadow", yes.gameObject, -169, -21);
+		SimpleButton no = Button<SimpleButton>("No Button", screen, 50, -50, 150, 50, SimpleButton.Action.ChangeToSection, mainMenu);
+		language.no = Label("No Text", no.gameObject, 80, -20);
+		language.noShadow = Label("No Text Shadow", no.gameObject, 81, -21);
 	}
 
 	// ---------- pieces ----------
-
-	// an empty object at its parent's place
-	static GameObject Group(string name, GameObject parent)
-	{
-		GameObject go = Obj(name, parent);
-		go.transform.localPosition = Vector3.zero;
-		return go;
-	}
-
-	// a GUITexture at its parent's place, its pixelInset at x, y from there (the screen centre for most)
-	static GUITexture Pic(string name, GameObject parent, float x, float y, int width, int height)
-	{
-		GUITexture picture = Picture(name, parent, width, height, x, y);
-		picture.transform.localPosition = Vector3.zero;
-		picture.transform.localScale = Vector3.zero;
-		return picture;
-	}
-
-	// a GUIText at its parent's place, offset by x, y
-	static GUIText Caption(string name, GameObject parent, float x, float y, string text = "")
-	{
-		GUIText label = Text(name, parent, text);
-		label.pixelOffset = new Vector2(x, y);
-		label.transform.localPosition = Vector3.zero;
-		return label;
-	}
-
-	// a SimpleButton (its normal and mouse-over textures), with its caption when given
-	static T Button<T>(string name, GameObject parent, float x, float y, int width, int height, SimpleButton.Action type, GarageGUISection section, string caption) where T : SimpleButton
-	{
-		GUITexture picture = Pic(name, parent, x, y, width, height);
-		T button = picture.gameObject.AddComponent<T>();
-		button.type = type;
-		button.section = section;
-		button.normalTexture = picture.texture;
-		button.overTexture = new Texture2D(width, height);
-		if (caption != null)
-			Caption(name + " Text", picture.gameObject, x + 10, y + 30, caption);
-		return button;
-	}
 
 	// the BackButton of a screen: back to its section's parent (Escape does the same)
 	static void Back(string name, GameObject screen)

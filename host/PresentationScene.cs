@@ -67,9 +67,8 @@ public static partial class Scenes
 	// a GUITexture laid out from the centre of the screen, as LanguageSelector's pixelInsets expect
 	static GUITexture Flag(string name, GameObject parent, int width, int height)
 	{
-		GUITexture flag = Picture(name, parent, width, height);
+		GUITexture flag = Pic(name, parent, 0, 0, width, height);
 		flag.transform.position = new Vector3(0.5f, 0.5f, 0f);
-		flag.transform.localScale = Vector3.zero;
 		return flag;
 	}
 }

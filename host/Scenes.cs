@@ -41,13 +41,47 @@ public static partial class Scenes
 		return guiText;
 	}
 
-	// a GUITexture with a blank texture of that size, its pixel rect at x, y
-	static GUITexture Picture(string name, GameObject parent, int width = 64, int height = 64, float x = 0, float y = 0)
+	// an empty object at its parent's place
+	static GameObject Group(string name, GameObject parent)
 	{
-		GUITexture picture = Obj(name, parent).AddComponent<GUITexture>();
+		GameObject go = Obj(name, parent);
+		go.transform.localPosition = Vector3.zero;
+		return go;
+	}
+
+	// a GUITexture at its parent's place, with a blank texture of that size, its pixelInset at x, y from there
+	static GUITexture Pic(string name, GameObject parent, float x, float y, int width, int height)
+	{
+		GUITexture picture = Group(name, parent).AddComponent<GUITexture>();
 		picture.texture = new Texture2D(width, height);
 		picture.pixelInset = new Rect(x, y, width, height);
+		picture.transform.localScale = Vector3.zero;
 		return picture;
+	}
+
+	// a GUIText at its parent's place, offset by x, y
+	static GUIText Label(string name, GameObject parent, float x, float y, string text = "")
+	{
+		GUIText label = Text(name, parent, text);
+		label.pixelOffset = new Vector2(x, y);
+		label.transform.localPosition = Vector3.zero;
+		return label;
+	}
+
+	// a button of that type (SimpleButton, SimpleButtonPause, BackButtonPause): its normal and mouse-over textures, its
+	// pixelInset at x, y; the section it changes to and its caption when given
+	static T Button<T>(string name, GameObject parent, float x, float y, int width, int height, object type, GarageGUISection section = null, string caption = null) where T : MonoBehaviour
+	{
+		GUITexture picture = Pic(name, parent, x, y, width, height);
+		T button = picture.gameObject.AddComponent<T>();
+		typeof(T).GetField("type").SetValue(button, type);
+		typeof(T).GetField("normalTexture").SetValue(button, picture.texture);
+		typeof(T).GetField("overTexture").SetValue(button, new Texture2D(width, height));
+		if (section != null)
+			typeof(T).GetField("section").SetValue(button, section);
+		if (caption != null)
+			Label(name + " Text", picture.gameObject, x + 10, y + 30, caption);
+		return button;
 	}
 
 	// a GUIScreen under the screens container, found by ScreenManager under its object's name
