@@ -96,8 +96,9 @@ public static partial class Scenes
 		mainCamera.AddComponent<MouseOrbit>().enabled = false;
 		CameraFxManager cameraFx = mainCamera.AddComponent<CameraFxManager>();
 		cameraFx.nitroFx = new CameraFxManager.NitroFx { vignettingValues = new CameraFxManager.VignettingValues() };
+		// the whole screen, behind the GUI: it darkens the arena under the screens shown over it (the end of the round)
 		GUITexture fade = Pic("Fade", null, 0, 0, 16, 16);
-		fade.transform.position = new Vector3(0.5f, 0.5f, 10f);
+		fade.transform.position = new Vector3(0.5f, 0.5f, -1f);
 		fade.transform.localScale = new Vector3(1, 1, 0);
 		fade.pixelInset = new Rect(0, 0, 0, 0);
 		fade.color = new Color(0, 0, 0, 0);

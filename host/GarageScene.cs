@@ -255,6 +255,8 @@ public static partial class Scenes
 		SimpleButton buy = Button<SimpleButton>("Buy Button", right, -177, 17, 144, 70, SimpleButton.Action.ChooseUpgrade);
 		buy.guiTexture.pixelInset = new Rect(-177, 17, 144, 70.5f);
 		menu.equipButton = buy.guiTexture;
+		// the panel it slides down behind (hideEquipButton), in front of it: the mouse there hits the panel
+		Pic("Equip Panel", right, -190, 10, 180, 90).transform.localPosition = Vector3.forward;
 		menu.equipText = Label("Buy Text", right, -105, 64.5f);
 		menu.equipTextShadow = Label("Buy Text Shadow", right, -105, 66);
 

@@ -65,9 +65,17 @@ public static class Program
 			Console.WriteLine("no active object " + name);
 			return;
 		}
+		// the mouse on NAME's GUIElement presses what it hits there: the topmost enabled GUIElement (the highest z, NAME's on
+		// a tie), as GUILayer.HitTest picks it
 		GUIElement element = target.GetComponent<GUIElement>();
 		if (element != null)
+		{
 			Input.SetMouse(element.GetScreenRect().center, true);
+			foreach (GUIElement hit in GameObject.FindObjectsOfType(typeof(GUIElement)))
+				if (hit.enabled && hit.HitTest(Input.mousePosition) && hit.transform.position.z > element.transform.position.z)
+					element = hit;
+			target = element.gameObject;
+		}
 		target.SendMessage("OnMouseDown", SendMessageOptions.DontRequireReceiver);
 		target.SendMessage("OnMouseUp", SendMessageOptions.DontRequireReceiver);
 		Engine.RunFrame();

@@ -126,7 +126,7 @@ public class GarageTests
 		Assert.False(PlayerPrefsManager.instance.IsEquipmentBuyed(EquipmentType.Engine, 1));
 
 		You.SetCash(10000);
-		Play.Do("key RightArrow", "wait 0.5", "key Return", "wait 0.5");
+		Play.Do("key RightArrow", "wait 0.5", "key Return", "click Buy Button", "wait 0.5");
 		Assert.Equal(ElementState.locked, tab.getCurrentState());
 		Assert.Equal(10000, You.GetCash());
 		Assert.False(PlayerPrefsManager.instance.IsEquipmentBuyed(EquipmentType.Engine, 2));
