@@ -273,31 +273,7 @@ public static partial class Scenes
 		MissionsInGameLanguage missionsLanguage = missions.AddComponent<MissionsInGameLanguage>();
 		missionsLanguage.missionsTitle = Label("Missions Title", missions, 0, 200);
 		missionsLanguage.missionsTitleShadow = Label("Missions Title Shadow", missions, 2, 198);
-		MissionPause missionPause = missions.AddComponent<MissionPause>();
-		GUITexture[] backgrounds = new GUITexture[3], symbols = new GUITexture[3];
-		GUIText[] missionTexts = new GUIText[3];
-		Transform[] completed = new Transform[3];
-		for (int i = 0; i < 3; i++)
-		{
-			GameObject row = Group("Mission " + (i + 1), missions);
-			backgrounds[i] = Pic("Mission Background " + (i + 1), row, -200, 100 - i * 70, 400, 60);
-			symbols[i] = Pic("Mission Symbol " + (i + 1), row, -190, 106 - i * 70, 48, 48);
-			missionTexts[i] = Label("Mission Text " + (i + 1), row, -130, 130 - i * 70);
-			completed[i] = Pic("Mission Completed " + (i + 1), row, 150, 106 - i * 70, 48, 48).transform;
-		}
-		missionPause.backgroundMissionOne = backgrounds[0];
-		missionPause.backgroundMissionTwo = backgrounds[1];
-		missionPause.backgroundMissionThree = backgrounds[2];
-		missionPause.symbolMissionOne = symbols[0];
-		missionPause.symbolMissionTwo = symbols[1];
-		missionPause.symbolMissionThree = symbols[2];
-		missionPause.missionTextOne = missionTexts[0];
-		missionPause.missionTextTwo = missionTexts[1];
-		missionPause.missionTextThree = missionTexts[2];
-		missionPause.missionCompletedOneTexture = completed[0];
-		missionPause.missionCompletedTwoTexture = completed[1];
-		missionPause.missionCompletedThreeTexture = completed[2];
-		missionPause.completedTexture = Blank(48, 48);
+		MissionRows(missions, 0);
 		SimpleButton resume = Button<SimpleButton>("Resume", missions, -100, -175, 200, 50, SimpleButton.Action.Resume);
 		missionsLanguage.resumeButton = Label("Resume Text", resume.gameObject, 0, -130);
 		missionsLanguage.resumeButtonShadow = Label("Resume Text Shadow", resume.gameObject, 2, -132);
@@ -317,6 +293,8 @@ public static partial class Scenes
 		PauseLanguage pauseLanguage = pause.AddComponent<PauseLanguage>();
 		pauseLanguage.pause = Label("Pause Title", pause, 0, 200);
 		pauseLanguage.pauseShadow = Label("Pause Title Shadow", pause, 2, 198);
+		// right of the buttons: the round's missions and their ticks (GameManager and BackButtonPause refresh them)
+		MissionRows(pause, 310);
 		SimpleButtonPause pauseResume = Button<SimpleButtonPause>("Pause Resume", pause, -100, 75, 200, 50, SimpleButtonPause.Action.Resume);
 		pauseLanguage.resume = Label("Pause Resume Text", pauseResume.gameObject, 0, 120);
 		pauseLanguage.resumeShadow = Label("Pause Resume Text Shadow", pauseResume.gameObject, 2, 118);
@@ -394,6 +372,38 @@ public static partial class Scenes
 		GameObject loading = Group("LoadingSceneScreen", screens);
 		loading.AddComponent<GUIScreen>();
 		loading.AddComponent<LoadingLanguage>().loadingLanguage = Label("Loading Text", loading, 0, 0);
+	}
+
+	// the round's three missions that MissionPause fills (background, symbol, text), with the ticks it shows for those done;
+	// x from the middle of the screen. The last built is MissionPause.instance, whose ticks GameManager refreshes
+	static void MissionRows(GameObject screen, float x)
+	{
+		MissionPause missionPause = screen.AddComponent<MissionPause>();
+		GUITexture[] backgrounds = new GUITexture[3], symbols = new GUITexture[3];
+		GUIText[] missionTexts = new GUIText[3];
+		Transform[] completed = new Transform[3];
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject row = Group("Mission " + (i + 1), screen);
+			backgrounds[i] = Pic("Mission Background " + (i + 1), row, x - 200, 100 - i * 70, 400, 60);
+			symbols[i] = Pic("Mission Symbol " + (i + 1), row, x - 190, 106 - i * 70, 48, 48);
+			missionTexts[i] = Label("Mission Text " + (i + 1), row, x - 130, 130 - i * 70);
+			completed[i] = Pic("Mission Completed " + (i + 1), row, x + 150, 106 - i * 70, 48, 48).transform;
+			completed[i].gameObject.active = false;
+		}
+		missionPause.backgroundMissionOne = backgrounds[0];
+		missionPause.backgroundMissionTwo = backgrounds[1];
+		missionPause.backgroundMissionThree = backgrounds[2];
+		missionPause.symbolMissionOne = symbols[0];
+		missionPause.symbolMissionTwo = symbols[1];
+		missionPause.symbolMissionThree = symbols[2];
+		missionPause.missionTextOne = missionTexts[0];
+		missionPause.missionTextTwo = missionTexts[1];
+		missionPause.missionTextThree = missionTexts[2];
+		missionPause.missionCompletedOneTexture = completed[0];
+		missionPause.missionCompletedTwoTexture = completed[1];
+		missionPause.missionCompletedThreeTexture = completed[2];
+		missionPause.completedTexture = Blank(48, 48);
 	}
 
 	// Options from the pause, laid out from the screen centre as the garage's: its rows, with the round's own sound, music and

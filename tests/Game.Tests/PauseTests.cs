@@ -41,6 +41,7 @@ public class PauseTests
 		Assert.True(ScreenManager.instance.isVisible("Pause"));
 		Assert.Equal("Paused", Text("Pause Title"));
 		Assert.Equal("Restart", Text("Pause Restart Text"));
+		Assert.Equal(MissionManager.RetriveMissionName(MissionManager.instance.activeMissions[0]), Text("Pause/Mission 1/Mission Text 1"));
 		Assert.Equal(0f, Time.timeScale);
 		Assert.True(MinimapRadar.instance.isPaused);
 		Assert.DoesNotContain("[Cash]", Engine.LastGUI);
