@@ -96,5 +96,9 @@ public static class Program
 		}
 		foreach (string drawn in Engine.LastGUI)
 			Console.WriteLine("gui: " + drawn);
+		if (Camera.main != null)
+			foreach (AudioSource source in Camera.main.GetComponents<AudioSource>())
+				if (source.isPlaying && source.loop)
+					Console.WriteLine("music: " + source.clip.name);
 	}
 }
