@@ -701,6 +701,8 @@ public static partial class Scenes
 	{
 		GameObject car = Obj("Car " + type);
 		car.AddComponent<Rigidbody>().mass = 1500;
+		// CarControl drives the car and pulls it back down itself
+		car.rigidbody.useGravity = false;
 
 		// two levels down, as Item and ExplosiveObject read the car from collider.transform.parent.parent
 		GameObject colliders = Obj("Colliders", car);

@@ -1,4 +1,4 @@
-// Stand-in for Unity 4's physics, kept plain: bodies move by their velocity, colliders overlap by world bounds, enter messages on new overlaps.
+// Stand-in for Unity 4's physics, kept plain: bodies move by their velocity (loose ones fall to the floor and slide to rest), colliders overlap by world bounds, enter messages on new overlaps.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +14,7 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public float mass { get; set; } = 1f;
 		public bool isKinematic { get; set; }
+		public bool useGravity { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
 		public RigidbodyInterpolation interpolation { get; set; }
 		public Vector3 centerOfMass { get; set; }
@@ -126,6 +127,8 @@ namespace UnityEngine
 	{
 		const int DefaultRaycastLayers = ~(1 << 2);
 		const int GhostLayer = 14;    // collides with nothing (the respawn ghost)
+		const float Gravity = 9.81f;
+		const float Friction = 3f;    // on the floor a loose body loses three times its speed a second
 
 		static HashSet<long> s_Touching = new HashSet<long>();
 
@@ -156,6 +159,7 @@ namespace UnityEngine
 			{
 				Rigidbody rb = c as Rigidbody;
 				if (rb == null || rb.isKinematic || rb.m_InBuild || !rb.m_GameObject.activeInHierarchy) continue;
+				if (rb.useGravity && rb.velocity.sqrMagnitude > 0f && rb.GetComponent<Joint>() == null) Fall(rb, dt);
 				Vector3 v = rb.velocity;
 				RigidbodyConstraints k = rb.constraints;
 				if ((k & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
@@ -216,6 +220,27 @@ namespace UnityEngine
 			}
 			s_Touching = touching;
 			foreach (Action e in events) e();
+		}
+
+		// a loose body on the move (held by no joint) falls onto the static colliders under it, where friction slows it to rest
+		static void Fall(Rigidbody rb, float dt)
+		{
+			Bounds own = rb.collider != null ? rb.collider.bounds : new Bounds(rb.transform.position, Vector3.zero);
+			Vector3 at = own.center, v = rb.velocity;
+			float floor = float.NegativeInfinity;
+			foreach (Collider c in LiveColliders())
+			{
+				Bounds b = c.bounds;
+				if (!c.isTrigger && c.attachedRigidbody == null && b.max.y <= at.y && b.min.x <= at.x && at.x <= b.max.x && b.min.z <= at.z && at.z <= b.max.z) floor = Math.Max(floor, b.max.y);
+			}
+			v.y -= Gravity * dt;
+			if (own.min.y + v.y * dt <= floor)
+			{
+				rb.transform.position = rb.transform.position + Vector3.up * (floor - own.min.y);
+				v = new Vector3(v.x, 0f, v.z) * Math.Max(0f, 1f - Friction * dt);
+				if (v.magnitude < rb.sleepVelocity) v = Vector3.zero;
+			}
+			rb.velocity = v;
 		}
 
 		static ContactPoint[] Append(ContactPoint[] a, ContactPoint p)
@@ -321,6 +346,7 @@ namespace UnityEngine
 
 	public struct SoftJointLimit { }
 
+	[RequireComponent(typeof(Rigidbody))]
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody { get; set; }

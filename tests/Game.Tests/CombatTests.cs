@@ -110,4 +110,29 @@ public class CombatTests
 		Assert.Equal(player.startPosition, player.transform.position);
 		Assert.True(player.transform.up.y > 0.9f);
 	}
+
+	// the tutorial won with the hood on (the enemies wrecked at once); the hood, put back in the garage without its Rigidbody,
+	// comes loose under rams in career round 1 (its joint brings one), breaks off and comes to rest: its physics go at
+	// DestroyableCarPart's first or second check
+	[Fact]
+	public void HoodBrokenOffInACareerRoundComesToRest()
+	{
+		Play.ToTutorialRound();
+		foreach (CarControl ai in CarMain.instance.aiCars)
+			ai.GetComponent<CarEntity>().DecreaseHealth(1000, false, null);
+		Play.Do("wait 10", "click EndRound Continue", "wait 5", "click Career Button", "wait 2", "click Play Button", "wait 3", "click Resume", "wait 5");
+		CarEntity player = PlayersManager.instance.GetPlayer().GetCarEntity();
+		DestroyableCarPart hood = player.GetComponentInChildren<DestroyableCarPart>();
+		CarEntity enemy = CarMain.instance.aiCars[0].GetComponent<CarEntity>();
+		for (int i = 0; i < 10 && hood.transform.parent != null; i++)
+		{
+			player.GetCarControl().ResetPosition(player.startPosition, player.startRotation);
+			enemy.GetCarControl().ResetPosition(player.startPosition + player.transform.right * 14, player.startRotation * Quaternion.Euler(0, -90, 0));
+			Play.Do("wait 2");
+		}
+		Assert.Null(hood.transform.parent);
+		Play.Do("wait 11");
+		Assert.Null(hood.rigidbody);
+		Assert.Empty(Engine.Errors);
+	}
 }
