@@ -105,10 +105,13 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		internal Vector3 m_RelativeVelocity;
+		internal Rigidbody m_Self, m_Other;
+		internal Vector3 m_SelfVelocity, m_OtherVelocity;
 		internal Collider m_Collider;
 		internal ContactPoint[] m_Contacts;
-		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
+		// a loose body's velocity is read when the message goes out: cars hitting it in one step push it one after the other
+		public Vector3 relativeVelocity { get { return At(m_Self, m_SelfVelocity) - At(m_Other, m_OtherVelocity); } }
+		static Vector3 At(Rigidbody rb, Vector3 atHit) { return rb != null && rb.useGravity ? rb.velocity : atHit; }
 		public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
 		public Transform transform { get { Rigidbody rb = rigidbody; return rb != null ? rb.transform : m_Collider.transform; } }
 		public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : m_Collider.gameObject; } }
@@ -207,8 +210,8 @@ namespace UnityEngine
 					{
 						Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rbb != null ? rbb.velocity : Vector3.zero;
 						both = new Collision[2];
-						both[0] = new Collision { m_Collider = b, m_RelativeVelocity = va - vb, m_Contacts = new ContactPoint[0] };
-						both[1] = new Collision { m_Collider = a, m_RelativeVelocity = vb - va, m_Contacts = new ContactPoint[0] };
+						both[0] = new Collision { m_Collider = b, m_Self = ra, m_Other = rbb, m_SelfVelocity = va, m_OtherVelocity = vb, m_Contacts = new ContactPoint[0] };
+						both[1] = new Collision { m_Collider = a, m_Self = rbb, m_Other = ra, m_SelfVelocity = vb, m_OtherVelocity = va, m_Contacts = new ContactPoint[0] };
 						collisions[pair] = both;
 						collisionOrder.Add(pair);
 						Collision toA = both[0], toB = both[1];
