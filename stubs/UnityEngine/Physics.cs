@@ -1,4 +1,4 @@
-// Stand-in for Unity 4's physics, kept plain: bodies move by their velocity, colliders overlap by world bounds, enter messages on new overlaps.
+// Stand-in for Unity 4's physics, kept plain: bodies move by their velocity (loose ones fall to the floor and slide to rest), colliders overlap by world bounds, enter messages on new overlaps.
 using System;
 using System.Collections.Generic;
 
@@ -14,6 +14,7 @@ namespace UnityEngine
 		public Vector3 velocity { get; set; }
 		public float mass { get; set; } = 1f;
 		public bool isKinematic { get; set; }
+		public bool useGravity { get; set; } = true;
 		public RigidbodyConstraints constraints { get; set; }
 		public RigidbodyInterpolation interpolation { get; set; }
 		public Vector3 centerOfMass { get; set; }
@@ -104,10 +105,13 @@ namespace UnityEngine
 
 	public class Collision
 	{
-		internal Vector3 m_RelativeVelocity;
+		internal Rigidbody m_Self, m_Other;
+		internal Vector3 m_SelfVelocity, m_OtherVelocity;
 		internal Collider m_Collider;
 		internal ContactPoint[] m_Contacts;
-		public Vector3 relativeVelocity { get { return m_RelativeVelocity; } }
+		// a loose body's velocity is read when the message goes out: cars hitting it in one step push it one after the other
+		public Vector3 relativeVelocity { get { return At(m_Self, m_SelfVelocity) - At(m_Other, m_OtherVelocity); } }
+		static Vector3 At(Rigidbody rb, Vector3 atHit) { return rb != null && rb.useGravity ? rb.velocity : atHit; }
 		public Rigidbody rigidbody { get { return m_Collider.attachedRigidbody; } }
 		public Transform transform { get { Rigidbody rb = rigidbody; return rb != null ? rb.transform : m_Collider.transform; } }
 		public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : m_Collider.gameObject; } }
@@ -126,6 +130,8 @@ namespace UnityEngine
 	{
 		const int DefaultRaycastLayers = ~(1 << 2);
 		const int GhostLayer = 14;    // collides with nothing (the respawn ghost)
+		const float Gravity = 9.81f;
+		const float Friction = 3f;    // on the floor a loose body loses three times its speed a second
 
 		static HashSet<long> s_Touching = new HashSet<long>();
 
@@ -156,6 +162,7 @@ namespace UnityEngine
 			{
 				Rigidbody rb = c as Rigidbody;
 				if (rb == null || rb.isKinematic || rb.m_InBuild || !rb.m_GameObject.activeInHierarchy) continue;
+				if (rb.useGravity && rb.velocity.sqrMagnitude > 0f && rb.GetComponent<Joint>() == null) Fall(rb, dt);
 				Vector3 v = rb.velocity;
 				RigidbodyConstraints k = rb.constraints;
 				if ((k & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
@@ -203,8 +210,8 @@ namespace UnityEngine
 					{
 						Vector3 va = ra != null ? ra.velocity : Vector3.zero, vb = rbb != null ? rbb.velocity : Vector3.zero;
 						both = new Collision[2];
-						both[0] = new Collision { m_Collider = b, m_RelativeVelocity = va - vb, m_Contacts = new ContactPoint[0] };
-						both[1] = new Collision { m_Collider = a, m_RelativeVelocity = vb - va, m_Contacts = new ContactPoint[0] };
+						both[0] = new Collision { m_Collider = b, m_Self = ra, m_Other = rbb, m_SelfVelocity = va, m_OtherVelocity = vb, m_Contacts = new ContactPoint[0] };
+						both[1] = new Collision { m_Collider = a, m_Self = rbb, m_Other = ra, m_SelfVelocity = vb, m_OtherVelocity = va, m_Contacts = new ContactPoint[0] };
 						collisions[pair] = both;
 						collisionOrder.Add(pair);
 						Collision toA = both[0], toB = both[1];
@@ -216,6 +223,27 @@ namespace UnityEngine
 			}
 			s_Touching = touching;
 			foreach (Action e in events) e();
+		}
+
+		// a loose body on the move (held by no joint) falls onto the static colliders under it, where friction slows it to rest
+		static void Fall(Rigidbody rb, float dt)
+		{
+			Bounds own = rb.collider != null ? rb.collider.bounds : new Bounds(rb.transform.position, Vector3.zero);
+			Vector3 at = own.center, v = rb.velocity;
+			float floor = float.NegativeInfinity;
+			foreach (Collider c in LiveColliders())
+			{
+				Bounds b = c.bounds;
+				if (!c.isTrigger && c.attachedRigidbody == null && b.max.y <= at.y && b.min.x <= at.x && at.x <= b.max.x && b.min.z <= at.z && at.z <= b.max.z) floor = Math.Max(floor, b.max.y);
+			}
+			v.y -= Gravity * dt;
+			if (own.min.y + v.y * dt <= floor)
+			{
+				rb.transform.position = rb.transform.position + Vector3.up * (floor - own.min.y);
+				v = new Vector3(v.x, 0f, v.z) * Math.Max(0f, 1f - Friction * dt);
+				if (v.magnitude < rb.sleepVelocity) v = Vector3.zero;
+			}
+			rb.velocity = v;
 		}
 
 		static ContactPoint[] Append(ContactPoint[] a, ContactPoint p)
@@ -321,6 +349,7 @@ namespace UnityEngine
 
 	public struct SoftJointLimit { }
 
+	[RequireComponent(typeof(Rigidbody))]
 	public class Joint : Component
 	{
 		public Rigidbody connectedBody { get; set; }
