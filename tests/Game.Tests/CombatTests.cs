@@ -1,7 +1,8 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Driving and combat in the round: crashes between cars, damage, kills, shield, respawn
+// Driving and combat in the round: crashes between cars, damage, kills, shield, respawn, and the HUD that shows them
 public class CombatTests
 {
 	// the tutorial round with one enemy 14 m in front of the player, facing it; the other enemies parked aside, input off
@@ -83,6 +84,27 @@ public class CombatTests
 
 		Assert.True(player.health < playerHealth);
 		Assert.Equal(enemyHealth, enemy.health);
+	}
+
+	// what the player sees: a blip on the radar for each other car; a slam's cash shown as a bonus, then moved into the counter
+	[Fact]
+	public void HudShowsABlipForEachOtherCarAndASlamsCashAsABonusThenInTheCounter()
+	{
+		CarEntity player;
+		FaceOff(out player);
+		Play.Do("wait 0.1");
+		Assert.Equal(CarMain.instance.aiCars.Count, Engine.LastGUI.Count(drawn => drawn == "[Blip]"));
+		Assert.Equal("0", Engine.LastGUI[Engine.LastGUI.IndexOf("[Cash]") + 1]);
+
+		Play.Do("hold Vertical 1");
+		WaitFor(() => Engine.LastGUI.Contains("[Cash Bonus]"));
+		Play.Do("hold Vertical 0", "wait 0.1");
+		string bonus = Engine.LastGUI[Engine.LastGUI.IndexOf("[Cash Bonus]") + 1];
+		Assert.NotEqual("0", bonus);
+		Assert.Equal("0", Engine.LastGUI[Engine.LastGUI.IndexOf("[Cash]") + 1]);
+		Play.Do("wait 3");
+		Assert.DoesNotContain("[Cash Bonus]", Engine.LastGUI);
+		Assert.Equal(bonus, Engine.LastGUI[Engine.LastGUI.IndexOf("[Cash]") + 1]);
 	}
 
 	// the "Restart" button, the kill zone and 5 s upside down all put the car back at its start, a ghost for a while

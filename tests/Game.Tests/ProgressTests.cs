@@ -1,7 +1,9 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Cheats typed in the garage, the themes of the scenes, and the progress kept in the PlayerPrefs file across a restart
+// Cheats typed in the garage, the themes of the scenes, the garage's links, the loading screen, and the progress kept in the
+// PlayerPrefs file across a restart
 public class ProgressTests
 {
 	static float Cash() { return PlayersManager.instance.GetPlayer().GetCash(); }
@@ -67,5 +69,49 @@ public class ProgressTests
 		Assert.Equal(cash, PlayerPrefsManager.instance.GetCash());
 		Assert.Equal(new[] { 5, 3, 3, 3, 4, 4 }, Unlocks());
 		Assert.NotNull(PlayerPrefsManager.instance.GetRoundInfo(11));
+	}
+
+	// each link opens its own url (the stand-in's Application.OpenURL prints it); the "More Games" caption, over its
+	// button, takes the click and opens nothing
+	[Fact]
+	public void GarageLinksOpenTheirOwnUrlsAndTheMoreGamesCaptionNone()
+	{
+		Play.ToGarage();
+		Play.Do("key Escape", "wait 2");
+		System.IO.TextWriter console = System.Console.Out;
+		System.IO.StringWriter printed = new System.IO.StringWriter();
+		System.Console.SetOut(printed);
+		try { Play.Do("click More Games Text", "click Facebook Link", "click Twitter Link", "click More Games Button"); }
+		finally { System.Console.SetOut(console); }
+
+		Assert.Equal(new[] { "OpenURL " + GameObject.Find("Facebook Link").GetComponent<ImageLink>().link,
+			"OpenURL " + GameObject.Find("Twitter Link").GetComponent<ImageLink>().link,
+			"OpenURL " + GameObject.Find("More Games Button").GetComponent<RedirectSimpleButton>().url },
+			printed.ToString().Split('\n').Select(line => line.Trim()).Where(line => line.StartsWith("OpenURL")));
+	}
+
+	// "LoadingSceneScreen" shows its text while the next scene loads: after the language (Presentation -> Game) and after
+	// Play in the career (Garage -> Game); Play on a locked round loads nothing and shows none
+	[Fact]
+	public void LoadingScreenShowsWhileTheNextSceneLoadsAndNotForALockedRound()
+	{
+		Play.Start();
+		Play.Do("wait 1", "click OK");
+		Assert.True(ScreenManager.instance.isVisible("LoadingSceneScreen"));
+		Assert.Equal("Presentation", Application.loadedLevelName);
+		Assert.StartsWith("Loading", GameObject.Find("Loading Text").guiText.text);
+
+		Play.ToGarage();
+		Play.Do("key Escape", "wait 2", "click Career Button", "wait 2", "click Next Round Button", "wait 1", "click Play Button");
+		Assert.False(ScreenManager.instance.isVisible("LoadingSceneScreen"));
+		Play.Do("wait 3");
+		Assert.Equal("Garage", Application.loadedLevelName);
+
+		Play.Do("click Back Round Button", "wait 1", "click Play Button");
+		Assert.True(ScreenManager.instance.isVisible("LoadingSceneScreen"));
+		Assert.StartsWith("Loading", GameObject.Find("Loading Text").guiText.text);
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Play.Do("wait 3");
+		Assert.Equal("Game", Application.loadedLevelName);
 	}
 }
