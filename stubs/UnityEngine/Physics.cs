@@ -158,11 +158,12 @@ namespace UnityEngine
 		// one fixed step: move the bodies, then send the enter messages of new overlaps
 		internal static void Step(float dt)
 		{
+			List<Collider> cols = LiveColliders();
 			foreach (Component c in Runtime.components.ToArray())
 			{
 				Rigidbody rb = c as Rigidbody;
 				if (rb == null || rb.isKinematic || rb.m_InBuild || !rb.m_GameObject.activeInHierarchy) continue;
-				if (rb.useGravity && rb.velocity.sqrMagnitude > 0f && rb.GetComponent<Joint>() == null) Fall(rb, dt);
+				if (rb.useGravity && rb.velocity.sqrMagnitude > 0f && rb.GetComponent<Joint>() == null) Fall(rb, dt, cols);
 				Vector3 v = rb.velocity;
 				RigidbodyConstraints k = rb.constraints;
 				if ((k & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0f;
@@ -170,7 +171,6 @@ namespace UnityEngine
 				if (v.sqrMagnitude > 0f) rb.transform.position = rb.transform.position + v * dt;
 			}
 
-			List<Collider> cols = LiveColliders();
 			Bounds[] bounds = new Bounds[cols.Count];
 			Rigidbody[] bodies = new Rigidbody[cols.Count];
 			for (int i = 0; i < cols.Count; i++) { bounds[i] = cols[i].bounds; bodies[i] = cols[i].attachedRigidbody; }
@@ -226,12 +226,12 @@ namespace UnityEngine
 		}
 
 		// a loose body on the move (held by no joint) falls onto the static colliders under it, where friction slows it to rest
-		static void Fall(Rigidbody rb, float dt)
+		static void Fall(Rigidbody rb, float dt, List<Collider> cols)
 		{
 			Bounds own = rb.collider != null ? rb.collider.bounds : new Bounds(rb.transform.position, Vector3.zero);
 			Vector3 at = own.center, v = rb.velocity;
 			float floor = float.NegativeInfinity;
-			foreach (Collider c in LiveColliders())
+			foreach (Collider c in cols)
 			{
 				Bounds b = c.bounds;
 				if (!c.isTrigger && c.attachedRigidbody == null && b.max.y <= at.y && b.min.x <= at.x && at.x <= b.max.x && b.min.z <= at.z && at.z <= b.max.z) floor = Math.Max(floor, b.max.y);
