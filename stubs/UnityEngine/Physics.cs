@@ -178,7 +178,6 @@ namespace UnityEngine
 			HashSet<long> touching = new HashSet<long>();
 			List<Action> events = new List<Action>();
 			Dictionary<long, Collision[]> collisions = new Dictionary<long, Collision[]>();
-			List<long> collisionOrder = new List<long>();
 			for (int i = 0; i < cols.Count; i++)
 			{
 				if (cols[i].gameObject.layer == GhostLayer) continue;
@@ -213,7 +212,6 @@ namespace UnityEngine
 						both[0] = new Collision { m_Collider = b, m_Self = ra, m_Other = rbb, m_SelfVelocity = va, m_OtherVelocity = vb, m_Contacts = new ContactPoint[0] };
 						both[1] = new Collision { m_Collider = a, m_Self = rbb, m_Other = ra, m_SelfVelocity = vb, m_OtherVelocity = va, m_Contacts = new ContactPoint[0] };
 						collisions[pair] = both;
-						collisionOrder.Add(pair);
 						Collision toA = both[0], toB = both[1];
 						events.Add(() => { SendCollision(a, toA); SendCollision(b, toB); });
 					}
