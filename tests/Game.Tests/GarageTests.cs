@@ -101,8 +101,11 @@ public class GarageTests
 		Assert.Equal(LanguageManager.GetText("upgrades_Equipped"), Caption("Engine 2 Price"));
 
 		// the paint: the arrow previews it, Return buys it
-		Play.Do("click Paint Tab", "wait 1", "key RightArrow", "wait 0.5", "key Return", "wait 1");
+		Play.Do("click Paint Tab", "wait 1", "key RightArrow", "wait 0.5");
+		string paintName = ActiveMenu.instance.nameUpgrade.text;
+		Play.Do("key Return", "wait 1");
 		Assert.Equal(500, You.GetCash());
+		Assert.Equal(paintName, ActiveMenu.instance.nameUpgrade.text); // the bought paint's name, not the next one's
 		Assert.True(PlayerPrefsManager.instance.IsEquipmentBuyed(EquipmentType.Paintjob, 1));
 		Assert.Equal(1, PlayerPrefsManager.instance.GetEquipmentEquippedByType(EquipmentType.Paintjob));
 		Material paint = PlayersManager.instance.cars.carsModels[(int)You.GetCarType()].carMaterial[1].carBodyMaterial;

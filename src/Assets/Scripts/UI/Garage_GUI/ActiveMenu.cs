@@ -200,9 +200,9 @@ public class ActiveMenu : MonoBehaviour
 		if(!buyPaintjob && currentEquipmentType == EquipmentType.Paintjob)
 		{
 			buyPaintjob = true;
-			updateBarsValue(currentEquipmentType, currentElementStage+1);
-			showNewBars(currentElementStage+1, currentEquipmentType);
-			changeTexts(currentEquipmentType, currentElementStage+1);
+			updateBarsValue(currentEquipmentType, currentElementStage);
+			showNewBars(currentElementStage, currentEquipmentType);
+			changeTexts(currentEquipmentType, currentElementStage);
 		}
 		else
 		{
