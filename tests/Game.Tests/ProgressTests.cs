@@ -88,6 +88,12 @@ public class ProgressTests
 			"OpenURL " + GameObject.Find("Twitter Link").GetComponent<ImageLink>().link,
 			"OpenURL " + GameObject.Find("More Games Button").GetComponent<RedirectSimpleButton>().url },
 			printed.ToString().Split('\n').Select(line => line.Trim()).Where(line => line.StartsWith("OpenURL")));
+
+		// a garage loaded again lists its own links in place of the destroyed ones
+		int links = ImageLink.imageLinks.Count;
+		Play.Do("click Career Button", "wait 2", "click Play Button", "wait 3", "click Resume", "wait 5", "key Escape", "wait 1", "click Pause Garage", "wait 1", "click Garage Continue", "wait 5", "key Escape", "wait 2", "click Facebook Link");
+		Assert.Equal("Garage", Application.loadedLevelName);
+		Assert.Equal(links, ImageLink.imageLinks.Count);
 	}
 
 	// "LoadingSceneScreen" shows its text while the next scene loads: after the language (Presentation -> Game) and after

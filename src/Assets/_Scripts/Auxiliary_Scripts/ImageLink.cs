@@ -7,6 +7,9 @@ public class ImageLink : MonoBehaviour {
     public void Awake() {
         imageLinks.Add(this);
     }
+    public void OnDestroy() {
+        imageLinks.Remove(this);
+    }
     public void OnMouseDown() {
         Application.OpenURL(link);
     }
