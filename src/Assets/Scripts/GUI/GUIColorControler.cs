@@ -10,7 +10,7 @@ public class GUIColorControler : MonoBehaviour
 		SetRed();
 	}
 
-	private IEnumerator SmoothChangeColorTo(float rMax, float gMax, float bMax, float aMax = 255, float time = 10)
+	private IEnumerator SmoothChangeColorTo(float rMax, float gMax, float bMax, float aMax = 1, float time = 10)
 	{
 		changeColorTimer += Time.deltaTime;
 		Debug.Log(changeColorTimer);
@@ -21,7 +21,7 @@ public class GUIColorControler : MonoBehaviour
 
 		renderer.material.color = new Color(r, g, b, a);
 
-		if (r < 254)
+		if (changeColorTimer < time)
 		{
 			yield return new WaitForSeconds(0.02f);
 			StartCoroutine(SmoothChangeColorTo(rMax, gMax, bMax, aMax, time));
@@ -30,16 +30,19 @@ public class GUIColorControler : MonoBehaviour
 	
 	public void SetRed()
 	{
-		StartCoroutine(SmoothChangeColorTo(255, 0, 0));
+		changeColorTimer = 0;
+		StartCoroutine(SmoothChangeColorTo(1, 0, 0));
 	}
 
 	public void SetGreen()
 	{
-		StartCoroutine(SmoothChangeColorTo(0, 255, 0));
+		changeColorTimer = 0;
+		StartCoroutine(SmoothChangeColorTo(0, 1, 0));
 	}
 
 	public void SetBlue()
 	{
-		StartCoroutine(SmoothChangeColorTo(0, 0, 255));
+		changeColorTimer = 0;
+		StartCoroutine(SmoothChangeColorTo(0, 0, 1));
 	}
 }
