@@ -11,11 +11,11 @@ public class TextureColorEditor : MonoBehaviour {
 	public void Start()
 	{
 		Color color = guiTexture.color;
-		value = color.g;
+		value = color.b;
 	}
 
 	public void OnGUI () {
-		value = GUI.HorizontalSlider(new Rect(x,y,left,top), value, 0, 255);
+		value = GUI.HorizontalSlider(new Rect(x,y,left,top), value, 0, 1);
 		Color color = guiTexture.color;
 		guiTexture.color = new Color(color.r,color.g,value, color.a);
 	}
