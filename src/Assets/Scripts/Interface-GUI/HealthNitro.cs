@@ -76,7 +76,7 @@ public class HealthNitro : MonoBehaviour {
             nitroMaskMesh.mesh.RecalculateNormals();
 		}
 
-		if(percentage == 100) {
+		if(percentage == 100 && nitroParticleSystem != null) {
 			nitroParticleSystem.enableEmission = true;
 			nitroParticleSystem.Play();
 		} else {
