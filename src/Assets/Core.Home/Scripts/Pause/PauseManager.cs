@@ -42,7 +42,7 @@ public class PauseManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {	
 		
-		if (!isChecked){
+		if (!instance.isChecked){
 			isChecked = false;
 			AudioListener.volume = 0f;	
 		}else{
@@ -53,7 +53,7 @@ public class PauseManager : MonoBehaviour {
 		// the theme: the camera's AudioSource playing AudioManager.currentTheme (AudioManager.PlayTheme)
 		foreach (AudioSource source in Camera.mainCamera.GetComponents<AudioSource>()) {
 			if (source.clip != null && source.clip.name == AudioManager.currentTheme)
-				source.mute = !isCheckedMusic;
+				source.mute = !instance.isCheckedMusic;
 		}
 		
 	}
