@@ -45,10 +45,11 @@ public class MissionScreen : MonoBehaviour
         int nextMission = FindNextMission();
 
 		currentMission = 1;
-		while(INITIAL_POSITION_Y < POSITION_Y)
+		while(INITIAL_POSITION_Y > POSITION_Y)
 		{
-			left=true;
+			right=true;
 			moveTex(delta);
+			setNewInitialPosition();
 		}
         while (currentMission < nextMission + 1)
 		{
@@ -182,7 +183,7 @@ public class MissionScreen : MonoBehaviour
 	
 	public void MakeSelectAnimation()
 	{
-		iTween.FadeTo(arrayMissions[currentMission].gameObject, iTween.Hash("alpha", 0.5f, "easeType", iTween.EaseType.easeInOutSine, "time", 0.1f));
+		iTween.FadeTo(arrayMissions[currentMission-1].gameObject, iTween.Hash("alpha", 0.5f, "easeType", iTween.EaseType.easeInOutSine, "time", 0.1f));
 	}
 	
 	private void MakeDeselectAnimation()
