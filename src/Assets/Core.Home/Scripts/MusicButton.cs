@@ -48,11 +48,11 @@ public class MusicButton : MonoBehaviour {
 		if (isClicked){
 			isClicked = false;
 			PauseManager.instance.isCheckedMusic = false;
-			guiTexture.texture = normalTextureClicked;			
+			guiTexture.texture = normalTexture;			
 		}else{
 			isClicked = true;
 			PauseManager.instance.isCheckedMusic = true;
-			guiTexture.texture = normalTexture;
+			guiTexture.texture = normalTextureClicked;
 		}		
 	}
 	

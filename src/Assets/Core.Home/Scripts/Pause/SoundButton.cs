@@ -49,11 +49,11 @@ public class SoundButton : MonoBehaviour {
 		if (isClicked){
 			isClicked = false;
 			PauseManager.instance.isChecked = false;
-			guiTexture.texture = normalTextureAble;			
+			guiTexture.texture = normalTextureDisable;			
 		}else{
 			isClicked = true;
 			PauseManager.instance.isChecked = true;
-			guiTexture.texture = normalTextureDisable;
+			guiTexture.texture = normalTextureAble;
 		}		
 	}
 	
