@@ -76,7 +76,7 @@ public class MusicOnGame : MonoBehaviour {
 			text.text = LanguageManager.GetText("on");
 			isChecked = true;
 			isChecked = true;
-			isSelected = true;
+			isSelected = false;
 		}
 		else
 		{

@@ -76,7 +76,7 @@ public class SoundOnGame : MonoBehaviour {
 			text.text = LanguageManager.GetText("on");
 			isChecked = true;
 			isChecked = true;
-			isSelected = true;
+			isSelected = false;
 		}else{		
 			checkBox.texture = OptionsManager.instance.unselectedCheckBox;
 			text.text = LanguageManager.GetText("off");	
