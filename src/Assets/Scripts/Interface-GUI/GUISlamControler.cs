@@ -29,7 +29,6 @@ public class GUISlamControler : MonoBehaviour {
         {
 			showing = true;
 			StartCoroutine(slamShow.Show(slamTypeForce, slamType, cash));
-			showing = false;
 		}
 	}
 }

@@ -186,6 +186,7 @@ public class AdvancedSlamGUI : MonoBehaviour {
 		yield return new WaitForSeconds(3 * Time.timeScale);
 		
 		Hide ();
+		if (GUISlamControler.instance != null) GUISlamControler.instance.showing = false;
 	}
 	
 	public void Hide()
