@@ -398,7 +398,7 @@ public static partial class Scenes
 		manager.optionsLabel = Label("Options Title", screen, -60, 250);
 		manager.optionsLabelShadow = Label("Options Title Shadow", screen, -59, 249);
 		// the title fades in with the screen: the avatar row is armed when that ends (GUIScreenOptions.OnCompleteShow), after
-		// what the frame that showed it did to Avatar.count (the LanguageSelector's Return clears it)
+		// what the frame that showed it did to Avatar.count (ScreenManager.ShowScreen clears it)
 		ScreenFade(manager.optionsLabel.gameObject, TweenGUI.TweenAction.Show, 1f);
 
 		// one row each, apart, so that each clicked control's HitTest is its own; the buttons right of the flags' area

@@ -516,13 +516,6 @@ public class LanguageSelector: MonoBehaviour {
 			currentLanguage = LanguageManager.GetCurrentLanguage();
 			setSelection(printFlagName());	
 		}
-
-		if (Input.GetKeyDown(KeyCode.Return)){
-			 
-			ScreenManager.instance.ShowScreen("Options", true,0);
-			ApplyLanguage();
-			Avatar.instance.count = 0;
-		}
 	}
 	
 	
