@@ -86,7 +86,7 @@ public class GarageGUISection : MonoBehaviour
 			                                          "name", "GarageAlphaChange",
 			                                          "a", 0,
 			                                          "time", time,
-			                                          "easyType", iTween.EaseType.linear
+			                                          "easeType", iTween.EaseType.linear
 			                                          ));
 	}
 	
