@@ -105,8 +105,8 @@ public class RoundText : MonoBehaviour {
       theMin = "0"; 
     }
 
-    int posPoint = maxSurvivalTimeNoDecimals.ToString().IndexOf('.');
-    theMSec = posPoint >= 0 ? maxSurvivalTimeNoDecimals.ToString().Substring(posPoint + 1) : "0";
+    int posPoint = maxSurvivalTimeNoDecimals.ToString(System.Globalization.CultureInfo.InvariantCulture).IndexOf('.');
+    theMSec = posPoint >= 0 ? maxSurvivalTimeNoDecimals.ToString(System.Globalization.CultureInfo.InvariantCulture).Substring(posPoint + 1) : "0";
 
     return theMin + ":" + theSec.PadLeft(2, '0') + ":" + theMSec.PadRight(2, '0');
     }
