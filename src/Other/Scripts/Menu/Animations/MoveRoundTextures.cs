@@ -28,8 +28,8 @@ public class MoveRoundTextures : MonoBehaviour
     void Awake()
     {
         instance = this;
-        updateLanguage();
         qtyRounds = arrayRounds.Length;
+        updateLanguage();
         CreateTextures();
         Restart();
     }
