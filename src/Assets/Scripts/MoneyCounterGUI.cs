@@ -80,8 +80,8 @@ public class MoneyCounterGUI : MonoBehaviour {
 		bonusActivated = true;
 		yield return new WaitForSeconds(3.0f);
 		UpdateCash(cash);
-		bonusActivated = false;
-		currentMoneyBonus = 0;
+		bonusActivated = currentMoneyBonus != cash;
+		currentMoneyBonus -= cash;
 	}
 	
 	public void UpdateSettings(){
@@ -105,6 +105,7 @@ public class MoneyCounterGUI : MonoBehaviour {
 
 		UpdateSettings();
 		
+		Matrix4x4 matrix = GUI.matrix;
 		if(bonusActivated){
 			GUIUtility.RotateAroundPivot(rotation, pivotBonus);
 			GUI.DrawTexture(rectBonus, textureBGBonus);
@@ -112,9 +113,9 @@ public class MoneyCounterGUI : MonoBehaviour {
 		               posBonus.y + textOffSetBonus.y, 
 		               sizeBonus.x,
 		               sizeBonus.y), currentMoneyBonus.ToString(), textStyleBonus);
+			GUI.matrix = matrix;
 		}
 		
-		Matrix4x4 matrix = GUI.matrix;
 		GUIUtility.RotateAroundPivot(rotation, pivot);
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, alpha);
 		
