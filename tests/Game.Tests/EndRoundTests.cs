@@ -58,6 +58,7 @@ public class EndRoundTests
 
 		foreach (CarControl ai in CarMain.instance.aiCars.ToArray())
 			ai.GetComponent<CarEntity>().DecreaseHealth(100000, false, You.GetCarEntity());
+		You.GetCarEntity().DecreaseHealth(100000, false, null); // wrecked right after: the round still ends once
 		Play.Do("wait 1");
 		Assert.True(ScreenManager.instance.isVisible("Win Screen"));
 		Assert.Equal("level_complete", AudioManager.currentTheme);

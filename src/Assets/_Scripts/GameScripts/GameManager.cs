@@ -295,10 +295,11 @@ public class GameManager : MonoBehaviour
     public IEnumerator FinishLevel()
     {
 
-        if (!levelFinished)
+        if (levelFinished)
         {
-            levelFinished = true;
+            yield break;
         }
+        levelFinished = true;
 
         SetPauseEnabled(false);
 
