@@ -113,5 +113,11 @@ public class ProgressTests
 		Assert.Equal("Garage", Application.loadedLevelName);
 		Play.Do("wait 3");
 		Assert.Equal("Game", Application.loadedLevelName);
+
+		// the load that waits for a streaming scene, started through "Presentation"'s manager (no GameManager there)
+		Play.Start();
+		PresentationManager.instance.StartCoroutine(GameManager.LoadSceneWhenReady(PresentationManager.instance, "Game"));
+		Play.Do("wait 1");
+		Assert.Equal("Game", Application.loadedLevelName);
 	}
 }

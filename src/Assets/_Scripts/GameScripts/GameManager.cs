@@ -430,12 +430,12 @@ public class GameManager : MonoBehaviour
     {
         if (Application.GetStreamProgressForLevel(sceneName) == 1)
         {
-            instance.StartCoroutine(FinallyLoadLevel(sceneName, callAfterLoad));
+            monoScript.StartCoroutine(FinallyLoadLevel(sceneName, callAfterLoad));
         }
         else
         {
             yield return new WaitForSeconds(0.1f);
-            instance.StartCoroutine(LoadSceneWhenReady(monoScript, sceneName, callAfterLoad));
+            monoScript.StartCoroutine(LoadSceneWhenReady(monoScript, sceneName, callAfterLoad));
             yield break;
         }
     }
