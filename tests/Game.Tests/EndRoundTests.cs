@@ -38,6 +38,7 @@ public class EndRoundTests
 		Assert.Equal(new[] { players[1], players[2], players[3] }, round.GetRank().Cast<Player>());
 		Assert.Equal(new[] { players[1], players[2], players[3] }, round.GetRank().Cast<Player>());
 		Assert.Same(players[1], round.GetFirst());
+		Assert.Equal(new[] { players[1], players[2], players[3] }, round.ToArray());
 	}
 
 	// round 1 started on a prefs file holding what the test sets first

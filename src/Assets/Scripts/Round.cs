@@ -92,7 +92,7 @@ public class Round : IComparable
     public Player[] ToArray()
     {
         UpdateRank();
-        Player[] retorno = new Player[players.Capacity];
+        Player[] retorno = new Player[players.Count];
         for (int i = 0; i < players.Count; i++)
         {
             retorno[i] = (Player)players[i];
