@@ -11,6 +11,10 @@ public class EnemyAI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		GameObject[] players = GameObject.FindGameObjectsWithTag("Player");
+		if (players.Length == 0) {
+			isChasing = false;
+			return;
+		}
 		GameObject player = players[0];
 		float distPlayer = Vector3.Distance (player.transform.position, transform.position);
 		

@@ -13,6 +13,9 @@ public class RaceStartTests
 	public void TutorialRoundPlacesTheCarsAndEscapeStartsTheRace()
 	{
 		Play.Start();
+		// an EnemyAI from "Presentation", where no player's car is, on into the round
+		EnemyAI enemyAI = new GameObject("EnemyAI").AddComponent<EnemyAI>();
+		Object.DontDestroyOnLoad(enemyAI.gameObject);
 		Play.Do("wait 1", "click OK", "wait 1");
 
 		Assert.True(TournamentManager.instance.isTutorial());
@@ -30,6 +33,10 @@ public class RaceStartTests
 		// the AI cars' colliders are theirs, not the player's
 		Assert.All(enemies, c => Assert.All(c.GetComponentsInChildren<Collider>(), col => Assert.Equal("IACar", col.tag)));
 		Assert.All(player.GetComponentsInChildren<Collider>(), col => Assert.Equal("Player", col.tag));
+		enemyAI.transform.position = player.transform.position;
+		Play.Do("wait 0.1");
+		Assert.True(enemyAI.isChasing);
+		Assert.DoesNotContain(Engine.Errors, e => e.StackTrace != null && e.StackTrace.Contains("EnemyAI"));
 
 		Assert.NotNull(GameObject.Find("SkipTutorial"));
 		Play.Do("key Escape");
