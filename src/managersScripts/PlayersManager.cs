@@ -290,7 +290,8 @@ public class PlayersManager : MonoBehaviour{
 		smoothFollow.enabled = false;
 
 		GetPlayer().GetCarEntity().DeactivateCinematicCameras();
-		GetPlayers()[1].GetCarEntity().DeactivateCinematicCameras();
+		if(GetPlayers()[1] != null && GetPlayers()[1].GetCarEntity() != null)
+			GetPlayers()[1].GetCarEntity().DeactivateCinematicCameras();
 		
 		ScreenManager.instance.HideScreen("Get Ready Screen");
 		

@@ -53,7 +53,11 @@ public class RaceStartTests
 	[Fact]
 	public void CareerRoundWaitsForResumeThenRunsTheCinematicCamerasUntilGo()
 	{
-		Play.ToGarage();
+		// the player wears avatar 1, player 1's face: player 1 gets no car
+		string prefs = Play.Start();
+		PlayerPrefsManager.instance.SetAvatar(1);
+		PlayerPrefs.Save();
+		Play.ToGarage(prefs);
 		Assert.Equal("Garage", Application.loadedLevelName);
 		TournamentManager.instance.StartRound(0);
 		Play.Do("wait 3");
@@ -77,5 +81,12 @@ public class RaceStartTests
 		Assert.All(player.GetGarageCameras(), t => Assert.False(t.camera.enabled));
 		Assert.All(Cars(), c => Assert.True(c.inputEnabled));
 		Assert.True(CamSmoothFollow.instance.enabled);
+
+		// started again from the pause, the intro skipped before Go: Go at once
+		Play.Do("key P", "wait 1.5", "click Pause Restart", "wait 1", "click Restart Continue", "wait 3", "click Resume", "wait 1");
+		Assert.True(ScreenManager.instance.isVisible("Get Ready Screen"));
+		PlayersManager.instance.SkipInitialRoundAnimation();
+		Assert.False(ScreenManager.instance.isVisible("Get Ready Screen"));
+		Assert.All(Cars(), c => Assert.True(c.inputEnabled));
 	}
 }
