@@ -346,7 +346,7 @@ public class CarEntity : MonoBehaviour
                     Material[] newMats = new Material[renderer.materials.Length];
                     for (int i = 0; i < renderer.materials.Length; i++)
                     {
-                        newMats[i] = GameManager.instance.carTransparencyMaterial;
+                        newMats[i] = new Material(GameManager.instance.carTransparencyMaterial);
                         newMats[i].mainTexture = originalTexture;
                     }
                     renderer.materials = newMats;

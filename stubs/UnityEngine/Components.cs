@@ -129,7 +129,7 @@ namespace UnityEngine
 		public int renderQueue { get; set; } = 2000;
 
 		public Material(Shader shader) { m_Colors["_Color"] = Color.white; }
-		internal Material(Material source)
+		public Material(Material source)
 		{
 			m_Name = source.m_Name;
 			renderQueue = source.renderQueue;

@@ -114,10 +114,16 @@ public class CombatTests
 		Play.ToTutorialRound();
 		CarEntity player = PlayersManager.instance.GetPlayer().GetCarEntity();
 		GameObject body = player.GetComponentInChildren<BoxCollider>().gameObject;
+		// each part its own texture, as the real art has
+		Renderer[] parts = player.carPartsTransform.GetComponentsInChildren<Renderer>();
+		Texture[] textures = parts.Select(part => part.material.mainTexture = new Texture2D(8, 8)).ToArray();
 
 		Play.Do("hold Vertical 1", "wait 1", "hold Vertical 0", "hold Restart 1", "wait 0.1", "hold Restart 0");
 		Assert.Equal(player.startPosition, player.transform.position);
 		Assert.Equal(14, body.layer);
+		// the ghost: each part see-through in its own texture; the shared transparent material left as it is
+		Assert.Equal(textures, parts.Select(part => part.material.mainTexture));
+		Assert.Null(GameManager.instance.carTransparencyMaterial.mainTexture);
 		Play.Do("wait " + (GameManager.instance.restartTimer + 0.5f));
 		Assert.Equal(10, body.layer);
 
