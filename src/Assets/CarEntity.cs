@@ -266,7 +266,7 @@ public class CarEntity : MonoBehaviour
         currentNitro = maxNitro;
         for (int i = 0; i < activeParticleDamage.Length; i++)
         {
-            if (!activeParticleDamage[i])
+            if (activeParticleDamage[i])
             {
                 ActiveParticleDamage(i, false);
             }
