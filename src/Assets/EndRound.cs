@@ -53,7 +53,7 @@ public class EndRound : MonoBehaviour {
 			cars.Add(PlayersManager.instance.GetPlayer().GetCarEntity());
 		}
 		
-		if(cars[0] != PlayersManager.instance.GetPlayer().GetCarEntity()) {
+		if(cars.Count > 0 && cars[0] != PlayersManager.instance.GetPlayer().GetCarEntity()) {
 			CamSmoothFollow follow = Camera.mainCamera.GetComponent<CamSmoothFollow>();
 			follow.enabled = false;
 			Camera.mainCamera.GetComponent<MouseOrbit>().enabled = true;
