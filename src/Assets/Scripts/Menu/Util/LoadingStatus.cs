@@ -104,6 +104,7 @@ public class LoadingStatus : MonoBehaviour {
 		if(IsLoaded())
 		{
 			StartCoroutine( GameManager.LoadScene(nextScene, null, true) );
+			this.enabled = false;
 		}
 	}
 }
