@@ -14,7 +14,7 @@ public class ParticleCollision : MonoBehaviour {
         }
         else
         {
-            transform.position = new Vector3(hit.point.x,0,hit.point.z);
+            transform.position = new Vector3(transform.position.x,0,transform.position.z);
         }
         StartCoroutine(DestroyObj());
     }
