@@ -64,6 +64,7 @@ public class DestroyableCarPart : MonoBehaviour {
 				if (health < createJointThreshold && !jointCreated) {
 					CreateJoint();
 				} else if (health < 0) {
+					enabled = false;
 					StartCoroutine(DetachPart(isPlayer));
 				}
 			}
