@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class PlayerPrefsManager : MonoBehaviour {
 
@@ -283,7 +284,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 	}
 
 	public void SaveRound(int roundId, int playerId, float time, float highestCash, float lastScore, bool cleaned){
-		string result = playerId + "|" + time + "|" + highestCash + "|" + lastScore + "|" + cleaned;
+		string result = playerId + "|" + time.ToString(CultureInfo.InvariantCulture) + "|" + highestCash.ToString(CultureInfo.InvariantCulture) + "|" + lastScore.ToString(CultureInfo.InvariantCulture) + "|" + cleaned;
 		PlayerPrefs.SetString(ROUND + roundId, result);
 	}
 	
@@ -295,9 +296,9 @@ public class PlayerPrefsManager : MonoBehaviour {
 			if(round != null){
 				string[] splittedRound = round.Split('|');
 				int rplayerId = Int32.Parse(splittedRound[0]);
-				float rtime = Single.Parse(splittedRound[1]);
-				float rhighestCash = Single.Parse(splittedRound[2]);
-				float rlastScore = Single.Parse(splittedRound[3]);
+				float rtime = Single.Parse(splittedRound[1].Replace(',', '.'), CultureInfo.InvariantCulture);
+				float rhighestCash = Single.Parse(splittedRound[2].Replace(',', '.'), CultureInfo.InvariantCulture);
+				float rlastScore = Single.Parse(splittedRound[3].Replace(',', '.'), CultureInfo.InvariantCulture);
 				bool cleaned = Boolean.Parse(splittedRound[4]);
 				return new RoundSavedInfo(roundId, rplayerId, rtime, rhighestCash, rlastScore, cleaned);
 			}
