@@ -244,7 +244,7 @@ public class PlayersManager : MonoBehaviour{
 
 			GameManager.instance.SetTimeScale(0f, true);
 
-			StartCoroutine(InitialRoundAnimationCoroutine());
+			StartCoroutine("InitialRoundAnimationCoroutine");
 
 		}
 
