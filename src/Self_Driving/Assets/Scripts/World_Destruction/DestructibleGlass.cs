@@ -13,7 +13,7 @@ public class DestructibleGlass : MonoBehaviour {
 		float velocity = relativeVelocity.magnitude * Vector3.Dot(collision.contacts[0].normal, delta.normalized);
 		velocity = Mathf.Abs(velocity);
 		if (velocity > 5) {
-			if (glassParticle != null) Instantiate(glassParticle, collision.contacts[0].point, Quaternion.Euler(collision.contacts[0].normal));
+			if (glassParticle != null) Instantiate(glassParticle, collision.contacts[0].point, Quaternion.LookRotation(collision.contacts[0].normal));
 			Destroy(gameObject);
 		}
 	}
