@@ -170,6 +170,7 @@ public class PlayersManager : MonoBehaviour{
 		newModel.carMaterial = new CarModel.CarMaterial[carModel.carMaterial.Length];
 		for(int i = 0; i < carModel.carMaterial.Length; i++) {
 			newModel.carMaterial[i] = new CarModel.CarMaterial();
+			newModel.carMaterial[i].materialName = carModel.carMaterial[i].materialName;
 			newModel.carMaterial[i].carBodyMaterial = carModel.carMaterial[i].carBodyMaterial;
 			newModel.carMaterial[i].carGlassMaterial = carModel.carMaterial[i].carGlassMaterial;
 			newModel.carMaterial[i].texture = carModel.carMaterial[i].texture;
