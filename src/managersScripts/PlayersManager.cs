@@ -170,6 +170,7 @@ public class PlayersManager : MonoBehaviour{
 		newModel.carMaterial = new CarModel.CarMaterial[carModel.carMaterial.Length];
 		for(int i = 0; i < carModel.carMaterial.Length; i++) {
 			newModel.carMaterial[i] = new CarModel.CarMaterial();
+			newModel.carMaterial[i].materialName = carModel.carMaterial[i].materialName;
 			newModel.carMaterial[i].carBodyMaterial = carModel.carMaterial[i].carBodyMaterial;
 			newModel.carMaterial[i].carGlassMaterial = carModel.carMaterial[i].carGlassMaterial;
 			newModel.carMaterial[i].texture = carModel.carMaterial[i].texture;
@@ -244,7 +245,7 @@ public class PlayersManager : MonoBehaviour{
 
 			GameManager.instance.SetTimeScale(0f, true);
 
-			StartCoroutine(InitialRoundAnimationCoroutine());
+			StartCoroutine("InitialRoundAnimationCoroutine");
 
 		}
 
@@ -290,7 +291,8 @@ public class PlayersManager : MonoBehaviour{
 		smoothFollow.enabled = false;
 
 		GetPlayer().GetCarEntity().DeactivateCinematicCameras();
-		GetPlayers()[1].GetCarEntity().DeactivateCinematicCameras();
+		if(GetPlayers()[1] != null && GetPlayers()[1].GetCarEntity() != null)
+			GetPlayers()[1].GetCarEntity().DeactivateCinematicCameras();
 		
 		ScreenManager.instance.HideScreen("Get Ready Screen");
 		

@@ -38,6 +38,7 @@ public class EndRoundTests
 		Assert.Equal(new[] { players[1], players[2], players[3] }, round.GetRank().Cast<Player>());
 		Assert.Equal(new[] { players[1], players[2], players[3] }, round.GetRank().Cast<Player>());
 		Assert.Same(players[1], round.GetFirst());
+		Assert.Equal(new[] { players[1], players[2], players[3] }, round.ToArray());
 	}
 
 	// round 1 started on a prefs file holding what the test sets first
@@ -58,6 +59,7 @@ public class EndRoundTests
 
 		foreach (CarControl ai in CarMain.instance.aiCars.ToArray())
 			ai.GetComponent<CarEntity>().DecreaseHealth(100000, false, You.GetCarEntity());
+		You.GetCarEntity().DecreaseHealth(100000, false, null); // wrecked right after: the round still ends once
 		Play.Do("wait 1");
 		Assert.True(ScreenManager.instance.isVisible("Win Screen"));
 		Assert.Equal("level_complete", AudioManager.currentTheme);
