@@ -37,12 +37,16 @@ public static class Program
 		{
 			case "click": Click(arg); break;
 			case "key":
-				Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), arg, true));
+				KeyCode key;
+				if (!Enum.TryParse(arg, true, out key)) goto default;
+				Input.PressKey(key);
 				Engine.RunFrame();
 				break;
 			case "hold":
 				string[] hold = arg.Split(' ');
-				Input.SetAxis(hold[0], float.Parse(hold[1], System.Globalization.CultureInfo.InvariantCulture));
+				float value;
+				if (hold.Length < 2 || !float.TryParse(hold[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out value)) goto default;
+				Input.SetAxis(hold[0], value);
 				break;
 			case "type":
 				foreach (char c in arg)
@@ -51,7 +55,11 @@ public static class Program
 					Engine.RunFrame();
 				}
 				break;
-			case "wait": Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture)); break;
+			case "wait":
+				float seconds;
+				if (!float.TryParse(arg, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out seconds)) goto default;
+				Engine.Run(seconds);
+				break;
 			case "look": Look(); break;
 			default: Console.WriteLine("commands: click NAME, key KEY, hold NAME VALUE, type TEXT, wait SECONDS, look"); break;
 		}
