@@ -31,7 +31,7 @@ public class HealthNitro : MonoBehaviour {
 	}
 
 	public Vector3[] GetVertices(float percentage, bool nitro = false) {
-		percentage = percentage * 130 / 100;
+		percentage = percentage * maskPolygonScale / 100;
 		int factor = 1;
 		if(nitro) {
 			factor = -1;
