@@ -137,7 +137,7 @@ public class Round : IComparable
 
     public void CleanRound()
     {
-        if ((object)PlayersManager.instance.GetPlayer() == (object)this.GetFirst())
+        if (PlayersManager.instance.GetPlayer() == this.GetFirst())
         {
             cleaned = true;
         }
