@@ -163,9 +163,7 @@ public class Round : IComparable
 
     public void Copy(RoundSavedInfo roundSavedInfo)
     {
-        int playerId = roundSavedInfo.playerId;
-
-        winner = PlayersManager.instance.GetPlayers(playerId);
+        winner = PlayersManager.instance.GetPlayers(roundSavedInfo.playerId);
         playerMaxCash = roundSavedInfo.highestCash;
         lastCash = roundSavedInfo.lastScore;
         maxSurvivalTime = roundSavedInfo.time;
