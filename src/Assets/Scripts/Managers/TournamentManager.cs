@@ -68,8 +68,7 @@ public class TournamentManager : MonoBehaviour {
 		    if(!isTutorial()) {
 		        if (Application.loadedLevelName != "Game")
 		        {
-		            System.Action action = PlayersManager.instance.InitializeRace;
-                    StartCoroutine(GameManager.LoadScene("Game", action));
+                    StartCoroutine(GameManager.LoadScene("Game", PlayersManager.instance.InitializeRace));
 		        }
 		        else
 		        {
@@ -78,8 +77,7 @@ public class TournamentManager : MonoBehaviour {
 			} else {
 			    if (Application.loadedLevelName != "Game")
                 {
-                    System.Action action = PlayersManager.instance.InitializeRace;
-                    StartCoroutine(GameManager.LoadScene("Game", action));
+                    StartCoroutine(GameManager.LoadScene("Game", PlayersManager.instance.InitializeRace));
                 }
                 else
                 {
