@@ -15,7 +15,7 @@ public class TabClick : MonoBehaviour {
 	void OnMouseDown() {
 		UpgradeManager.instance.applySavedState(true);
 		ActiveMenu.instance.chooseTab(type);
-		getChooseUpgrade().selectTexture.guiTexture.pixelInset = new Rect(((ChooseUpgrade)getChooseUpgrade()).initialPosition, 15, 130, 79);
+		getChooseUpgrade().selectTexture.guiTexture.pixelInset = new Rect(getChooseUpgrade().initialPosition, 15, 130, 79);
 	}
 	private ChooseUpgrade getChooseUpgrade(){
 		return transform.parent.GetComponent("ChooseUpgrade") as ChooseUpgrade; 
