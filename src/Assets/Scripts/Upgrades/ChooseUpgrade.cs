@@ -261,11 +261,11 @@ public class ChooseUpgrade : MonoBehaviour {
 	}
 	
 	public void elementBuy(int index){
-		float y = upgradeElements[index].cashIcon.pixelInset.x;
-		float x = upgradeElements[index].cashIcon.pixelInset.y;
+		float iconX = upgradeElements[index].cashIcon.pixelInset.x;
+		float iconY = upgradeElements[index].cashIcon.pixelInset.y;
 	
-		if(y == -610 || y == -492 || y == -374 || y == -256 || y == -138){
-			upgradeElements[index].cashIcon.pixelInset = new Rect (y - 5, x, 24, 29);
+		if(iconX == -610 || iconX == -492 || iconX == -374 || iconX == -256 || iconX == -138){
+			upgradeElements[index].cashIcon.pixelInset = new Rect (iconX - 5, iconY, 24, 29);
 		}
 
 		upgradeElements[index].cashIcon.enabled = true;
