@@ -413,11 +413,11 @@ public class ActiveMenu : MonoBehaviour
 		for(int i = 0; i < qtyTabs; i++)
 		{
 			EquipmentType type = (EquipmentType)i;
-			int[] array = PlayerPrefsManager.instance.GetNewElements(type);
+			int[] newElements = PlayerPrefsManager.instance.GetNewElements(type);
 			
-			if(array != null)
+			if(newElements != null)
 			{
-				foreach(int current in array)
+				foreach(int current in newElements)
 				{
 					tabs[(int)type].upgradeElements[current].isNew = true;
 				}
