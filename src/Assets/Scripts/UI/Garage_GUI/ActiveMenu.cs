@@ -111,8 +111,8 @@ public class ActiveMenu : MonoBehaviour
 	{
 		// Set the select texture alpha value to full.
 		
-		Color temp = tabs[4].selectTexture.guiTexture.color;
-		tabs[4].selectTexture.guiTexture.color = new Color(temp.r, temp.g, temp.b, 1);
+		Color temp = tabs[(int)EquipmentType.Paintjob].selectTexture.guiTexture.color;
+		tabs[(int)EquipmentType.Paintjob].selectTexture.guiTexture.color = new Color(temp.r, temp.g, temp.b, 1);
 	}
 	
 	public void showNewBars(int elementStage, EquipmentType type)
