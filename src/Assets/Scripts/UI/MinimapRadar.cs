@@ -164,10 +164,7 @@ public class MinimapRadar : MonoBehaviour
         dz = centerPos.z - extPos.z;
 
         // Angle Math
-        float aX = dx;
-        float aY = dz;
-
-        deltay =  Mathf.Atan2( aX, aY) * Mathf.Rad2Deg - 270f - centerObject.eulerAngles.y;
+        deltay =  Mathf.Atan2( dx, dz) * Mathf.Rad2Deg - 270f - centerObject.eulerAngles.y;
 
         //minimap boarder distance
         bX = dist * BoarderDistFix*Mathf.Cos(deltay * Mathf.Deg2Rad);
