@@ -247,11 +247,9 @@ public class MinimapRadar : MonoBehaviour
     {
         if (enemies != null && enemies.Length > 0)
         {
-            GameObject go;
             for (int i = 0; i < enemies.Length; i++)
             {
-                go = enemies[i];
-                DrawBlip(go, blip);
+                DrawBlip(enemies[i], blip);
             }
         }
         GUI.color = Color.white;
