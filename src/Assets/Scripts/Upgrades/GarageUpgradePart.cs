@@ -36,9 +36,9 @@ public class GarageUpgradePart : MonoBehaviour {
 	public void EnableGUI(bool enable) {
 		gameObject.layer = enable ? 0: 16;
 
-		Transform[] t = gameObject.GetComponentsInChildren<Transform>();
-		foreach(Transform a in t){
-			a.gameObject.layer = enable ? 0: 16;
+		Transform[] children = gameObject.GetComponentsInChildren<Transform>();
+		foreach(Transform child in children){
+			child.gameObject.layer = enable ? 0: 16;
 		}
 	}
 	
