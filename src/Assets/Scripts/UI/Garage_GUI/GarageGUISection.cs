@@ -76,13 +76,13 @@ public class GarageGUISection : MonoBehaviour
 		}
 	}
 	
-	public IEnumerator ChangeMaterial(GameObject obj, Material transparentMaterial, float time)
+	public IEnumerator ChangeMaterial(GameObject part, Material transparentMaterial, float time)
 	{
 		yield return new WaitForEndOfFrame();
 		
-		obj.renderer.material = transparentMaterial;
+		part.renderer.material = transparentMaterial;
 		
-		iTween.ColorTo(obj, iTween.Hash(
+		iTween.ColorTo(part, iTween.Hash(
 			                                          "name", "GarageAlphaChange",
 			                                          "a", 0,
 			                                          "time", time,
