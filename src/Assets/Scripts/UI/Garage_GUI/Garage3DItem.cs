@@ -75,11 +75,11 @@ public class Garage3DItem : MonoBehaviour
 		{
 			case ActionType.ChangeScene :
 			{
-				MoveRoundTextures aux = transform.root.GetComponentInChildren<MoveRoundTextures>();
+				MoveRoundTextures roundTextures = transform.root.GetComponentInChildren<MoveRoundTextures>();
 				
-				if(aux != null)
+				if(roundTextures != null)
 				{
-					TournamentManager.instance.StartRound(aux.GetCurrentRound()-1);
+					TournamentManager.instance.StartRound(roundTextures.GetCurrentRound()-1);
 				}
 				else
 				{
