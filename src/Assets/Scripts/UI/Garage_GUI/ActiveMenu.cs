@@ -111,8 +111,8 @@ public class ActiveMenu : MonoBehaviour
 	{
 		// Set the select texture alpha value to full.
 		
-		Color temp = tabs[4].selectTexture.guiTexture.color;
-		tabs[4].selectTexture.guiTexture.color = new Color(temp.r, temp.g, temp.b, 1);
+		Color temp = tabs[(int)EquipmentType.Paintjob].selectTexture.guiTexture.color;
+		tabs[(int)EquipmentType.Paintjob].selectTexture.guiTexture.color = new Color(temp.r, temp.g, temp.b, 1);
 	}
 	
 	public void showNewBars(int elementStage, EquipmentType type)
@@ -413,11 +413,11 @@ public class ActiveMenu : MonoBehaviour
 		for(int i = 0; i < qtyTabs; i++)
 		{
 			EquipmentType type = (EquipmentType)i;
-			int[] array = PlayerPrefsManager.instance.GetNewElements(type);
+			int[] newElements = PlayerPrefsManager.instance.GetNewElements(type);
 			
-			if(array != null)
+			if(newElements != null)
 			{
-				foreach(int current in array)
+				foreach(int current in newElements)
 				{
 					tabs[(int)type].upgradeElements[current].isNew = true;
 				}
