@@ -13,7 +13,7 @@ public class AudioManager {
 			return GetCarCrashSound(crashForce);
 		}
 		
-		ComplexDestructible cD = crashedObject.GetComponent<ComplexDestructible>() as ComplexDestructible;
+		ComplexDestructible cD = crashedObject.GetComponent<ComplexDestructible>();
 		
 		if(cD != null)
 		{
