@@ -67,7 +67,7 @@ public class ItemManager : MonoBehaviour
                 if (!ce.isIA)
                 {
                     ce.player.AddSceneCash(500, 2);
-					CamSmoothFollow cam = Camera.mainCamera.GetComponent<CamSmoothFollow>() as CamSmoothFollow;
+					CamSmoothFollow cam = Camera.mainCamera.GetComponent<CamSmoothFollow>();
 					cam.SetSecondaryTarget(ExplosionManager.instance.GetExplosionPlace(item.explosionPlace));
 					StartCoroutine(StartCameraChange(cam));	
 					ce.ActiveExplosiveTrigger(item);
