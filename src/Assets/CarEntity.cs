@@ -123,7 +123,7 @@ public class CarEntity : MonoBehaviour
             carPartsEmp.gameObject.SetActiveRecursively(false);
         carControl = gameObject.GetComponent<CarControl>();
         currentNitro = maxNitro;
-        if ((bool)healthTextMesh)
+        if (healthTextMesh)
         {
             healthTextMesh.text = health.ToString();
         }
@@ -641,7 +641,7 @@ public class CarEntity : MonoBehaviour
                     GameManager.instance.carsDestroyedByPlayer.Add(this);
                     MissionManager.EliminateEnemy();
 
-                    if ((bool)AdvancedSlamGUI.instance)
+                    if (AdvancedSlamGUI.instance)
                     {
                         StartCoroutine(AdvancedSlamGUI.instance.Show(SlamTypeForce.None, SlamType.Elimination, 400));
                     }
