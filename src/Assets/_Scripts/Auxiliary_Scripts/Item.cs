@@ -8,7 +8,7 @@ public class Item : MonoBehaviour
     public GameObject itemPlane;
     private bool used = false;
 
-    private GameObject obj;
+    private GameObject carObject;
     public string  explosionPlace;
     
 
@@ -39,8 +39,8 @@ public class Item : MonoBehaviour
     {
         if (!used && !CarMain.ampActivated)
         {
-            obj = collider.transform.parent.transform.parent.gameObject;
-            CarEntity ce = obj.transform.GetComponent<CarEntity>();
+            carObject = collider.transform.parent.transform.parent.gameObject;
+            CarEntity ce = carObject.transform.GetComponent<CarEntity>();
 
             switch (itemType)
             {
@@ -49,7 +49,7 @@ public class Item : MonoBehaviour
                     {
                         if (ce != null)
                         {
-                            ItemManager.instance.ActiveItem(this, obj);
+                            ItemManager.instance.ActiveItem(this, carObject);
                             used = true;
                         }
                     }
@@ -58,7 +58,7 @@ public class Item : MonoBehaviour
                     // If the car reach the item, activate the item
                     if (ce != null)
                     {
-                        ItemManager.instance.ActiveItem(this, obj);
+                        ItemManager.instance.ActiveItem(this, carObject);
                         used = true;
                     }
                     break;

@@ -32,9 +32,9 @@ public class ItemManager : MonoBehaviour
 	}
 
 
-	public void ActiveItem(Item item, GameObject obj)
+	public void ActiveItem(Item item, GameObject carObject)
     {
-        CarEntity ce = obj.GetComponent<CarEntity>();
+        CarEntity ce = carObject.GetComponent<CarEntity>();
         ce.AddUsedItem(item);
         if (!ce.isIA)
         {
