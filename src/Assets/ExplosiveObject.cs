@@ -35,10 +35,10 @@ public class ExplosiveObject : MonoBehaviour {
 	{
 	
 		if(collider.name == "Body1") {
-			GameObject gameObject = collider.transform.parent.transform.parent.gameObject;
+			GameObject carObject = collider.transform.parent.transform.parent.gameObject;
 			
-			if (gameObject != null && gameObject.GetComponent<CarControl>() != null) {
-				CarEntity car = gameObject.transform.GetComponent<CarEntity>();
+			if (carObject != null && carObject.GetComponent<CarControl>() != null) {
+				CarEntity car = carObject.transform.GetComponent<CarEntity>();
 				car.DecreaseHealth(10000, !car.isIA, car != activatedBy ? activatedBy : null, true);
 			}
 		}
