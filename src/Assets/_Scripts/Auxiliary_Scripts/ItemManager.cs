@@ -96,8 +96,8 @@ public class ItemManager : MonoBehaviour
 
         if (item.itemType != ItemType.ExplosiveTrigger)
         {
-            bool t = TournamentManager.instance.isTutorial() && item.itemType == ItemType.Cash;
-            if (itemList.Count > MAX_ACTIVE_ITEMS || t)
+            bool tutorialCash = TournamentManager.instance.isTutorial() && item.itemType == ItemType.Cash;
+            if (itemList.Count > MAX_ACTIVE_ITEMS || tutorialCash)
             {
                 item.gameObject.SetActiveRecursively(false);
                 item.activeItem = false;
