@@ -264,8 +264,7 @@ public class GameManager : MonoBehaviour
 
                     if (p.GetCarEntity() != null && !p.GetCarEntity().isDestroyed())
                     {
-                        float t = UnityEngine.Random.Range(playerTime, playerTime + 100);
-                        timeList.Add(t);
+                        timeList.Add(UnityEngine.Random.Range(playerTime, playerTime + 100));
                         playerList.Add(p);
                     }
                 }
