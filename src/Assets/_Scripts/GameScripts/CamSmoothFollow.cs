@@ -68,9 +68,9 @@ public class CamSmoothFollow : MonoBehaviour
 		if (target == null)
 			return;
 
-		Vector3 back = target.forward;
-		back.y = 0;
-		Vector3 wanted = target.position - back.normalized * distance + Vector3.up * height;
+		Vector3 forward = target.forward;
+		forward.y = 0;
+		Vector3 wanted = target.position - forward.normalized * distance + Vector3.up * height;
 		followPosition = Vector3.Lerp(followPosition, wanted, distanceDamping * Time.deltaTime);
 
 		float shake = nitroShake ? NITRO_SHAKE : 0;
