@@ -32,9 +32,9 @@ public class ItemManager : MonoBehaviour
 	}
 
 
-	public void ActiveItem(Item item, GameObject obj)
+	public void ActiveItem(Item item, GameObject carObject)
     {
-        CarEntity ce = obj.GetComponent<CarEntity>();
+        CarEntity ce = carObject.GetComponent<CarEntity>();
         ce.AddUsedItem(item);
         if (!ce.isIA)
         {
@@ -67,7 +67,7 @@ public class ItemManager : MonoBehaviour
                 if (!ce.isIA)
                 {
                     ce.player.AddSceneCash(500, 2);
-					CamSmoothFollow cam = Camera.mainCamera.GetComponent<CamSmoothFollow>() as CamSmoothFollow;
+					CamSmoothFollow cam = Camera.mainCamera.GetComponent<CamSmoothFollow>();
 					cam.SetSecondaryTarget(ExplosionManager.instance.GetExplosionPlace(item.explosionPlace));
 					StartCoroutine(StartCameraChange(cam));	
 					ce.ActiveExplosiveTrigger(item);
@@ -96,8 +96,8 @@ public class ItemManager : MonoBehaviour
 
         if (item.itemType != ItemType.ExplosiveTrigger)
         {
-            bool t = TournamentManager.instance.isTutorial() && item.itemType == ItemType.Cash;
-            if (itemList.Count > MAX_ACTIVE_ITEMS || t)
+            bool tutorialCash = TournamentManager.instance.isTutorial() && item.itemType == ItemType.Cash;
+            if (itemList.Count > MAX_ACTIVE_ITEMS || tutorialCash)
             {
                 item.gameObject.SetActiveRecursively(false);
                 item.activeItem = false;
