@@ -229,8 +229,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 	public void IncreaseTiresAvailable(){
 		if (GetTiresAvailable()<=3){
 			SetNewElements(EquipmentType.Tires,GetTiresAvailable());
-			int teste = GetTiresAvailable() + 1;
-			AddToPlayerPrefs(EquipmentType.Tires + UNLOCK,teste);
+			AddToPlayerPrefs(EquipmentType.Tires + UNLOCK,GetTiresAvailable() + 1);
 		}
 		
 	}
