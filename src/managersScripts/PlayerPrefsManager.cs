@@ -41,8 +41,8 @@ public class PlayerPrefsManager : MonoBehaviour {
 		}
 		return 0;
 	}
-	public void SetLanguage(int elementStage){
-		PlayerPrefs.SetInt(LANGUAGE,elementStage);
+	public void SetLanguage(int language){
+		PlayerPrefs.SetInt(LANGUAGE,language);
 	}
 
 	public int[] GetObtainedEquipmentsByType(EquipmentType type){
