@@ -50,12 +50,11 @@ public class Avatar : MonoBehaviour
 
     public void changeAvatar()
     {
-		int count2 = 0;
 		if(count%2 != 0)
 		{
 			ScreenManager.instance.ShowScreen("Avatar Selection", true);
 		}
-		count = count2;
+		count = 0;
     }
 
     public void countPP()
