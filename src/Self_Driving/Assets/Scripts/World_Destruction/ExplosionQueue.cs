@@ -22,8 +22,8 @@ public class ExplosionQueue : MonoBehaviour {
 		if (!used || ignoreUsed) {
 			used = true;
 			explosions[index].Activate();
-			string isLarge = isMainExplosion ? "Game_Explo_Large" : "Game_Explo_Small";
-			AudioManager.PlayAudioClip(explosions[index].gameObject, isLarge, new Vector2(100f, 200f));
+			string clipName = isMainExplosion ? "Game_Explo_Large" : "Game_Explo_Small";
+			AudioManager.PlayAudioClip(explosions[index].gameObject, clipName, new Vector2(100f, 200f));
 			index++;
 			yield return new WaitForSeconds(explosionTime / explosions.Length);
 			if (index < explosions.Length) {
