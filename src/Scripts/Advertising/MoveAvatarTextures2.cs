@@ -56,8 +56,8 @@ public class MoveAvatarTextures2 : MonoBehaviour {
 		currentAvatar = PlayerPrefsManager.instance.GetAvatar(); // player selected avatar		
 		Choose();
 		
-		int count = findNextAvatar();
-		lastAvatar = count;	
+		int nextAvatar = findNextAvatar();
+		lastAvatar = nextAvatar;	
 		
 		currentAvatar = 1;		
 		
@@ -67,9 +67,9 @@ public class MoveAvatarTextures2 : MonoBehaviour {
 			setNewInitialPosition();			
 		}			
 				
-		transparentAllExcept(count);
+		transparentAllExcept(nextAvatar);
 		
-		while( currentAvatar < ( count + 1) ) {
+		while( currentAvatar < ( nextAvatar + 1) ) {
 			right = true; 				
 				moveTex(delta);
 				setNewInitialPosition();
@@ -92,10 +92,10 @@ public class MoveAvatarTextures2 : MonoBehaviour {
 	}
 	
 	private int findNextAvatar() {	
-		Texture t2 = PlayersManager.instance.playersInfo[0].avatar.smallAvatar;
+		Texture playerSmallAvatar = PlayersManager.instance.playersInfo[0].avatar.smallAvatar;
 		
 		for(int i = 0; i < qtyAvatars; i++){
-			if(t2 == avatarList[i].smallAvatar) {
+			if(playerSmallAvatar == avatarList[i].smallAvatar) {
 				return i;				
 			}
 		}		
