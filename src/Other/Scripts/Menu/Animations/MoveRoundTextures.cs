@@ -53,7 +53,7 @@ public class MoveRoundTextures : MonoBehaviour
         while (INITIAL_POSITION_X < -147)
         {
             left = true;
-            moveTex(400);
+            moveTex(delta);
             setNewInitialPosition();
         }
 
@@ -62,7 +62,7 @@ public class MoveRoundTextures : MonoBehaviour
         while (currentRound < nextRound + 1)
         {
             right = true;
-            moveTex(400);
+            moveTex(delta);
             setNewInitialPosition();
             currentRound++;
         }
@@ -210,7 +210,7 @@ public class MoveRoundTextures : MonoBehaviour
                 156, 50);
             (arrayRounds[i].GetComponent("RoundText") as RoundText).lockedTex.pixelInset = new Rect(xPositionElements[14] + OFFSET_GUITEXT_X, -3,
                 88, 96);
-            OFFSET_GUITEXT_X = OFFSET_GUITEXT_X + 400;
+            OFFSET_GUITEXT_X = OFFSET_GUITEXT_X + delta;
         }
     }
 
