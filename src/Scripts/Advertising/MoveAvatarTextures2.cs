@@ -221,7 +221,7 @@ public class MoveAvatarTextures2 : MonoBehaviour {
 			
 			(guiTexts[0] as GUIText).pixelOffset = new Vector2(OFFSET_GUITEXT_X, -108);
 			
-			OFFSET_GUITEXT_X += 350;
+			OFFSET_GUITEXT_X += delta;
 		}	
 	}
 	
