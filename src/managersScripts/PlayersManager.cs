@@ -382,7 +382,7 @@ public class PlayersManager : MonoBehaviour{
 					enemieCar.isIA = true;
 
 					if(TournamentManager.instance.isTutorial()) {
-						enemieCar.health = 200;
+						enemieCar.health = IA_BASE_HEALTH;
 					}
 					else {
 						enemieCar.health = IA_BASE_HEALTH + (HEALTH_INCREMENT_PER_LEVEL * TournamentManager.instance.GetCurrentRound());
@@ -450,7 +450,7 @@ public class PlayersManager : MonoBehaviour{
 					playerMesh[i] = mesh;				
 				}
 				//Player começa com 300 de energia no single player
-				carEntity.health = 300;
+				carEntity.health = PLAYER_BASE_HEALTH;
 				carEntity.maxHealth = carEntity.health;
 			}
 		}
