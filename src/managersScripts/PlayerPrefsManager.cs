@@ -41,8 +41,8 @@ public class PlayerPrefsManager : MonoBehaviour {
 		}
 		return 0;
 	}
-	public void SetLanguage(int elementStage){
-		PlayerPrefs.SetInt(LANGUAGE,elementStage);
+	public void SetLanguage(int language){
+		PlayerPrefs.SetInt(LANGUAGE,language);
 	}
 
 	public int[] GetObtainedEquipmentsByType(EquipmentType type){
@@ -229,8 +229,7 @@ public class PlayerPrefsManager : MonoBehaviour {
 	public void IncreaseTiresAvailable(){
 		if (GetTiresAvailable()<=3){
 			SetNewElements(EquipmentType.Tires,GetTiresAvailable());
-			int teste = GetTiresAvailable() + 1;
-			AddToPlayerPrefs(EquipmentType.Tires + UNLOCK,teste);
+			AddToPlayerPrefs(EquipmentType.Tires + UNLOCK,GetTiresAvailable() + 1);
 		}
 		
 	}
